@@ -1,0 +1,22 @@
+using UnityEngine;
+public class AReward : ITableItem
+{
+    public int ID;
+    public string item;
+    public int Key()
+    {
+        return ID;
+    }
+
+}
+
+
+public class ARewardManager : TableManager<AReward, ARewardManager>
+{
+    string tableName = "AReward";
+    public override string TableName()
+    {
+        return tableName;
+    }
+
+}

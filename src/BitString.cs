@@ -1,0 +1,1 @@
+internal class BitString { public int len; public int val; }

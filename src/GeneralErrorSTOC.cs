@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Server reply carrying a single signed error byte.
+/// </summary>
+public class GeneralErrorSTOC : LinkReadAndWritePacket
+{
+    private sbyte errorCode;
+
+    public GeneralErrorSTOC(int code, byte[] readData) : base(code, readData)
+    {
+    }
+
+    /// <summary>
+    /// Reads the one error byte and hands off to logic.
+    /// </summary>
+    public override void process()
+    {
+        errorCode = readByte();
+        logic();
+    }
+
+    public void logic()
+    {
+        
+    }
+}

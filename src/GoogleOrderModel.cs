@@ -1,0 +1,58 @@
+/// <summary>
+/// Google order record: order id, token and item id.
+/// </summary>
+public class GoogleOrderModel : XMLBaseData
+{
+
+	private string orderId;
+
+	private string token;
+
+	private string itemId;
+
+
+	public string OrderId
+	{
+		get
+		{
+			return orderId;
+		}
+		set
+		{
+			orderId = value;
+		}
+	}
+
+
+	public string Token
+	{
+		get
+		{
+			return token;
+		}
+		set
+		{
+			token = value;
+		}
+	}
+
+
+	public string ItemId
+	{
+		get
+		{
+			return itemId;
+		}
+		set
+		{
+			itemId = value;
+		}
+	}
+   
+
+    public override XMLBaseData Clone()
+	{
+		return base.Clone();
+	}
+
+}

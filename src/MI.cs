@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MI : MonoBehaviour
+{
+    void Start()
+    {
+        InitXiaomi.Instance.InitMi("MiInit", Global.miID, Global.mipkey);
+    }
+
+}
