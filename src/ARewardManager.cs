@@ -1,4 +1,6 @@
+using ProtoBuf;
 using UnityEngine;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class AReward : ITableItem
 {
     public int ID;

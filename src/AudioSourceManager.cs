@@ -13,6 +13,7 @@ public class AudioSourceManager : MonoBehaviour
     public static int type = 0;
     public static bool isChange = false;
     public static AudioSourceManager Instance = null;
+    public enum DefaultType { GameStart = 0 } // values of type: GameStart plays the lobby music
     System.Action action;
     private bool isPlayingOne = false;
     private float clipTime = 0;

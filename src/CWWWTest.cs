@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Assets.Script.Model;
 using UnityEngine;
 using System.Diagnostics;
 

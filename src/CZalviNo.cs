@@ -3,9 +3,6 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using UnityEngine.UI;
-using UnityEngine.Events;
-using Assets.Script.Model;
 
 public class CZalviNo : MonoBehaviour {
 

@@ -1,5 +1,7 @@
+using ProtoBuf;
 using UnityEngine;
 //章节奖励表
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class ChapterReward : ITableItem
 {
     public int Box;

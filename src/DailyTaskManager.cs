@@ -1,3 +1,5 @@
+using ProtoBuf;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class DailyTask : ITableItem
 {
 	public int id;

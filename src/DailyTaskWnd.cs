@@ -1,5 +1,3 @@
-using com.game.data;
-using com.game.Public.Message;
 using System.Collections.Generic;
 using UnityEngine;
 

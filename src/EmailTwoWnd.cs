@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using U3D_Render.CommonView;
-using XmlConfig;
 
 /// <summary>
 /// Mailbox window with three tabs: system notices, followed players' updates, and redemption-code

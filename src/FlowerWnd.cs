@@ -1,9 +1,7 @@
 using UnityEngine;
-using Caltadex.EVRIZO.PublicTools;
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Caltadex.EVRIZO.PublicTools.Text;
 
 /// <summary>
 /// 排行榜界面窗口

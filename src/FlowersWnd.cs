@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using Caltadex.EVRIZO.PublicTools.Text;
 /// <summary>
 /// 十六关卡送花面板
 /// </summary>

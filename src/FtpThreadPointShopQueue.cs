@@ -1,5 +1,3 @@
-using Core.Data;
-using Valsaro.AppFramework;
 using UnityEngine;
 
 

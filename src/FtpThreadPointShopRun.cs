@@ -1,5 +1,3 @@
-using Valsaro.AppFramework;
-using UI;
 using UnityEngine;
 
 /// <summary>

@@ -1,13 +1,6 @@
-using LoginCTOS;
-using NewPlatSpaceGetAwardsCTOS;
-using GetOpenRechargeCTOS;
-using OpenHongbaoCTOS;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UNOCTOS;
-using GetHappyGiftsCTOS;
-using IsTimeLimitGiftCTOS;
 /// <summary>
 /// Lobby window. Fields are bound by name from the prefab in Init. The class's static dictionaries
 /// keep locked-button state across every instance.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using AlraVik.Facebook;
 
 /**
  * 服务器通知客户端朋友动态    

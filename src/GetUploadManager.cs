@@ -1,4 +1,3 @@
-using UnitySDK;
 using System;
 using UnityEngine;
 using System.Linq;

@@ -157,7 +157,7 @@ public class GiveWnd : Window<GiveWnd>
                 // The flower type is the diamond cost divided by 20, e.g. 60 gives 3. The count
                 // fits sbyte because it is capped at 99.
                 sbyte flowerType = (sbyte)(currendGrad / 20);
-                AddFlowersCTOS ctos = new AddFlowersCTOS(Player.EnemyId, sbyte.Parse(mNum.text), flowerType, (byte)AddFlowerType.Sale, 0L);
+                AddFlowersCTOS ctos = new AddFlowersCTOS(Player.EnemyId, sbyte.Parse(mNum.text), flowerType, (sbyte)AddFlowerType.Sale, 0L);
                 LinkWriteOnlyPacket.writePacket(Player.Ip,ctos.getWriteData());
                 Log4NetUitl.unityLog("赠送", null);
                 break;

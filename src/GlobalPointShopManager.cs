@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Common.SceneBase.UI;
 using System.Linq;
-using Assets.Scripts.UI;
-using Assets.Scripts.UI.Logic;
-using Assets.Scripts.UI.ShoppingMall;
-using Core.Table;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 /// <summary>
 /// Static state for the point shop: the pack list, the selected tab and the pending flower
 /// callback.

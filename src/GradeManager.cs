@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using libx;
 using UnityEngine;
 /// <summary>
 /// Tracks level, experience within that level and rank, all derived from one total experience

@@ -1,7 +1,6 @@
-using Assets.Script.Login;
 using System.IO;
 
-public class HomemadeShutClickPraiseCTOS : Assets.Script.Common.LinkWriteOnlyPacket
+public class HomemadeShutClickPraiseCTOS : LinkWriteOnlyPacket
 {
     private int tempId;
     /// <summary>

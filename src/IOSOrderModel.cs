@@ -1,4 +1,3 @@
-using Assets.Script.UI_Server_Send.Script.NetWork;
 
 /// <summary>
 /// iOS order record: order id and item id only, with no token.

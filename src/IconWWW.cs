@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Script.Bll;
-using Assets.Script.Model;
 
 public class IconWWW : AbsBehaviour<IconWWW> {
     public List<long> ArrUrlid = new List<long>();

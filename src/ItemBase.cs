@@ -1,8 +1,10 @@
+using ProtoBuf;
 using System;
 
 /// <summary>
 /// Most numeric columns are SmartInt rather than int.
 /// </summary>
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class ItemBase : ITableItem
 {
         public SmartInt Id;

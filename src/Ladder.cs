@@ -1,3 +1,5 @@
+using ProtoBuf;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class Ladder : ITableItem {
 
 		public int id;

@@ -1,6 +1,3 @@
-using Assets.Scripts.Common.SceneBase.Logic;
-using Assets.Scripts.UI;
-using Core.Data;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Common.SceneBase.Logic;
-using Assets.Scripts.UI;
-using Assets.Scripts.UI.LoginWnd;
 using UnityEngine;
 
 /// <summary>

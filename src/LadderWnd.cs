@@ -679,7 +679,7 @@ public class LadderWnd : Window<LadderWnd>
         GameObject clickObj = (UnityEngine.Object.Instantiate(Resources.Load(prefabName)) as GameObject);
         if (clickObj != null)
         {
-            U.setInitPostion(clickObj.transform, clickParent, localPos);
+            U.setInitPostion(clickObj.transform, clickParent, localPos, Vector3.one, new Quaternion());
         }
         // When isDes is true the animation is a separate prefab. When it is false it must be a
         // child named animName inside the click prefab.

@@ -1,6 +1,8 @@
+using ProtoBuf;
 using System.Linq.Expressions;
 using UnityEngine;
 
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class LevelItem : ITableItem
 {
     public int Level;

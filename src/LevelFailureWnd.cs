@@ -1,8 +1,6 @@
 using UnityEngine;
 using LitJson;
 using log4net;
-using torvebex.school;
-using TalkingDataGA;
 
 public class LevelFailureWnd : Window<LevelFailureWnd>
 {

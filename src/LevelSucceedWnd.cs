@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using mytest.play;
-using TalkingDataGA;
 using UnityEngine;
-using Newtonsoft.Json;
-using torvebex.school;
 using System.Timers;
 using log4net;
-using BestHTTP;
-using BestHTTP.JSON;
 public class LevelSucceedWnd : Window<LevelSucceedWnd>
 {
 
@@ -429,7 +423,7 @@ public class LevelSucceedWnd : Window<LevelSucceedWnd>
             usetims = usetims / _MxId; //平均反应时间
             usetims = (float)Math.Round(usetims, 2);
             // _GkId is the author's stage count, sent as the stage total.
-            ClientBattleCTOS clientbattle = new ClientBattleCTOS(Player.FightKey, (sbyte)1, 3, usetims, _MxId, _GkId); //上报比赛成绩
+            ClientBattleCTOS clientbattle = new ClientBattleCTOS(Player.FightKey, (byte)1, 3, usetims, _MxId, _GkId); //上报比赛成绩
             LinkWriteOnlyPacket.writePacket(Player.Ip, clientbattle.getWriteData());
             HideStar(3);
             updateEnd(usetims);

@@ -1,5 +1,7 @@
+using ProtoBuf;
 using UnityEngine;
 
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class LocalizationInfo :ITableItem
 {
     public string ID;

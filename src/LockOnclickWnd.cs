@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using torvebex.school;
 
 public class LockOnclickWnd : MonoBehaviour
 {

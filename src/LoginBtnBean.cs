@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.UI;
-using Assets.Scripts.UI.Logic;
 using UnityEngine;
 
 /// <summary>
@@ -74,8 +72,8 @@ public class LoginBtnBean
     /// </summary>
     public void SelectLoginBtn(GameObject mLoginBtn)
     {
-        int[][] loginIds = Core.Data.StringTools.getIntConversion(Global.login_type, "#");
-        int[] loginArray = Core.Data.StringTools.integrationArray(loginIds);
+        int[][] loginIds = StringTools.getIntConversion(Global.login_type, "#");
+        int[] loginArray = StringTools.integrationArray(loginIds);
         int count = loginArray.Length;
         List<Vector3> vList;
         // Id 0 is served by the separate mLoginBtn, so it is taken out of the count used to pick a

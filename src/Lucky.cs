@@ -1,3 +1,5 @@
+using ProtoBuf;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class Lucky : ITableItem {
 	public SmartInt itemID;
 	public int ID;

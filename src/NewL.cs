@@ -1,3 +1,5 @@
+using ProtoBuf;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class NewL : ITableItem {
 		public int ID;
 		public string Desc;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameCore;
 
 public class OpenLevelWnd : Window<OpenLevelWnd> {
     private GameObject MainAnim;

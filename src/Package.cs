@@ -1,6 +1,8 @@
+using ProtoBuf;
 /// <summary>
 /// ID is a long, so this table goes through the long-keyed manager.
 /// </summary>
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class Package : ITableItems {
 		public long ID;
 		public int Mu;

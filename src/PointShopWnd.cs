@@ -1,4 +1,3 @@
-using NetWork;
 using UnityEngine;
 
 public class PointShopWnd : Window<PointShopWnd>

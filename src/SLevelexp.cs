@@ -1,3 +1,5 @@
+using ProtoBuf;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class SLevel : ITableItem {
 	public int Level;
 	public int Exp;

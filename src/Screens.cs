@@ -1,3 +1,5 @@
+using ProtoBuf;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class Screens : ITableItem {
     public int ID;
     public int LeiX;

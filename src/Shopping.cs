@@ -1,6 +1,8 @@
+using ProtoBuf;
 /// <summary>
 /// Rows for the in-game mall.
 /// </summary>
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class Shopping : ITableItem
 {
     public int ID;

@@ -1,3 +1,5 @@
+using ProtoBuf;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class ShouC : ITableItem {
 		public int ID;
 		public string Items;

@@ -34,7 +34,7 @@ class TableParserlong
         byte[] data = Resources.Load<TextAsset>("Binary/" + name).bytes;
         MemoryStream stream = new MemoryStream(data);
         // The whole stream is deserialized as a single protobuf-net object.
-        System.Object obj = ProtoBuf.Serializer.NonGeneric.Deserialize(typeof(ValueT), stream);
+        System.Object obj = ProtoBuf.Serializer.NonGeneric.Deserialize(typeof(ValueT[]), stream);
 
         return (ValueT[])obj;
     }

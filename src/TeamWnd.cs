@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using U3D_Render.Common;
 
 public class TeamWnd : Window<TeamWnd>
 {

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using LitJson;
 using System;
 using System.Collections.Generic;
-using com.nucleus.smartSocial;
 
 
 public class Test : MonoBehaviour

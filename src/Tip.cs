@@ -1,3 +1,5 @@
+using ProtoBuf;
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class Tip : ITableItem {
 		public int ID;
 		public string Content;

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Assets.Script.IO.Bussiness;
-using Assets.Script.IO.Bussiness.Music;
 using Assets.Script.IO.Event;
-using Assets.Script.IO.Info;
-using Assets.Script.IO.Utils;
 using UnityEngine;
 
 
@@ -154,7 +150,7 @@ public class UpdateNewExpWnd : Window<UpdateNewExpWnd>
     }
     private void UpdateModuleItem(Transform child, KeyValuePair<string, string> data, int index, int count)
     {
-        child.transform.localPosition = U.getCenterPosition(index, count, new Vector3(125, 0, 0));
+        child.transform.localPosition = U.getCenterPosition(index, count, new Vector3(125, 0, 0), 1);
         // Key is the shown name, value is the sprite name.
         child.GetComponent<UISprite>().spriteName = data.Value;
         UILabel label = child.GetComponentInChildren<UILabel>();

@@ -1,6 +1,8 @@
+using ProtoBuf;
 /// <summary>
 /// The ten disidN/disxyN pairs are fixed slots. An eleventh would need a new field pair here.
 /// </summary>
+[ProtoContract(ImplicitFields = ImplicitFields.AllFields)]
 public class Upload : ITableItem
 {
     public int id;

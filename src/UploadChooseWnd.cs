@@ -1,5 +1,4 @@
 using Assets.Script.IO.Event;
-using Assets.Script.IO.Utils;
 using UnityEngine;
 
 /// <summary>

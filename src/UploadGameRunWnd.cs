@@ -3,9 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Threading;
 using Assets.Script.Common;
-using Assets.Script.UI.Facebook;
 using LitJson;
-using Package;
 
 public class UploadGameRunWnd : Window<UploadGameRunWnd>
 {
@@ -469,7 +467,7 @@ public class UploadGameRunWnd : Window<UploadGameRunWnd>
                 sbyte foll_type = 1;
                 // The third argument is 1 when paid with diamonds and 0 when an owned flower is
                 // used.
-                AddFlowersCTOS addFlowers = new AddFlowersCTOS(Player.EnemyId, 1, foll_type, 2);
+                AddFlowersCTOS addFlowers = new AddFlowersCTOS(Player.EnemyId, 1, foll_type, 2, 0);
                 LinkWriteOnlyPacket.writePacket(Player.Ip, addFlowers.getWriteData());
             }
 
@@ -480,7 +478,7 @@ public class UploadGameRunWnd : Window<UploadGameRunWnd>
             mGiveFlower.GetComponent<BoxCollider>().enabled = false;
             MainScript.FlowerType = 1;
             sbyte flowerType = 0;
-            AddFlowersCTOS addFlowers = new AddFlowersCTOS(Player.EnemyId, 1, flowerType, 2);
+            AddFlowersCTOS addFlowers = new AddFlowersCTOS(Player.EnemyId, 1, flowerType, 2, 0);
             LinkWriteOnlyPacket.writePacket(Player.Ip, addFlowers.getWriteData());
         }
 
@@ -1018,7 +1016,7 @@ public class UploadGameRunWnd : Window<UploadGameRunWnd>
         {
             componets.Start = false;
         }
-        Window<GameStopWnd>.Instance.OpenParent(mGameRunUI);
+        Window<GameStopWnd>.Instance.Open();
         AudioSourceManager.isChange = true;
         AudioSourceManager.type = 2;
     }
@@ -1089,7 +1087,7 @@ public class UploadGameRunWnd : Window<UploadGameRunWnd>
         {
             propLabel.transform.FindChild("ZuanSprite").gameObject.SetActive(true);
             UILabel zuanLabel = propLabel.transform.FindChild("ZuanLabel").GetComponent<UILabel>();
-            var shop = U.GetShoppingItem(Singleton<ShoppingManager>.Instance.GetAllItem(), propId);
+            var shop = U.GetShoppingItem(Singleton<ShoppingManager>.Instance.GetAllItem(), propId, 0);
             zuanLabel.gameObject.SetActive(isBuy);
             if (shop != null)
             {

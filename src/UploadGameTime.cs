@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Threading;
 using log4net;
 using LitJson;
-using Code.Commands;
 
 /// <summary>
 /// Drains a slider from full to empty over Timer seconds, opens the failure window when it empties

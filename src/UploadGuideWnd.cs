@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using log4net;
 using LitJson;
-using Code.Commands;
 
 /// <summary>
 /// Step-by-step guide for building a level. Each step sets the tip text and position and the next

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using log4net;
 using LitJson;
-using Code.Commands;
 using System;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TableName;
 /// <summary>
 /// Tutorial overlay for the upload flow. Each step index selects table text, a bubble position and
 /// a click handler that leads to the next step.

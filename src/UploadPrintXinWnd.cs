@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
-using Phantom;
-using Cross;
 using LitJson;
 
 public class UploadPrintXinWnd : Window<UploadPrintXinWnd> 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using NetHandler;
 using System.IO;
 using Assets.Script.IO.Event;
 using System.Timers;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using Loading;
-using Assets.Script.Serialize;
 
 /// <summary>
 /// 点数商店界面管理逻辑
@@ -533,7 +531,7 @@ public class PlayerSelfCardManager {
 
 	public void AddSelfCardCall(sbyte type) {
 		if (type == 1) {// 请求 成功回调消息
-			Loading.MessageBoxWnd.Instance.Show("上传成功",MessageBoxWnd.StyleExt.Alpha);
+			MessageBoxWnd.Instance.Show("上传成功",MessageBoxWnd.StyleExt.Alpha);
 			if (UploadRecordWnd.Exist) {
                 UploadRecordWnd.Instance.Close(true);
 			}
@@ -544,7 +542,7 @@ public class PlayerSelfCardManager {
 				UploadRecordWnd.Instance.Close(true);
 			}
 			UploadRecordWnd.Instance.Open();
-			Loading.MessageBoxWnd.Instance.Show("上传失败", MessageBoxWnd.StyleExt.Alpha);
+			MessageBoxWnd.Instance.Show("上传失败", MessageBoxWnd.StyleExt.Alpha);
 		}
 	}
 
@@ -569,8 +567,8 @@ public class PlayerSelfCardManager {
         // true means the player must unlock first. false goes straight to picking an image: the
         // platform album on iOS and Android, or the upload window elsewhere.
         if (OnclickYesOrNo) { 
-            Loading.MessageBoxWnd.Instance.Show("是否解锁");
-            Loading.MessageBoxWnd.Instance.OnClickedOk = NewMethod;
+            MessageBoxWnd.Instance.Show("是否解锁");
+            MessageBoxWnd.Instance.OnClickedOk = NewMethod;
         } else {
             if (!UploadWnd.Exist) {
 

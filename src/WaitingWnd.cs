@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using fogs.proto.msg;
-using U3D_Render.Utility;
 
 /// <summary>
 /// 等待界面

@@ -1,5 +1,3 @@
-using Snake.Unity;
-using AlraVik.Facebook;
 
 /**
  * 心跳

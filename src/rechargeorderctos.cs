@@ -1,6 +1,4 @@
 using System;
-using Snake.Unity;
-using AlraVik.Facebook;
 
 /**
  * 充值下订单CTOS

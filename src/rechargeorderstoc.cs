@@ -1,5 +1,3 @@
-using Snake.Unity;
-using AlraVik.Facebook;
 
 /**
  * 发送订单到服务器 返回 1 服务器已经收到订单 0  没有收到订单    

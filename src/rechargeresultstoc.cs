@@ -1,7 +1,5 @@
 using LitJson;
-using Snake.Unity;
 using UnityEngine;
-using AlraVik.Facebook;
 
 /**
  * 发送订单充值结果给客户端  返回充值状态

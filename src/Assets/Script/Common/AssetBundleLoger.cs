@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using UnityEngine;
-using Assets.Script.Bll;
-using Assets.Script.Model;
 
 namespace Assets.Script.Common
 {

@@ -1,0 +1,21 @@
+#!/usr/bin/env bash
+# Builds and starts the game: the game-server stand-in (HTTP on 127.0.0.1:8080, TCP 9899) and the
+# player stand-in, which opens the login window and reads commands (show, click, type, wait, quit)
+# from standard input; the server's log is run/server.log. Usage: bash start.sh [--script REPLY_SCRIPT]
+set -euo pipefail
+cd "$(dirname "$0")"
+script=stubs/GameServer/bin/Debug/net48/default.txt
+while [ $# -gt 0 ]; do
+  case "$1" in
+    --script) script=$(realpath "$2"); shift 2;;
+    *) echo "usage: bash start.sh [--script FILE]" >&2; exit 2;;
+  esac
+done
+export MONO_IOMAP=all
+dotnet build Game.slnx -v q -nologo >&2
+mkdir -p run
+mono stubs/GameServer/bin/Debug/net48/GameServer.exe --port 8080 --script "$script" < <(sleep infinity) > run/server.log 2>&1 &
+server=$!
+trap 'kill $server 2>/dev/null || true' EXIT
+sleep 1
+mono stubs/Player/bin/Debug/net48/PlayerHost.exe --persistent run/persistent

@@ -1,0 +1,81 @@
+// Stand-in for the Unity player loop: what the engine does around the scripts.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        // Input as a host gives it: mouse position in screen pixels and the held button (-1 none, 0, 1).
+        public static Vector3 MousePosition;
+        public static int MouseButton = -1;
+
+        // The button state of the previous frame (for GetMouseButtonDown/Up).
+        internal static int PreviousMouseButton = -1;
+
+        internal static string ResourcesPath = Environment.CurrentDirectory;
+
+        // Sets the paths and the Resources root, restarts Time and (re)loads PlayerPrefs.
+        public static void Init(string dataPath, string persistentDataPath, string resourcesPath)
+        {
+            dataPath = Path.GetFullPath(dataPath);
+            persistentDataPath = Path.GetFullPath(persistentDataPath);
+            Directory.CreateDirectory(persistentDataPath);
+            Application.SetPaths(dataPath, persistentDataPath);
+            ResourcesPath = Path.GetFullPath(resourcesPath);
+            Resources.ClearCache();
+            Time.Restart();
+            PlayerPrefs.Load();
+        }
+
+        // Runs one frame: Start, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, due Destroys.
+        public static void Frame(float deltaTime)
+        {
+            Scene.FrameIndex++;
+            Time.Advance(deltaTime);
+            Guard(Scene.RunStarts);
+            Guard(() => Scene.RunUpdate("Update"));
+            Guard(Invokes.Run);
+            Guard(() => Coroutines.Run(false));
+            Guard(() => Scene.RunUpdate("LateUpdate"));
+            Guard(() => Coroutines.Run(true));
+            Guard(Scene.RunDestroys);
+            PreviousMouseButton = MouseButton;
+        }
+
+        private static void Guard(Action step)
+        {
+            try
+            {
+                step();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+        }
+
+        // Destroys every scene object at once, stops coroutines and invokes, so a new scene can be built.
+        public static void Reset()
+        {
+            Scene.Reset();
+        }
+
+        public static void Quit()
+        {
+            Guard(() => Scene.SendToAll("OnApplicationQuit", null, false));
+        }
+
+        public static void Pause(bool paused)
+        {
+            Guard(() => Scene.SendToAll("OnApplicationPause", paused, true));
+        }
+
+        // The root objects of the scene, in creation order.
+        public static List<GameObject> RootObjects()
+        {
+            return Scene.Roots();
+        }
+    }
+}
