@@ -16,11 +16,44 @@ public sealed class GameRun : IDisposable
     public readonly GameServerStandIn Server;
     public readonly string Persistent;
 
+    /// <summary>
+    /// Replies that log a user in (LoginSTOC 4 with one server, 127.0.0.1:8080) and enter the game
+    /// (EnterGameSTOC 106: role 20001 "Player1", gold 1000, diamonds 100, leaves 50, level 1, signed in
+    /// today, no guide running), plus the lobby's own requests.
+    /// </summary>
+    public const string LoginScript = @"
+3 4 i:1 i:1 s:127.0.0.1 s:Local i:1 i:8080 i:9899 b:0 i:1 i:1 i:1 l:10001 s:pwdkey-10001
+101 106 l:20001 s:Player1 i:1 b:1 l:1000 i:100 i:50 l:1700000000000 i:30 i:0 i:0 i:1 l:0 h:0 z:true s:zhuce#mainAnim#ladderAnim#shangchuan#Id:3#Id:5#Id:6#Id:7#Id:8# b:3 b:0 i:0 i:0 i:0 s:127.0.0.1 s:8080 s:127.0.0.1 s:2121 s:ftpuser s:ftppass
+121 122
+133 134 h:0
+811 812 z:false z:false b:-1 z:false z:false
+1909 1910 i:0
+2001 2002 z:false i:0
+";
+
+    /// <summary>Logs in through the login window and enters the lobby (GameStartWnd).</summary>
+    public static GameRun InLobby(string script)
+    {
+        GameRun run = new GameRun(LoginScript + script);
+        run.Click("LoginButton");
+        run.Type("LoginID", "player1");
+        run.Type("LoginPWD", "secret1");
+        run.Click("LoginBtns");
+        run.Click("ServerID_01");
+        run.Wait(0.6f);
+        Assert.True(Window<GameStartWnd>.Exist);
+        return run;
+    }
+
     public GameRun(string script)
     {
         Server = new GameServerStandIn(8080, script);
         Server.Log = null;
         Server.Start();
+        // The program starts once per process; each run here is a new start, so the product map that
+        // GlobalRecharge.init may fill only once is emptied first.
+        ((System.Collections.IDictionary)typeof(GlobalRecharge).GetField("googlePayDic",
+            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
         Wait(0.2f);
