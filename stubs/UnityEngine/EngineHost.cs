@@ -29,7 +29,7 @@ namespace UnityEngine
             PlayerPrefs.Load();
         }
 
-        // Runs one frame: Start, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, due Destroys.
+        // Runs one frame: Start, Update, Invoke timers, coroutines, LateUpdate, OnPostRender, end-of-frame coroutines, due Destroys.
         public static void Frame(float deltaTime)
         {
             Scene.FrameIndex++;
@@ -39,6 +39,7 @@ namespace UnityEngine
             Guard(Invokes.Run);
             Guard(() => Coroutines.Run(false));
             Guard(() => Scene.RunUpdate("LateUpdate"));
+            Guard(Scene.RunPostRender);
             Guard(() => Coroutines.Run(true));
             Guard(Scene.RunDestroys);
             PreviousMouseButton = MouseButton;

@@ -447,6 +447,22 @@ namespace UnityEngine
             }
         }
 
+        // After a camera has rendered (nothing is drawn here), the scripts on its object get OnPostRender.
+        public static void RunPostRender()
+        {
+            foreach (MonoBehaviour mb in LiveBehaviours())
+            {
+                if (mb.m_Started && mb.m_Enabled && !mb.m_Destroyed && Live(mb.m_GameObject))
+                {
+                    Camera camera = mb.m_GameObject.GetComponent<Camera>();
+                    if (camera != null && camera.enabled)
+                    {
+                        Messages.CallLifecycle(mb, "OnPostRender");
+                    }
+                }
+            }
+        }
+
         public static void SendToAll(string method, object arg, bool hasArg)
         {
             foreach (MonoBehaviour mb in LiveBehaviours())
