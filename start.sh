@@ -13,8 +13,8 @@ while [ $# -gt 0 ]; do
 done
 export MONO_IOMAP=all
 dotnet build Game.slnx -v q -nologo >&2
-mkdir -p run
-mono stubs/GameServer/bin/Debug/net48/GameServer.exe --port 8080 --script "$script" < <(sleep infinity) > run/server.log 2>&1 &
+mkdir -p run/files
+mono stubs/GameServer/bin/Debug/net48/GameServer.exe --port 8080 --script "$script" --files run/files < <(sleep infinity) > run/server.log 2>&1 &
 server=$!
 trap 'kill $server 2>/dev/null || true' EXIT
 sleep 1

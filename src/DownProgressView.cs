@@ -22,7 +22,7 @@ public class DownProgressView : MonoBehaviour {
         // along that width.
         CalculateWidth();
 
-        GlobalInstance.GetResourceDownManager().DownAllResource("http://192.168.1.108:8080/","Table_0921_01.zip\nTable_0921.zip\nTable.zip");
+        GlobalInstance.GetResourceDownManager().DownAllResource("Table_0921_01.zip\nTable_0921.zip\nTable.zip");
     }
 
     void CalculateWidth(){

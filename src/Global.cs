@@ -62,6 +62,10 @@ public static class Global
     public static string Channel_Id = string.Empty;
     public static string App_Analytics_Id = string.Empty;
     public static string Game_Analytics_Id = string.Empty;
+    /// <summary>
+    /// The server the version check and the table download fetch their files from.
+    /// </summary>
+    public static string ResourceUrl = string.Empty;
     #endregion
 
     /// <summary>

@@ -30,6 +30,7 @@ public class GlobalConfig
         , "serverIP"
         , "serverPort"
         ,"is_select_server"
+        ,"resourceUrl"
     };
 
     public GlobalConfig(string globalName)
@@ -99,6 +100,9 @@ public class GlobalConfig
                     // bool.Parse accepts only true or false, ignoring case. Any other text throws
                     // FormatException and stops the remaining keys from being applied.
                     Global.IS_SELECT_SERVER = bool.Parse(value);
+                    break;
+                case "resourceUrl":
+                    Global.ResourceUrl = value;
                     break;
                 case "Is_Not_Open_TalkingData":
                     Global.Is_Not_Open_TalkingData = bool.Parse(value);

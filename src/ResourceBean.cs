@@ -28,6 +28,6 @@ public class ResourceBean
         {
             Directory.CreateDirectory(readPath);
         }
-        CompressUtil.ExtractZip(outPath + fileName, readPath);
+        CompressUtil.ExtractZip(outPath + fileName, readPath + "/");
     }
 }

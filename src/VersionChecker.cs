@@ -10,8 +10,8 @@ using System;
 /// </summary>
 public class VersionChecker{
 
-    private string serverUrl = "http://192.168.1.108:8080/";
-    private string savePath = "D:/ABC/";
+    private string serverUrl = Global.ResourceUrl;
+    private string savePath = Application.persistentDataPath + "/";
 
     private string bigVersionContent = "0.0.0";
 

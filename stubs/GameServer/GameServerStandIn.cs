@@ -52,6 +52,12 @@ namespace GameServer
         /// </summary>
         public TextWriter Log { get; set; }
 
+        /// <summary>
+        /// The folder whose files GET and HEAD requests fetch by path (the game's resource files
+        /// made for a run); null answers them 404.
+        /// </summary>
+        public string FilesFolder { get; set; }
+
         public int HttpPort
         {
             get { return httpPort; }
@@ -323,6 +329,12 @@ namespace GameServer
         {
             try
             {
+                string method = context.Request.HttpMethod;
+                if (method == "GET" || method == "HEAD")
+                {
+                    ServeFile(context, method == "HEAD");
+                    return;
+                }
                 byte[] payload;
                 using (MemoryStream body = new MemoryStream())
                 {
@@ -348,6 +360,27 @@ namespace GameServer
                 {
                 }
             }
+        }
+
+        private void ServeFile(HttpListenerContext context, bool headOnly)
+        {
+            string name = Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/');
+            string path = FilesFolder == null || name.Contains("..") ? null : Path.Combine(FilesFolder, name);
+            WriteLog("http " + context.Request.HttpMethod + " /" + name);
+            if (path == null || !File.Exists(path))
+            {
+                context.Response.StatusCode = 404;
+                context.Response.Close();
+                return;
+            }
+            byte[] data = File.ReadAllBytes(path);
+            context.Response.StatusCode = 200;
+            context.Response.ContentLength64 = data.Length;
+            if (!headOnly)
+            {
+                context.Response.OutputStream.Write(data, 0, data.Length);
+            }
+            context.Response.Close();
         }
 
         private void TcpAcceptLoop(TcpListener listener)

@@ -7,13 +7,14 @@ namespace GameServer
 {
     public static class Program
     {
-        private const string Usage = "usage: GameServer.exe [--port N] [--socket-port N] [--script FILE]";
+        private const string Usage = "usage: GameServer.exe [--port N] [--socket-port N] [--script FILE] [--files DIR]";
 
         public static int Main(string[] args)
         {
             int port = 8080;
             int socketPort = 9899;
             string scriptPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "default.txt");
+            string filesFolder = null;
             try
             {
                 for (int i = 0; i < args.Length; i++)
@@ -28,6 +29,9 @@ namespace GameServer
                             break;
                         case "--script":
                             scriptPath = args[++i];
+                            break;
+                        case "--files":
+                            filesFolder = Path.GetFullPath(args[++i]);
                             break;
                         case "-h":
                         case "--help":
@@ -50,6 +54,7 @@ namespace GameServer
             try
             {
                 server = new GameServerStandIn(port, File.ReadAllText(scriptPath), socketPort);
+                server.FilesFolder = filesFolder;
                 server.Start();
             }
             catch (Exception e)
