@@ -29,12 +29,14 @@ namespace UnityEngine
             PlayerPrefs.Load();
         }
 
-        // Runs one frame: Start, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, due Destroys.
+        // Runs one frame: Start, FixedUpdate, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, due Destroys.
         public static void Frame(float deltaTime)
         {
             Scene.FrameIndex++;
             Time.Advance(deltaTime);
             Guard(Scene.RunStarts);
+            // One fixed step a frame: FixedUpdate sees the frame's deltaTime as its step.
+            Guard(() => Scene.RunUpdate("FixedUpdate"));
             Guard(() => Scene.RunUpdate("Update"));
             Guard(Invokes.Run);
             Guard(() => Coroutines.Run(false));
