@@ -108,7 +108,7 @@ public static class Player
 	static ResourceDownLoader resourceDownLoader = new ResourceDownLoader ();
 	static GetUploadManager getUploadManager = new GetUploadManager ();
 	static sbyte newOpen = 0;
-	static byte[] enemyVoice;
+	static byte[] enemyVoice = new byte[0];
 	static int enemyLevel;
 
 	public static sbyte Sex
