@@ -63,6 +63,9 @@ public class HttpSendThreadRun : IThreadRun
             byte[] resultBytes = new byte[memoryStream.Length];
 
             memoryStream.Read(resultBytes, 0, resultBytes.Length);
+            // Closing the response hands its connection back; left open, every request after the
+            // second to the same host waits for a free connection forever.
+            response.Close();
 
             HttpSendThreadQueue httpQueue = new HttpSendThreadQueue(resultBytes);
             ThreadQueueManager.addHandleQueue(httpQueue);
