@@ -186,7 +186,9 @@ public class LevelPlayTests
             Assert.Equal(1, pay.ReadByte());
             Assert.Equal(100, pay.ReadInt());
             Assert.Equal(900L, Player.Gode);
-            Assert.Equal(501, Sent(run, 413).ReadInt());
+            PacketReader again = Sent(run, 413);
+            Assert.Equal(4, again.ReadByte());
+            Assert.Equal(501, again.ReadInt());
             Real(0.5f);
             Assert.False(Window<LevelFailureWnd>.Exist);
             Assert.Equal("0", run.Label("CurrentChipoints"));
@@ -243,8 +245,14 @@ public class LevelPlayTests
             Assert.Equal(95, Player.Diamond);
             Assert.Equal(1, Player.GiveFlowerNum);
             run.Server.ClearRequests();
+            // The server now answers for the second stage, 502.
+            run.Server.LoadScript(GameRun.LoginScript + twoStages.Replace("i:501 x:", "i:502 x:").Replace("b:1 i:501", "b:1 i:502"));
             run.Click("FlowersWnd/NextLevelBtn");
+            Real(1f);
             Assert.Equal(502, Sent(run, 1303).ReadInt());
+            Assert.False(Window<FlowersWnd>.Exist);
+            Assert.Equal("2", run.Label("UploadGameRunWnd/UploadGameRunUI/Member"));
+            Assert.Equal("0", run.Label("CurrentChipoints"));
         }
     }
 
