@@ -173,6 +173,30 @@ public class LevelPlayTests
     }
 
     [Fact]
+    public void FollowFollowsTheAuthor()
+    {
+        using (GameRun run = InGame(Script + "1803 1804 b:1 l:20001 l:30001 s:Author1 i:1 b:0 b:1 b:2\n"))
+        {
+            run.Click("FollowBtn");
+            Assert.Equal(30001L, Sent(run, 1803).ReadLong());
+            Assert.True(run.Active("FollowBtn/OkOrNo"));
+            Assert.Equal("成功关注Author1", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
+    public void APropWithoutStockOrDiamondsIsRefused()
+    {
+        using (GameRun run = InGame())
+        {
+            Player.Diamond = 5;
+            run.Click("BtnProp_02");
+            Assert.Equal("您的钻石数量不足", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 203);
+        }
+    }
+
+    [Fact]
     public void RunningOutOfTimeLosesAndRetryingCostsHundredGoldAndRestarts()
     {
         using (GameRun run = InGame(Script + "205 206 z:true\n"))
