@@ -57,10 +57,9 @@ public sealed class GameRun : IDisposable
         // Likewise the delayed calls (DelayDo) that an earlier run left pending.
         foreach (string field in new[] { "_nameAndInfoMapping", "_delList" })
         {
-            ((System.Collections.IEnumerable)typeof(DelayDo).GetField(field,
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))
-                .GetType().GetMethod("Clear").Invoke(typeof(DelayDo).GetField(field,
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null), null);
+            object pending = typeof(DelayDo).GetField(field,
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            pending.GetType().GetMethod("Clear").Invoke(pending, null);
         }
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
