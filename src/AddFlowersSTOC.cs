@@ -19,15 +19,10 @@ public class AddFlowersSTOC : LinkReadAndWritePacket {
 	
 	private void logic ()
 	{
-		// Only the sticker-pack gift (type 4) is settled by the point shop; the level windows
-		// take the flower or its diamond price themselves, so settling theirs here took it twice.
-		if (MainScript.FlowerType == 4)
-		{
 			if(isFlowers)
 				GlobalPointShopManager.SendFlowers(true);
 			else
 				GlobalPointShopManager.SendFlowers(false);
-		}
 
 		if(isFlowers)
 		{

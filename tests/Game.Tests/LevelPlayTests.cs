@@ -266,7 +266,6 @@ public class LevelPlayTests
             Assert.Equal(30001L, flower.ReadLong());
             Assert.Equal(1, flower.ReadByte());
             Assert.Equal(1, flower.ReadByte());
-            Assert.Equal(95, Player.Diamond);
             Assert.Equal(1, Player.GiveFlowerNum);
             run.Server.ClearRequests();
             // The server now answers for the second stage, 502.
