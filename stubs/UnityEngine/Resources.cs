@@ -298,6 +298,14 @@ namespace UnityEngine
                     }
                     int depth = (line.Length - trimmed.Length) / 2;
                     string[] parts = trimmed.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    // A name holding spaces is written in double quotes: "Scroll View" UIScrollView
+                    if (trimmed.StartsWith("\"") && trimmed.IndexOf('"', 1) > 0)
+                    {
+                        int end = trimmed.IndexOf('"', 1);
+                        List<string> quoted = new List<string> { trimmed.Substring(1, end - 1) };
+                        quoted.AddRange(trimmed.Substring(end + 1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+                        parts = quoted.ToArray();
+                    }
                     GameObject go = new GameObject(parts[0], false, false);
                     if (root == null)
                     {
