@@ -233,6 +233,9 @@ namespace UnityEngine
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(m_Url);
             req.Timeout = 60000;
             req.ReadWriteTimeout = 60000;
+            // The engine's WWW has its own transport: it does not wait on connections that the
+            // code's own HttpWebRequests hold open.
+            req.ConnectionGroupName = "WWW";
             foreach (KeyValuePair<string, string> kv in m_Headers)
             {
                 if (string.Equals(kv.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))

@@ -54,6 +54,13 @@ public sealed class GameRun : IDisposable
         // GlobalRecharge.init may fill only once is emptied first.
         ((System.Collections.IDictionary)typeof(GlobalRecharge).GetField("googlePayDic",
             System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        // Likewise the delayed calls (DelayDo) that an earlier run left pending.
+        foreach (string field in new[] { "_nameAndInfoMapping", "_delList" })
+        {
+            object pending = typeof(DelayDo).GetField(field,
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            pending.GetType().GetMethod("Clear").Invoke(pending, null);
+        }
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
         Wait(0.2f);
@@ -90,6 +97,8 @@ public sealed class GameRun : IDisposable
 
     public void Dispose()
     {
+        // Windows left open would carry their state (and views of this scene) into the next run.
+        WindowsManager.CloseWindows();
         EngineHost.Quit();
         EngineHost.Reset();
         Server.Stop();
