@@ -32,9 +32,9 @@ public sealed class GameRun : IDisposable
 ";
 
     /// <summary>Logs in through the login window and enters the lobby (GameStartWnd).</summary>
-    public static GameRun InLobby(string script)
+    public static GameRun InLobby(string script, Action<string> beforeStart = null)
     {
-        GameRun run = new GameRun(LoginScript + script);
+        GameRun run = new GameRun(LoginScript + script, beforeStart);
         run.Click("LoginButton");
         run.Type("LoginID", "player1");
         run.Type("LoginPWD", "secret1");
@@ -45,7 +45,8 @@ public sealed class GameRun : IDisposable
         return run;
     }
 
-    public GameRun(string script)
+    /// <summary>beforeStart gets the persistent data folder before the program starts (files a device already holds).</summary>
+    public GameRun(string script, Action<string> beforeStart = null)
     {
         Server = new GameServerStandIn(8080, script);
         Server.Log = null;
@@ -62,6 +63,11 @@ public sealed class GameRun : IDisposable
             pending.GetType().GetMethod("Clear").Invoke(pending, null);
         }
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        if (beforeStart != null)
+        {
+            Directory.CreateDirectory(Persistent);
+            beforeStart(Persistent);
+        }
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
         Wait(0.2f);
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using GameServer;
 using PlayerHost;
@@ -148,6 +149,22 @@ public class ShopTests
             Assert.NotEmpty(Sent(run, 1201));
             Assert.Empty(Sent(run, 1203));
             Assert.Equal(100, Player.Diamond);
+        }
+    }
+
+    [Fact]
+    public void OrdersStoredOfflineAreNotResentOnThisPlatform()
+    {
+        // MainScript.Start resends GoogleOrder.xml on Android (Google login) and reads IosOrder.xml on iOS only.
+        string order = "<root><style><getOrderId>GPA.1</getOrderId><getToken>token1</getToken><itemId>jb_1</itemId></style></root>";
+        using (GameRun run = GameRun.InLobby("", dir =>
+        {
+            File.WriteAllText(Path.Combine(dir, "GoogleOrder.xml"), order);
+            File.WriteAllText(Path.Combine(dir, "IosOrder.xml"), order);
+        }))
+        {
+            Assert.Empty(Sent(run, 1203));
+            Assert.True(File.Exists(Path.Combine(run.Persistent, "GoogleOrder.xml")));
         }
     }
 
