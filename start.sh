@@ -14,8 +14,12 @@ done
 export MONO_IOMAP=all
 dotnet build Game.slnx -v q -nologo >&2
 mkdir -p run/files
-mono stubs/GameServer/bin/Debug/net48/GameServer.exe --port 8080 --script "$script" --files run/files < <(sleep infinity) > run/server.log 2>&1 &
+# The server reads its standard input from a pipe held open by this script: it stops when the
+# script ends.
+rm -f run/server.in && mkfifo run/server.in
+mono stubs/GameServer/bin/Debug/net48/GameServer.exe --port 8080 --script "$script" --files run/files < run/server.in > run/server.log 2>&1 &
 server=$!
-trap 'kill $server 2>/dev/null || true' EXIT
+exec 3> run/server.in
+trap 'exec 3>&-; kill $server 2>/dev/null || true' EXIT
 sleep 1
 mono stubs/Player/bin/Debug/net48/PlayerHost.exe --persistent run/persistent
