@@ -74,19 +74,19 @@ public class LoginSTOC : LinkReadAndWritePacket
             {
                  IsSetItem = setLoginServerUIShow(Window<GameLoginWnd>.Instance.mLable_01,
                     ref Window<GameLoginWnd>.Instance.Gameurl, ref Window<GameLoginWnd>.Instance.Socketurl_1, allGSMStruct[serverId],
-                    Window<GameLoginWnd>.Instance.mServerID_01, Window<GameLoginWnd>.Instance.mGame_Server_1);
+                    Window<GameLoginWnd>.Instance.mServerID_01, ref Window<GameLoginWnd>.Instance.mGame_Server_1);
             }
             else if(serverId == 2)
             {
                  IsSetItem = setLoginServerUIShow(Window<GameLoginWnd>.Instance.mLable_02,
                     ref Window<GameLoginWnd>.Instance.Gameurl2, ref Window<GameLoginWnd>.Instance.Socketurl_2, allGSMStruct[serverId],
-                    Window<GameLoginWnd>.Instance.mServerID_02, Window<GameLoginWnd>.Instance.mGame_Server_2);
+                    Window<GameLoginWnd>.Instance.mServerID_02, ref Window<GameLoginWnd>.Instance.mGame_Server_2);
             }
             else if(serverId == 3)
             {
                  IsSetItem = setLoginServerUIShow(Window<GameLoginWnd>.Instance.mLable_03,
                     ref Window<GameLoginWnd>.Instance.Gameurl3, ref Window<GameLoginWnd>.Instance.Socketurl_3, allGSMStruct[serverId],
-                    Window<GameLoginWnd>.Instance.mServerID_03, Window<GameLoginWnd>.Instance.mGame_Server_3);
+                    Window<GameLoginWnd>.Instance.mServerID_03, ref Window<GameLoginWnd>.Instance.mGame_Server_3);
             }
             if (!Global.IS_SELECT_SERVER && IsSetItem)
             {
@@ -98,7 +98,7 @@ public class LoginSTOC : LinkReadAndWritePacket
     }
 
 
-    public bool setLoginServerUIShow(UILabel label, ref string httpUrl, ref string socketUrl, District_Struct serverStruct, GameObject serverUI, int gameServer)
+    public bool setLoginServerUIShow(UILabel label, ref string httpUrl, ref string socketUrl, District_Struct serverStruct, GameObject serverUI, ref int gameServer)
     {
         label.text = serverStruct.Name + "状态" + serverStruct.State;
         string gameUrl = "http://" + serverStruct.Ip + ":" + serverStruct.GsPort;

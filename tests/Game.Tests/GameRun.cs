@@ -56,6 +56,9 @@ public sealed class GameRun : IDisposable
             System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
+        // XMLDataUtil takes the persistent folder once per process; each run here has its own.
+        typeof(XMLDataUtil).GetField("xmlPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, Application.persistentDataPath + "/");
         Wait(0.2f);
     }
 
