@@ -93,6 +93,8 @@ public sealed class GameRun : IDisposable
 
     public void Dispose()
     {
+        // Window instances are static: the next run, a new start, must not find this run's open windows.
+        WindowsManager.CloseWindows();
         EngineHost.Quit();
         EngineHost.Reset();
         Server.Stop();
