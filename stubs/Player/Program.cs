@@ -45,6 +45,8 @@ namespace PlayerHost
             reader.IsBackground = true;
 
             Scene.Load(data, persistent, logHost);
+            // The first frames run MainScript.Start, which opens the login window, before any command.
+            Scene.Wait(Scene.FrameTime * 3, true);
             Console.WriteLine("player: scene loaded; " + Usage);
             reader.Start();
 

@@ -69,6 +69,9 @@ public sealed class GameRun : IDisposable
             beforeStart(Persistent);
         }
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
+        // XMLDataUtil takes the persistent folder once per process; each run here has its own.
+        typeof(XMLDataUtil).GetField("xmlPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, Application.persistentDataPath + "/");
         Wait(0.2f);
     }
 
