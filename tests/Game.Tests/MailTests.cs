@@ -75,8 +75,8 @@ public class MailTests
             Assert.Equal(2, sent.ReadByte());
             Assert.Equal(1002L, sent.ReadLong());
             Assert.True(run.Active("HintAwardWnd/BtnAwardClose") || run.Active("HintAwardWnd/Award"));
-            Assert.Equal("金币", run.Label("HintAwardWnd/Award/AwardList/Award1/AwardNameLabel"));
-            Assert.Equal("500", run.Label("HintAwardWnd/Award/AwardList/Award1/AwardNumLabel"));
+            Assert.Equal("金币", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
+            Assert.Equal("500", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
             Assert.True(run.Active(Row + "1002/BtnEmailMessage/SeeBnt/SeeBtnType"));
         }
     }
@@ -90,7 +90,7 @@ public class MailTests
             PacketReader sent = Last(run, 903).Fields();
             Assert.Equal(1, sent.ReadByte());
             Assert.Equal(0L, sent.ReadLong());
-            Assert.Equal("钻石", run.Label("HintAwardWnd/Award/AwardList/Award1/AwardNameLabel"));
+            Assert.Equal("钻石", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
             Assert.Equal(2, run.Server.Requests.Count(r => r.Opcode == 901));
             Assert.True(run.Active(Row + "1002/BtnEmailMessage"));
         }
