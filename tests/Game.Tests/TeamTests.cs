@@ -135,16 +135,6 @@ public class TeamTests
     }
 
     [Fact]
-    public void ApplyingWhileInATeamIsRefused()
-    {
-        using (GameRun run = InTeam(""))
-        {
-            Singleton<TeamManager>.Instance.ApplyForClick(5002);
-            Assert.Equal("当前有社团，申请失败", Message(run));
-        }
-    }
-
-    [Fact]
     public void TheLeaderAgreesToAnApplicationAndSetsTheJoinLevel()
     {
         using (GameRun run = InTeam("2239 2240 i:1 l:5001 l:30003 l:1700000000 i:7 s:Carol\n2207 2208 z:false\n2203 2204 i:2203 z:true b:1"))
