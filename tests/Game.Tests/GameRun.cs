@@ -51,16 +51,12 @@ public sealed class GameRun : IDisposable
         Server = new GameServerStandIn(8080, script);
         Server.Log = null;
         Server.Start();
-        // The program starts once per process; each run here is a new start, so the product map that
-        // GlobalRecharge.init may fill only once is emptied first.
-        ((System.Collections.IDictionary)typeof(GlobalRecharge).GetField("googlePayDic",
-            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
-        // Likewise the delayed calls (DelayDo) that an earlier run left pending.
-        foreach (string field in new[] { "_nameAndInfoMapping", "_delList" })
+        // The program starts once per process; each run here is a new start, so the static state of
+        // the program's own classes (player, settings, socket, the once-only product map, pending
+        // delayed calls, work queued for the main thread) begins again from its initial values.
+        foreach (Type type in new[] { typeof(Player), typeof(User), typeof(Global), typeof(GlobalRecharge), typeof(DelayDo), typeof(SocketMessage), typeof(ThreadQueueManager) })
         {
-            object pending = typeof(DelayDo).GetField(field,
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-            pending.GetType().GetMethod("Clear").Invoke(pending, null);
+            type.TypeInitializer.Invoke(null, null);
         }
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         if (beforeStart != null)
@@ -70,8 +66,7 @@ public sealed class GameRun : IDisposable
         }
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
         // XMLDataUtil takes the persistent folder once per process; each run here has its own.
-        typeof(XMLDataUtil).GetField("xmlPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-            .SetValue(null, Application.persistentDataPath + "/");
+        typeof(XMLDataUtil).TypeInitializer.Invoke(null, null);
         Wait(0.2f);
     }
 
