@@ -199,6 +199,8 @@ public class MainScript : MonoBehaviour
 		{
 			Log4NetUitl.unityLogError("===" + e.Message);
 		}
+		// Delayed calls (DelayDo.DelayDoWithTime) fall due here, once a frame.
+		DelayDo.DoDelayDo();
 	}
 
 	#endregion 成员方法
