@@ -448,7 +448,8 @@ public class UserinformationWnd : Window<UserinformationWnd>
         // The recording is at most 5 seconds, not looping, at the rate in sFrequency. int.Parse
         // throws if sFrequency is not a number.
         userAudio.clip = Microphone.Start("Microphone", false, 5, int.Parse(sFrequency));
-        while (Microphone.GetPosition(null) <= 0)
+        // Without a device there is no clip and no position to wait for.
+        while (userAudio.clip != null && Microphone.GetPosition(null) <= 0)
         {
         }
         userAudio.Play();

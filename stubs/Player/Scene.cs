@@ -31,6 +31,8 @@ namespace PlayerHost
             GameObject camera = new GameObject("Camera");
             camera.transform.parent = root.transform;
             camera.AddComponent<Camera>();
+            // The camera carries the source that the profile windows record and play voices on.
+            camera.AddComponent<AudioSource>();
             GameObject anchor = new GameObject("Anchor");
             anchor.transform.parent = camera.transform;
 
