@@ -59,6 +59,8 @@ public class HttpSendThreadRun : IThreadRun
             {
                 memoryStream.Write(buffer, 0, count);
             }
+            // Closing the response frees its connection for the next request to the server.
+            response.Close();
 			memoryStream.Position = 0;
             byte[] resultBytes = new byte[memoryStream.Length];
 
