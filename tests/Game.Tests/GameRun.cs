@@ -90,6 +90,9 @@ public sealed class GameRun : IDisposable
 
     public void Dispose()
     {
+        // Windows left open (shown or hidden) drop their instances, so the next run's windows
+        // start from their declared fields.
+        WindowsManager.CloseWindows();
         EngineHost.Quit();
         EngineHost.Reset();
         Server.Stop();
