@@ -331,9 +331,6 @@ namespace GameServer
                 }
                 byte[] reply = Handle("http", payload);
                 context.Response.StatusCode = 200;
-                // No connection outlives its answer, so a client never reaches a stopped server's
-                // listener through a kept-alive connection.
-                context.Response.KeepAlive = false;
                 context.Response.ContentType = "application/octet-stream";
                 context.Response.ContentLength64 = reply.Length;
                 context.Response.OutputStream.Write(reply, 0, reply.Length);

@@ -54,6 +54,11 @@ public sealed class GameRun : IDisposable
         // GlobalRecharge.init may fill only once is emptied first.
         ((System.Collections.IDictionary)typeof(GlobalRecharge).GetField("googlePayDic",
             System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        // So are the delayed calls (DelayDo) that an earlier run left pending: they would call into
+        // its windows, timed by its clock.
+        System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        ((System.Collections.IDictionary)typeof(DelayDo).GetField("_nameAndInfoMapping", hidden).GetValue(null)).Clear();
+        ((System.Collections.IList)typeof(DelayDo).GetField("_delList", hidden).GetValue(null)).Clear();
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
         Wait(0.2f);

@@ -327,7 +327,7 @@ public class SocialTests
             Assert.Equal(1, sent.ReadByte());
             Assert.Equal("me.png", sent.ReadUTF());
             Assert.Equal("成功", Message(run));
-            run.Wait(0.3f);
+            RealWait(0.5f);
             run.Click("PhotoGrid/0");
             run.Click("Del_picture");
             PacketReader del = Last(run, 137).Fields();
