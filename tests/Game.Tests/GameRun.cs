@@ -101,6 +101,8 @@ public sealed class GameRun : IDisposable
 
     public void Dispose()
     {
+        // Replies to this run's background requests land here, not in the next run.
+        Scene.Wait(0.3f, true);
         // Windows left open would carry their state (and views of this scene) into the next run.
         WindowsManager.CloseWindows();
         EngineHost.Quit();
