@@ -1,0 +1,46 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LobbyTests
+{
+    const string Enter = "101 106 l:20001 s:Player1 i:1 b:1 l:1000 i:100 i:50 l:1700000000000 i:30 i:0 i:0 i:1 l:0 h:0 z:true s:zhuce#mainAnim#ladderAnim#shangchuan#Id:3#Id:5#Id:6#Id:7#Id:8# b:3 b:0 i:0 i:0 i:0";
+
+    /// <summary>Logs in as InLobby does, with EnterGameSTOC's fields from signSum to firstCharge replaced.</summary>
+    static GameRun Lobby(string enterMiddle, string script)
+    {
+        string login = GameRun.LoginScript;
+        if (enterMiddle != null)
+        {
+            int from = login.IndexOf(" h:0 z:true");
+            int to = login.IndexOf(" i:0 i:0 i:0 s:127.0.0.1");
+            login = login.Substring(0, from) + " " + enterMiddle + login.Substring(to);
+        }
+        GameRun run = new GameRun(login + script);
+        run.Click("LoginButton");
+        run.Type("LoginID", "player1");
+        run.Type("LoginPWD", "secret1");
+        run.Click("LoginBtns");
+        run.Click("ServerID_01");
+        run.Wait(0.6f);
+        return run;
+    }
+
+    const string Done = "s:zhuce#mainAnim#ladderAnim#shangchuan#Id:3#Id:5#Id:6#Id:7#Id:8#";
+
+    [Fact]
+    public void SigningInTodaySendsSignAndShowsTheDaysReward()
+    {
+        using (GameRun run = Lobby("h:1 z:false " + Done + " b:3 b:0", "301 302 b:1\n"))
+        {
+            Assert.True(run.Active("SignWnd"));
+            run.Click("SignWnd/SignBtnList/2");
+            Assert.Contains(run.Server.Requests, r => r.Opcode == 301);
+            Assert.True(Player.IsSign);
+            Assert.Equal(2, Player.SignSum);
+            Assert.False(run.Active("SignWnd"));
+            Assert.Equal("X10", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+            Assert.Equal("钻石", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
+        }
+    }
+}
