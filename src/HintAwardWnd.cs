@@ -95,7 +95,7 @@ class HintAwardWnd : Window<HintAwardWnd>
 
         // The first count for an item is kept, later duplicates are ignored and null items are
         // dropped.
-        if (!mRewardDic.ContainsKey(item) && item != null)
+        if (item != null && !mRewardDic.ContainsKey(item))
         {
             mRewardDic.Add(item, num);
         }

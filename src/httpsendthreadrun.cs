@@ -59,6 +59,7 @@ public class HttpSendThreadRun : IThreadRun
             {
                 memoryStream.Write(buffer, 0, count);
             }
+			response.Close();
 			memoryStream.Position = 0;
             byte[] resultBytes = new byte[memoryStream.Length];
 

@@ -43,4 +43,27 @@ public class LobbyTests
             Assert.Equal("钻石", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
         }
     }
+
+    const string Tasks = "801 802 b:4 i:101 i:1 b:2 b:1 i:104 i:1 b:2 b:0 i:109 i:1 b:1 b:0 i:112 i:1 b:2 b:1 b:2 b:0\n";
+
+    [Fact]
+    public void DailyTasksListClaimATaskAndABox()
+    {
+        using (GameRun run = Lobby(null, Tasks + "805 804 i:104 i:1 b:2 b:1\n809 810 i:1 i:3 i:2\n"))
+        {
+            run.Click("TaskButton");
+            run.Wait(0.2f);
+            Assert.True(run.Active("DailyTaskWnd"));
+            Assert.Equal("进行一次单排", run.Label("Table/SingleTask(Clone)/TaskName"));
+            Assert.Equal("完成", run.Label("Table/SingleTask(Clone)/TaskProSprite/TaskProgressLab2"));
+            Assert.True(run.Active("DailyTaskWnd/Box1/Tip"));
+            run.Click("Table/SingleTask(Clone)/TaskProSprite");
+            Assert.Equal(104, run.Server.Requests.Last(r => r.Opcode == 805).Fields().ReadInt());
+            Assert.Equal("X200", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+            Assert.Equal("X5", run.Label("HintAwardWnd/AwardList/Award2/AwardNumLabel"));
+            run.Click("DailyTaskWnd/Box1");
+            Assert.Equal(1, run.Server.Requests.Last(r => r.Opcode == 809).Fields().ReadInt());
+            Assert.Equal("时光之叶", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
+        }
+    }
 }
