@@ -90,6 +90,8 @@ public sealed class GameRun : IDisposable
 
     public void Dispose()
     {
+        // The window instances are static: closed here so that the next run opens new ones.
+        WindowsManager.CloseWindows();
         EngineHost.Quit();
         EngineHost.Reset();
         Server.Stop();
