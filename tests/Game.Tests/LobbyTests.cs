@@ -1,4 +1,5 @@
 using System.Linq;
+using PlayerHost;
 using UnityEngine;
 using Xunit;
 
@@ -64,6 +65,67 @@ public class LobbyTests
             run.Click("DailyTaskWnd/Box1");
             Assert.Equal(1, run.Server.Requests.Last(r => r.Opcode == 809).Fields().ReadInt());
             Assert.Equal("时光之叶", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
+        }
+    }
+
+    [Fact]
+    public void SigningTwiceIsRefused()
+    {
+        using (GameRun run = Lobby("h:1 z:true " + Done + " b:3 b:0", ""))
+        {
+            run.Click("ComButton");
+            run.Click("SignWnd/SignBtnList/1");
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 301);
+            Assert.Equal("已经签到了！", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
+    public void HeartbeatEverySixtySecondsRefreshesTheMoneyLabels()
+    {
+        using (GameRun run = GameRun.InLobby(""))
+        {
+            int before = run.Server.Requests.Count(r => r.Opcode == 133);
+            Player.Gode = 1234;
+            run.Wait(59);
+            Assert.Equal(before, run.Server.Requests.Count(r => r.Opcode == 133));
+            run.Wait(2);
+            Assert.Equal(before + 1, run.Server.Requests.Count(r => r.Opcode == 133));
+            Assert.Equal("1234", run.Label("GameStartWnd/MoneyLabel"));
+        }
+    }
+
+    [Fact]
+    public void LuckyDrawSpinsTheWheelToTheAwardAndShowsTheGoods()
+    {
+        using (GameRun run = GameRun.InLobby("703 704 i:5 b:1 i:2 i:5\n"))
+        {
+            Player.RewardWnd = true;
+            run.Click("MatButton");
+            Assert.Equal("50", run.Label("RewardWnd/MyLeafLabel"));
+            Assert.Equal("×5", run.Label("RewardWnd/Awards5/Label"));
+            run.Click("BtnLuckyRollc");
+            Assert.Equal("每次抽奖需要消耗1枚叶子是否继续！", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Click("MessageBoxWnd/OKButton");
+            Assert.Contains(run.Server.Requests, r => r.Opcode == 703);
+            run.Wait(5.5f);
+            float z = (Scene.Find("BtnLuckyRollc").transform.localEulerAngles.z + 1800f) % 360f;
+            Assert.InRange(z, 80f, 100f);
+            Assert.Equal("X5", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+            Assert.Equal("钻石", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
+        }
+    }
+
+    [Fact]
+    public void LuckyDrawWithNoLeavesIsRefused()
+    {
+        using (GameRun run = Lobby("h:0 z:true " + Done + " b:3 b:0", ""))
+        {
+            Player.Leave = 0;
+            run.Click("MatButton");
+            run.Click("BtnLuckyRollc");
+            Assert.Equal("对不起您的叶子不足!", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 703);
         }
     }
 }
