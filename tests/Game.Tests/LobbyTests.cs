@@ -1,4 +1,5 @@
 using System.Linq;
+using GameServer;
 using PlayerHost;
 using UnityEngine;
 using Xunit;
@@ -126,6 +127,39 @@ public class LobbyTests
             run.Click("BtnLuckyRollc");
             Assert.Equal("对不起您的叶子不足!", run.Label("MessageBoxWnd/MessageLabel"));
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 703);
+        }
+    }
+
+    [Fact]
+    public void AchievementsListAndClaimAFinishedOne()
+    {
+        using (GameRun run = GameRun.InLobby("1905 1906 i:2 i:0 i:201 i:2 i:5 i:3\n1901 1902 b:1 i:1 i:1 i:200\n"))
+        {
+            run.Click("AchievementBtn");
+            Assert.Equal("完成5次单排", run.Label("AchievementItem(Clone)/AchievementDes"));
+            Assert.Equal("5/5", run.Label("AchievementItem(Clone)/ProgressBarNumber"));
+            Assert.Equal("3/10", Scene.ActiveObjects().Where(g => g.name == "ProgressBarNumber").Last().GetComponent<UILabel>().text);
+            run.Click("AchievementItem(Clone)/OKBtn");
+            PacketReader sent = run.Server.Requests.Last(r => r.Opcode == 1901).Fields();
+            Assert.Equal(1, sent.ReadByte());
+            Assert.Equal(101, sent.ReadInt());
+            Assert.True(run.Active("AchievementItem(Clone)/OKBGs2"));
+            Assert.Equal("X200", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+        }
+    }
+
+    [Fact]
+    public void AnAchievementReachedPopsItsAwardAndMovingOnClaimsIt()
+    {
+        using (GameRun run = GameRun.InLobby("1909 1910 i:1 i:201\n1901 1902 b:1 i:1 i:3 i:1\n"))
+        {
+            Assert.Equal("X成就达成：上传1张海报 X 1", run.Label("AchAwardWnd/AchLabel"));
+            Assert.Equal("时光之叶", run.Label("AchAwardWnd/AwardList/Award1/AwardNameLabel"));
+            run.Click("AchAwardWnd/BtnAwardClose");
+            PacketReader sent = run.Server.Requests.Last(r => r.Opcode == 1901).Fields();
+            Assert.Equal(2, sent.ReadByte());
+            Assert.Equal(201, sent.ReadInt());
+            Assert.False(run.Active("AchAwardWnd"));
         }
     }
 }
