@@ -162,4 +162,21 @@ public class LobbyTests
             Assert.False(run.Active("AchAwardWnd"));
         }
     }
+
+    [Fact]
+    public void FirstRechargeGiftIsClaimedAfterRecharging()
+    {
+        using (GameRun run = Lobby("h:0 z:true " + Done + " b:3 b:1", "1113 1114 i:2 i:2 i:100 i:1 i:5000\n"))
+        {
+            run.Click("FirstButton");
+            Assert.Equal("领取", run.Label("FirstChargeWnd/BtnAwardClose/OKLabel1"));
+            Assert.Equal("X 5000", run.Label("FirstChargeWnd/AwardList/Award2/AwardNumLabel"));
+            Assert.Equal("星星", run.Label("FirstChargeWnd/AwardList/Award3/AwardNameLabel"));
+            run.Click("FirstChargeWnd/BtnAwardClose");
+            Assert.Contains(run.Server.Requests, r => r.Opcode == 1113);
+            Assert.False(run.Active("FirstChargeWnd"));
+            Assert.Equal("X100", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+            Assert.False(run.Active("GameStartWnd/FirstButton"));
+        }
+    }
 }
