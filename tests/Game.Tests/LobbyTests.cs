@@ -179,4 +179,32 @@ public class LobbyTests
             Assert.False(run.Active("GameStartWnd/FirstButton"));
         }
     }
+
+    [Fact]
+    public void AnotherServerLanguageSendsTheClientsLanguageAndNoPushIdIsSentWithoutThePushService()
+    {
+        using (GameRun run = Lobby("h:0 z:true " + Done + " b:2 b:0", "171 172 z:true\n"))
+        {
+            Assert.True(run.Server.WaitFor(171, 2000));
+            Assert.Equal(3, run.Server.Requests.Last(r => r.Opcode == 171).Fields().ReadByte());
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 2301);
+        }
+    }
+
+    [Fact]
+    public void APauseLongerThanEightMinutesReturnsToTheLoginWindow()
+    {
+        using (GameRun run = GameRun.InLobby(""))
+        {
+            EngineHost.Pause(true);
+            EngineHost.Pause(false);
+            Assert.True(run.Active("GameStartWnd"));
+            EngineHost.Pause(true);
+            PauseDetectionUtil.timeStamp -= 481;
+            EngineHost.Pause(false);
+            run.Wait(0.1f);
+            Assert.False(run.Active("GameStartWnd"));
+            Assert.True(run.Active("GameLoginWnd"));
+        }
+    }
 }
