@@ -207,4 +207,32 @@ public class LobbyTests
             Assert.True(run.Active("GameLoginWnd"));
         }
     }
+
+    [Fact]
+    public void LobbyShowsThePlayerAndTheRedDotsAndItsTaskPrompt()
+    {
+        using (GameRun run = GameRun.InLobby("811 812 z:true z:true b:-1 z:true z:false\n"))
+        {
+            Assert.Equal("1", run.Label("GameStartWnd/NewLevelLabel"));
+            Assert.Equal("0/100", run.Label("GameStartWnd/ProgressBarLabel"));
+            Assert.Equal("50", run.Label("GameStartWnd/LeafLabel"));
+            Assert.True(run.Active("GameStartWnd/DailyTaskRed"));
+            Assert.True(run.Active("GameStartWnd/AchievementRed"));
+            Assert.True(run.Active("GameStartWnd/EmailButtonred"));
+            Assert.Equal("当前有可领取的任务，是否前往？", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
+    public void ANoticeShowsFirstAndItsButtonOpensTheSignInWindow()
+    {
+        using (GameRun run = Lobby("h:0 z:false " + Done + " b:3 b:0", "2001 2002 z:true i:1 s:公告 s:维护完成\n"))
+        {
+            Assert.Equal("公告", run.Label("NoticeWnd/TitleLabel"));
+            Assert.Equal("　　维护完成", run.Label("NoticeWnd/NoticeLabel"));
+            run.Click("NoticeWnd/IbtnSure");
+            Assert.False(run.Active("NoticeWnd"));
+            Assert.True(run.Active("SignWnd"));
+        }
+    }
 }
