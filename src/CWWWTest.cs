@@ -56,8 +56,12 @@ public class CWWWTest : MonoBehaviour
         ArrUrlid.Remove(id);
         if (ArrUrlid.Count == 0)
         {
-           
-            if (Window<UploadHistoryWnd>.Exist || Window<UploadPrintXinWnd>.Exist
+            // The official-level window shows the arrived pictures in its slots.
+            if (Window<UploadPrintWnd>.Exist)
+            {
+                Window<UploadPrintWnd>.Instance.In();
+            }
+            else if (Window<UploadHistoryWnd>.Exist || Window<UploadPrintXinWnd>.Exist
                || Window<LevelSucceedWnd>.Exist || Window<LevelFailureWnd>.Exist || Window<EmailTwoWnd>.Exist
                || Window<NewFriendsWnd>.Exist || Window<SeePersonalWnd>.Exist || Window<RankingListWnd>.Exist || Window<SeePanelWnd>.Exist)
                {

@@ -130,6 +130,7 @@ public class PacketFactory
         case 1350: return new GetReportSTOC(code, readData);
         case 1352: return new GetUploadRankSTOC(code,readData);
         case 1354: return new GetUploadChallengeSTOC(code,readData);
+        case 1402: return new GetHomemadeShutAddressAndIdSTOC(code, readData);
         //农场
         case 1404: return new GetStubbleSTOC(code,readData);
         case 1406: return new ReceiveRewardSTOC(code,readData);
