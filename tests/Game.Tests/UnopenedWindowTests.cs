@@ -61,4 +61,77 @@ public class UnopenedWindowTests
             Assert.True(run.Active("GameStartWnd"));
         }
     }
+
+    [Fact]
+    public void UploadGuideWndWelcomesThenLiftsTheUploadButtonAndWalksTheDifferenceSteps()
+    {
+        using (GameRun run = GameRun.InLobby(PrintScript))
+        {
+            Window<UploadPrintWnd>.Instance.Open();
+            Window<UploadGuideWnd>.Instance.Open();
+            Assert.StartsWith("欢迎来到自制关卡界面", run.Label("LabelShows"));
+            Assert.False(Window<UploadPrintXinWnd>.Exist);
+
+            run.Click("BoxCollider");
+            Assert.Equal("点击图中的位置，上传一张图片", run.Label("LabelShows"));
+            Assert.Equal("TopPanel", Scene.Find("UploadAddBtn").transform.parent.name);
+
+            // Step 3 waits for a caller; from step 4 the blocker leads on.
+            Window<UploadGuideWnd>.Instance.showGuide(4);
+            Assert.Equal("UploadPrintUI", Scene.Find("UploadAddBtn").transform.parent.name);
+            run.Click("BoxCollider");
+            Assert.True(run.Active("SilderGuide"));
+            run.Click("BoxCollider");
+            run.Click("BoxCollider");
+            Assert.Equal("点击茬点，移出图片即可删除该点位", run.Label("LabelShows"));
+            Assert.False(run.Active("SilderGuide"));
+            Assert.True(run.Active("DisGuide/DeleteDis"));
+            Assert.False(run.Active("DisGuide/AddDis"));
+        }
+    }
+
+    [Fact]
+    public void UploadNewguideWndShowsTheTableStepsAndEndsAtStepNinety()
+    {
+        using (GameRun run = GameRun.InLobby(""))
+        {
+            Window<UploadNewguideWnd>.Instance.Open();
+            Window<UploadNewguideWnd>.Instance.showGuide(81);
+            Assert.Equal("点击这里选择一张图片", run.Label("LabelShows"));
+            Assert.True(run.Active("dian"));
+            Assert.Equal(325f, Scene.Find("GameShows").transform.localPosition.y);
+
+            run.Click("BoxCollider");
+            Assert.Equal("满足条件后点击上传", run.Label("LabelShows"));
+            Assert.False(run.Active("dian"));
+            Assert.Equal(-300f, Scene.Find("GameShows").transform.localPosition.y);
+
+            run.Click("BoxCollider");
+            Assert.Contains(run.Server.Requests, r => r.Opcode == 1703);
+        }
+    }
+
+    [Fact]
+    public void UpdateNewExpWndShowsEachGainedLevelAndItsUnlocksThenStoresTheLevel()
+    {
+        using (GameRun run = GameRun.InLobby(""))
+        {
+            UpdateNewExpWnd.newLevel = 3;
+            UpdateNewExpWnd.newExp = 40;
+            Window<UpdateNewExpWnd>.Instance.Open();
+            Assert.Equal("等级提升为Lv.2", run.Label("UpdateLabel"));
+            Assert.Equal("排位", run.Label("Module1/Label"));
+            Assert.False(run.Active("Module2"));
+
+            run.Click("NextLevelBtn");
+            Assert.Equal("等级提升为Lv.3", run.Label("UpdateLabel"));
+            Assert.Equal("成就", run.Label("Module2/Label"));
+            Assert.Equal("mokuai_chengjiu", Scene.Find("Module2").GetComponent<UISprite>().spriteName);
+
+            run.Click("NextLevelBtn");
+            Assert.False(Window<UpdateNewExpWnd>.Exist);
+            Assert.Equal(3, Player.NewLevel);
+            Assert.Equal(40, Player.NewExp);
+        }
+    }
 }
