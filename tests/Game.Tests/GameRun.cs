@@ -56,6 +56,13 @@ public sealed class GameRun : IDisposable
         // delayed calls, work queued for the main thread) begins again from its initial values.
         foreach (Type type in new[] { typeof(Player), typeof(User), typeof(Global), typeof(GlobalRecharge), typeof(DelayDo), typeof(SocketMessage), typeof(ThreadQueueManager) })
         {
+            foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (!field.IsLiteral)
+                {
+                    field.SetValue(null, null);
+                }
+            }
             type.TypeInitializer.Invoke(null, null);
         }
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
