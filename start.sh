@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds and starts the game: the game-server stand-in (HTTP on 127.0.0.1:8080, TCP 9899) and the
 # player stand-in, which opens the login window and reads commands (show, click, type, wait, quit)
-# from standard input; the server's log is run/server.log. Usage: bash start.sh [--script REPLY_SCRIPT]
+# from standard input; the server's log is run/server.log. The picture (FTP) server, ProFTPD on
+# 127.0.0.1:2121, serves run/ftp/files. Usage: bash start.sh [--script REPLY_SCRIPT]
 set -euo pipefail
 cd "$(dirname "$0")"
 script=stubs/GameServer/bin/Debug/net48/default.txt
@@ -16,6 +17,7 @@ dotnet build Game.slnx -v q -nologo >&2
 mkdir -p run
 mono stubs/GameServer/bin/Debug/net48/GameServer.exe --port 8080 --script "$script" < <(sleep infinity) > run/server.log 2>&1 &
 server=$!
-trap 'kill $server 2>/dev/null || true' EXIT
+ftp=$(bash stubs/FtpServer/start-ftp.sh run/ftp/files)
+trap 'kill $server $ftp 2>/dev/null || true' EXIT
 sleep 1
 mono stubs/Player/bin/Debug/net48/PlayerHost.exe --persistent run/persistent
