@@ -46,6 +46,7 @@ public class HttpSendThreadRun : IThreadRun
             Stream requestStream = request.GetRequestStream();
             //Write the data to the request stream.
             requestStream.Write(message, 0, message.Length);
+            requestStream.Close();
 
             WebResponse response = request.GetResponse();
              
@@ -59,6 +60,7 @@ public class HttpSendThreadRun : IThreadRun
             {
                 memoryStream.Write(buffer, 0, count);
             }
+            response.Close();
 			memoryStream.Position = 0;
             byte[] resultBytes = new byte[memoryStream.Length];
 

@@ -10,7 +10,7 @@ namespace PlayerHost
     public static class Program
     {
         private const string Usage =
-            "commands: show | click PATH | type PATH TEXT | wait SECONDS | mouse X Y BUTTON(0|1|up) | place PATH COMPONENT | quit";
+            "commands: show | click PATH | type PATH TEXT | wait SECONDS | mouse X Y BUTTON(0|1|up) | place PATH COMPONENT | message OBJECT METHOD TEXT | quit";
 
         /// <summary>
         /// PlayerHost.exe [--data DIR] [--persistent DIR] [--log-host HOST]
@@ -103,6 +103,12 @@ namespace PlayerHost
                     {
                         string[] p = rest.Split(' ');
                         Report(p.Length == 2 && Scene.Place(p[0], p[1]) != null, "place " + rest);
+                        break;
+                    }
+                case "message":
+                    {
+                        string[] p = rest.Split(new[] { ' ' }, 3);
+                        Report(p.Length > 1 && Scene.Message(p[0], p[1], p.Length > 2 ? p[2] : ""), "message " + rest);
                         break;
                     }
                 case "quit":

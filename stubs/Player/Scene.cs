@@ -154,5 +154,18 @@ namespace PlayerHost
                 .FirstOrDefault(t => t != null && typeof(Component).IsAssignableFrom(t));
             return type == null ? null : go.AddComponent(type);
         }
+    
+        /// <summary>
+        /// A native plugin's call back into the game (UnitySendMessage): the object named objectName
+        /// gets methodName with text, as the photo album does when it hands back a picked file.
+        /// </summary>
+        public static bool Message(string objectName, string methodName, string text)
+        {
+            GameObject go = GameObject.Find(objectName);
+            if (go == null)
+                return false;
+            go.SendMessage(methodName, text);
+            return true;
+        }
     }
 }
