@@ -1,0 +1,220 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Making levels (my levels, unlock and upload, sticker packs, level ranking, received flowers),
+/// driven from the lobby against the game-server stand-in and the picture server the login reply
+/// names (ProFTPD on 127.0.0.1:2121, started by stubs/FtpServer/start-ftp.sh on a folder of its own).
+/// </summary>
+public class LevelMakingTests : IDisposable
+{
+    const string Png = "89504e470d0a1a0a0000000d4948445200000002000000020802000000fdd49a730000001049444154789c63f8cfc000440c100a001fee03fd8b5f14d40000000049454e44ae426082";
+
+    const string Picture = "89504e470d0a1a0a0000000d4948445200000001000000010802000000907753de0000000c49444154789c636068f80f00020301802461f5970000000049454e44ae426082";
+
+    /// <summary>One own level 301 whose one marker is sticker 10001; no upload left, unlock costs 10 diamonds.</summary>
+    const string Script = @"
+1307 1308 b:1 h:1 i:301 i:0 i:1700000000 b:0 i:1 s:
+147 148 h:0 i:5 h:0 i:1 i:7 h:0 i:0 i:0 i:0 l:0 s:
+1303 1304 b:1 l:10001 f:0 f:0 f:1 f:1 f:0 i:301 x:" + Png + @"
+1309 1310 z:true b:1 i:2 i:10
+1311 1312 z:true
+1305 1306 z:true h:0 b:1
+1317 1318 z:true b:2
+1351 1352 i:1 l:20002 s:Rival i:3 f:0.5 b:1
+2101 2102 i:1 l:20002 s:Rival i:3 i:1700000000 b:1 b:1 s: b:1
+1329 1330 i:0 b:0
+1321 1322 l:10000
+1323 1324 z:true l:10000 b:1 s:单个茬点
+1327 1328 z:true
+";
+
+    readonly string ftpRoot = Path.Combine(Path.GetTempPath(), "ftp-tests-" + Guid.NewGuid().ToString("N"));
+    readonly string ftpFiles;
+    readonly int ftpPid;
+
+    public LevelMakingTests()
+    {
+        // Each test is a new start of the program: the managers of own levels and stickers start empty.
+        foreach (string field in new[] { "payerSelfCardManager", "playerSelfPointManager" })
+            typeof(Player).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        // and so do the windows a test left open (their fields as declared).
+        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd) })
+            typeof(Window<>).MakeGenericType(wnd).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        ftpFiles = Path.Combine(ftpRoot, "files");
+        string dir = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "stubs/FtpServer/start-ftp.sh")))
+            dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+        // The file server already holds sticker 10001, the marker of level 301.
+        Directory.CreateDirectory(Path.Combine(ftpFiles, "UploadPoint/10000"));
+        File.WriteAllBytes(Path.Combine(ftpFiles, "UploadPoint/10000/10001.png"), Hex(Png));
+        ProcessStartInfo start = new ProcessStartInfo("bash", "stubs/FtpServer/start-ftp.sh " + ftpFiles)
+        { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
+        using (Process p = Process.Start(start))
+        {
+            string pid = p.StandardOutput.ReadToEnd().Trim();
+            p.WaitForExit();
+            Assert.True(p.ExitCode == 0, "the FTP server did not start");
+            ftpPid = int.Parse(pid);
+        }
+    }
+
+    public void Dispose()
+    {
+        try { Process.GetProcessById(ftpPid).Kill(); } catch (ArgumentException) { }
+        // The next test's server takes the same port, so this one must be gone first.
+        for (int i = 0; i < 50 && Directory.Exists("/proc/" + ftpPid); i++)
+            System.Threading.Thread.Sleep(100);
+        try { Directory.Delete(ftpRoot, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+    }
+
+    static byte[] Hex(string hex)
+    {
+        return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
+    }
+
+    /// <summary>Runs frames until done holds, for work on pool threads (HTTP, FTP); 10 s at most.</summary>
+    static void Until(GameRun run, Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++)
+        {
+            System.Threading.Thread.Sleep(100);
+            run.Wait(0.1f);
+        }
+    }
+
+    static GameRun MyLevels()
+    {
+        GameRun run = GameRun.InLobby(Script);
+        run.Click("UploadButton");
+        Until(run, () => run.Active("UploadRecordMes/301"));
+        Assert.True(Window<UploadRecordWnd>.Exist);
+        return run;
+    }
+
+    [Fact]
+    public void MyLevelsListsTheOwnUploadWithItsPictureOnceItsMarkerIsFetched()
+    {
+        using (GameRun run = MyLevels())
+        {
+            Assert.True(run.Active("UploadRecordMes/301"));
+            Assert.NotNull(PlayerHost.Scene.Find("UploadRecordMes/301").GetComponent<UITexture>().mainTexture);
+            Assert.Equal("10", run.Label("00/CanUploadLabel/CanUploadnumLabel"));
+            Assert.Equal("5", run.Label("UploadRecordWnd/ZanNum"));
+        }
+    }
+
+    [Fact]
+    public void DeletingATickedLevelSendsItsIdAndRemovesItsTile()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("UploadRecordMes/301");
+            run.Click("UploadRecordBtn");
+            Assert.Equal("是否确定删除", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Click("MessageBoxWnd/OKButton");
+            run.Wait(0.3f);
+            GameServer.Request delete = run.Server.Requests.Last(r => r.Opcode == 1305);
+            GameServer.PacketReader fields = delete.Fields();
+            Assert.Equal(1, fields.ReadByte());
+            Assert.Equal(301, fields.ReadInt());
+            Assert.Equal("删除成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.False(run.Active("UploadRecordMes/301"));
+        }
+    }
+
+    [Fact]
+    public void RenamingTheLevelsSendsTheNameAndShowsIt()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("NameBtn");
+            run.Type("InputName", "春天");
+            run.Click("ChangeBtn");
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1317).Fields();
+            Assert.Equal(2, fields.ReadByte());
+            fields.ReadInt();
+            Assert.Equal("春天", fields.ReadUTF());
+            Assert.Equal("修改成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("春天", run.Label("UploadRecordWnd/UploadName"));
+        }
+    }
+
+    [Fact]
+    public void UnlockingTheSlotThenOpensTheUploadWindowWhereNoMarkersSendNothing()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("UploadRecordMes/00");
+            Assert.Equal("是否解锁", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Click("MessageBoxWnd/OKButton");
+            Assert.Equal("解锁成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("还可上传1张", run.Label("00/HaveLabel"));
+            run.Click("MessageBoxWnd/OKButton");
+            run.Click("UploadRecordMes/00");
+            Assert.True(Window<UploadWnd>.Exist);
+            run.Click("UploadWnd/Uploadbate");
+            run.Wait(0.5f);
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1301);
+        }
+    }
+
+    [Fact]
+    public void TheLevelRankingListsTheServersPlayers()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("RankingBtn");
+            Assert.Equal("Rival", run.Label("PersonageMessage1/20002/NameLabel"));
+            Assert.Equal("1", run.Label("PersonageMessage1/20002/RankingLabel"));
+        }
+    }
+
+    [Fact]
+    public void ReceivedFlowersListTheGivers()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("ZanSprite");
+            Assert.Equal(1, run.Server.Requests.Last(r => r.Opcode == 2101).Fields().ReadByte());
+            Assert.Equal("Rival", run.Label("GuardWrap/Row0/RoleName"));
+            Assert.Equal("3", run.Label("GuardWrap/Row0/FlowerNumItem"));
+        }
+    }
+
+    [Fact]
+    public void AStickerPickedFromTheAlbumReachesThePictureServerAndIsAnnounced()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("PointPack");
+            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
+            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            run.Click("ChooseBtn");
+            run.Click("AddsBtn");
+            Until(run, () => run.Server.Requests.Any(r => r.Opcode == 1327));
+            Assert.Equal(Hex(Picture), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/10000/10001.png")));
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1323).Fields();
+            Assert.Equal(10000L, fields.ReadLong());
+            Assert.Equal(1, fields.ReadByte());
+            Assert.Equal("上传茬点成功！", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
+    public void SavingAPackWithoutStickersIsRefused()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("PointPack");
+            run.Click("MakeBtn");
+            run.Type("AddNameInput", "我的包");
+            run.Click("SaveBtn");
+            Assert.Equal("请先添加茬点！", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1323);
+        }
+    }
+}
