@@ -144,6 +144,31 @@ public class LevelMakingTests : IDisposable
     }
 
     [Fact]
+    public void AFlowerPriceIsCancelledAndSetAgainWithOneInFiveLevelsPriced()
+    {
+        // Five levels, 301 priced at 2 flowers; only 301 has a picture here.
+        string five = Script.Replace("1307 1308 b:1 h:1 i:301 i:0 i:1700000000", "1307 1308 b:1 h:5 i:301 i:2 i:1700000000 i:302 i:0 i:1 i:303 i:0 i:2 i:304 i:0 i:3 i:305 i:0 i:4");
+        using (GameRun run = GameRun.InLobby(five + "1347 1348 b:0\n"))
+        {
+            run.Click("UploadButton");
+            Until(run, () => run.Active("UploadRecordMes/301"));
+            Assert.Equal("2", run.Label("301/FlowerSprite/FlowerCountLabel"));
+            run.Click("301/SetBtn");
+            run.Click("MessageBoxWnd/OKButton");
+            Assert.False(run.Active("301/FlowerSprite"));
+            Assert.Equal("设置", run.Label("301/SetBtn/SetLabel"));
+            run.Click("301/SetBtn");
+            run.Click("AddLevelBtn");
+            run.Click("AddLevelBtn");
+            run.Click("OKSettingBtn");
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1347).Fields();
+            Assert.Equal(301, fields.ReadInt());
+            Assert.Equal(3, fields.ReadInt());
+            Assert.Equal("3", run.Label("301/FlowerSprite/FlowerCountLabel"));
+        }
+    }
+
+    [Fact]
     public void UnlockingTheSlotThenOpensTheUploadWindowWhereNoMarkersSendNothing()
     {
         using (GameRun run = MyLevels())
