@@ -42,7 +42,7 @@ public class LevelMakingTests : IDisposable
         foreach (string field in new[] { "payerSelfCardManager", "playerSelfPointManager" })
             typeof(Player).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         // and so do the windows a test left open (their fields as declared).
-        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd) })
+        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd), typeof(ClassificationUIWnd) })
             typeof(Window<>).MakeGenericType(wnd).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         ftpFiles = Path.Combine(ftpRoot, "files");
         string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -140,6 +140,24 @@ public class LevelMakingTests : IDisposable
             Assert.Equal("春天", fields.ReadUTF());
             Assert.Equal("修改成功", run.Label("MessageBoxWnd/MessageLabel"));
             Assert.Equal("春天", run.Label("UploadRecordWnd/UploadName"));
+        }
+    }
+
+    [Fact]
+    public void ChoosingACategorySendsItAndShowsItsIcon()
+    {
+        using (GameRun run = MyLevels())
+        {
+            Assert.Equal("shaix_01", PlayerHost.Scene.Find("UploadRecordWnd/TypeIcon").GetComponent<UISprite>().spriteName);
+            run.Click("TypeBtn");
+            Assert.Equal("人物", run.Label("Screen2/ScreenLabel"));
+            run.Click("Screen2");
+            run.Click("ScreenOKBtn");
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1317).Fields();
+            Assert.Equal(1, fields.ReadByte());
+            Assert.Equal(2, fields.ReadInt());
+            Assert.False(Window<ClassificationUIWnd>.Exist);
+            Assert.Equal("shaix_02", PlayerHost.Scene.Find("UploadRecordWnd/TypeIcon").GetComponent<UISprite>().spriteName);
         }
     }
 
