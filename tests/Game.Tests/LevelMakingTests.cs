@@ -26,7 +26,8 @@ public class LevelMakingTests : IDisposable
 1317 1318 z:true b:2
 1351 1352 i:1 l:20002 s:Rival i:3 f:0.5 b:1
 2101 2102 i:1 l:20002 s:Rival i:3 i:1700000000 b:1 b:1 s: b:1
-1329 1330 i:0 b:0
+1329 1330 i:1 l:20000 l:20001 s:Player1 s:春天 i:0 b:3 b:0
+1339 1340 z:true l:20000
 1321 1322 l:10000
 1323 1324 z:true l:10000 b:1 s:单个茬点
 1327 1328 z:true
@@ -51,6 +52,10 @@ public class LevelMakingTests : IDisposable
         // The file server already holds sticker 10001, the marker of level 301.
         Directory.CreateDirectory(Path.Combine(ftpFiles, "UploadPoint/10000"));
         File.WriteAllBytes(Path.Combine(ftpFiles, "UploadPoint/10000/10001.png"), Hex(Png));
+        // and the own pack 20000: three stickers and its cover.
+        Directory.CreateDirectory(Path.Combine(ftpFiles, "UploadPoint/20000"));
+        for (int i = 1; i <= 4; i++)
+            File.WriteAllBytes(Path.Combine(ftpFiles, "UploadPoint/20000/2000" + i + ".png"), Hex(Png));
         ProcessStartInfo start = new ProcessStartInfo("bash", "stubs/FtpServer/start-ftp.sh " + ftpFiles)
         { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
         using (Process p = Process.Start(start))
@@ -244,6 +249,23 @@ public class LevelMakingTests : IDisposable
             Assert.Equal(10000L, fields.ReadLong());
             Assert.Equal(1, fields.ReadByte());
             Assert.Equal("上传茬点成功！", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
+    public void RemovingAnOwnPackSendsItsIdAndDropsItsRow()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("PointPack");
+            Assert.Equal("春天", run.Label("StubbleGrid/20000/StubbleItemLabel"));
+            Until(run, () => PlayerHost.Scene.Find("20000/CoverTexture").GetComponent<UITexture>().mainTexture != null);
+            run.Click("20000/DownThisBtn");
+            Assert.Equal("是否确定移除该茬点包！", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Click("MessageBoxWnd/OKButton");
+            Assert.Equal(20000L, run.Server.Requests.Last(r => r.Opcode == 1339).Fields().ReadLong());
+            Assert.Equal("删除成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.False(run.Active("StubbleGrid/20000"));
         }
     }
 
