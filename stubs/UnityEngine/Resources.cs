@@ -274,7 +274,8 @@ namespace UnityEngine
     }
 
     // Reads the view files: one object a line, two spaces of indent per level, the name then component type names
-    // (and "inactive" for an object that starts hidden).
+    // (and "inactive" for an object that starts hidden; "field=value" sets a field of the component before it,
+    // as the editor's inspector does, e.g. "UIGrid hideInactive=false").
     internal static class Prefabs
     {
         public static GameObject Parse(string file, string fallbackName)
@@ -320,12 +321,25 @@ namespace UnityEngine
                         parent.m_Children.Add(go.transform);
                         stack.Add(go);
                     }
+                    Component last = null;
                     for (int i = 1; i < parts.Length; i++)
                     {
                         // "inactive" marks an object that the view holds hidden until code shows it.
                         if (parts[i] == "inactive")
                         {
                             go.SetActive(false);
+                            continue;
+                        }
+                        int eq = parts[i].IndexOf('=');
+                        if (eq > 0)
+                        {
+                            System.Reflection.FieldInfo field = last == null ? null : last.GetType().GetField(parts[i].Substring(0, eq));
+                            if (field == null)
+                            {
+                                Debug.LogWarning(Path.GetFileName(file) + ":" + lineNo + ": no field " + parts[i]);
+                                continue;
+                            }
+                            field.SetValue(last, Convert.ChangeType(parts[i].Substring(eq + 1), field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                             continue;
                         }
                         Type t = Resources.FindType(parts[i]);
@@ -336,7 +350,7 @@ namespace UnityEngine
                         }
                         try
                         {
-                            go.AddComponent(t);
+                            last = go.AddComponent(t);
                         }
                         catch (Exception e)
                         {

@@ -31,6 +31,7 @@ public class LevelMakingTests : IDisposable
 1321 1322 l:10000
 1323 1324 z:true l:10000 b:1 s:单个茬点
 1327 1328 z:true
+1325 1326 i:1 l:30000 l:20002 b:0 b:3 i:1700000000 s:夏天 b:0 s:Rival i:4
 ";
 
     readonly string ftpRoot = Path.Combine(Path.GetTempPath(), "ftp-tests-" + Guid.NewGuid().ToString("N"));
@@ -43,7 +44,7 @@ public class LevelMakingTests : IDisposable
         foreach (string field in new[] { "payerSelfCardManager", "playerSelfPointManager" })
             typeof(Player).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         // and so do the windows a test left open (their fields as declared).
-        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd), typeof(ClassificationUIWnd) })
+        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd), typeof(ClassificationUIWnd), typeof(PointShopWnd) })
             typeof(Window<>).MakeGenericType(wnd).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         ftpFiles = Path.Combine(ftpRoot, "files");
         string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -266,6 +267,24 @@ public class LevelMakingTests : IDisposable
             Assert.Equal(20000L, run.Server.Requests.Last(r => r.Opcode == 1339).Fields().ReadLong());
             Assert.Equal("删除成功", run.Label("MessageBoxWnd/MessageLabel"));
             Assert.False(run.Active("StubbleGrid/20000"));
+        }
+    }
+
+    [Fact]
+    public void TheStickerShopListsOfficialPacksAndDownloadsOne()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("PointPack");
+            run.Click("DownBtn");
+            Assert.Equal(0, run.Server.Requests.Last(r => r.Opcode == 1325).Fields().ReadByte());
+            Assert.Equal("夏天", run.Label("StubbleLibraryGrid1/30000/StubbleItemLabel"));
+            Assert.Equal("Rival", run.Label("StubbleLibraryGrid1/30000/SelectName"));
+            run.Click("30000/DownThisBtn");
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1327).Fields();
+            Assert.True(fields.ReadBool());
+            Assert.Equal(30000L, fields.ReadLong());
+            Assert.Equal("下载成功！", run.Label("MessageBoxWnd/MessageLabel"));
         }
     }
 
