@@ -60,7 +60,8 @@ public class FtpFactory
     public void GetSingleFiles(string localDir, string name, string remoteDir)
     {
         string localFile = localDir + name;
-        string partFile = localFile + ".part";
+        // One part file per thread: the same picture may be fetched by several threads at once.
+        string partFile = localFile + "." + System.Threading.Thread.CurrentThread.ManagedThreadId + ".part";
         try
         {
             string folder = Path.GetDirectoryName(localFile);
