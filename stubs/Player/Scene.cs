@@ -126,6 +126,10 @@ namespace PlayerHost
             GameObject go = Find(path);
             if (go == null)
                 return false;
+            // A switched-off collider takes no touches, as with the toolkit's event camera.
+            Collider collider = go.GetComponent<Collider>();
+            if (collider != null && !collider.enabled)
+                return false;
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

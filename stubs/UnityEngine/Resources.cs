@@ -274,7 +274,7 @@ namespace UnityEngine
     }
 
     // Reads the view files: one object a line, two spaces of indent per level, the name then component type names
-    // (and "inactive" for an object that starts hidden; "field=value" sets a field of the component before it,
+    // (and "inactive" for an object that starts hidden; "field=value" sets a field or property of the component before it,
     // as the editor's inspector does, e.g. "UIGrid hideInactive=false").
     internal static class Prefabs
     {
@@ -333,13 +333,20 @@ namespace UnityEngine
                         int eq = parts[i].IndexOf('=');
                         if (eq > 0)
                         {
-                            System.Reflection.FieldInfo field = last == null ? null : last.GetType().GetField(parts[i].Substring(0, eq));
-                            if (field == null)
+                            string member = parts[i].Substring(0, eq);
+                            System.Reflection.FieldInfo field = last == null ? null : last.GetType().GetField(member);
+                            System.Reflection.PropertyInfo property = last == null || field != null ? null : last.GetType().GetProperty(member);
+                            Type memberType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
+                            if (memberType == null)
                             {
                                 Debug.LogWarning(Path.GetFileName(file) + ":" + lineNo + ": no field " + parts[i]);
                                 continue;
                             }
-                            field.SetValue(last, Convert.ChangeType(parts[i].Substring(eq + 1), field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                            object value = Convert.ChangeType(parts[i].Substring(eq + 1), memberType, System.Globalization.CultureInfo.InvariantCulture);
+                            if (field != null)
+                                field.SetValue(last, value);
+                            else
+                                property.SetValue(last, value, null);
                             continue;
                         }
                         Type t = Resources.FindType(parts[i]);

@@ -26,11 +26,12 @@ public class LevelMakingTests : IDisposable
 1317 1318 z:true b:2
 1351 1352 i:1 l:20002 s:Rival i:3 f:0.5 b:1
 2101 2102 i:1 l:20002 s:Rival i:3 i:1700000000 b:1 b:1 s: b:1
-1329 1330 i:1 l:20000 l:20001 s:Player1 s:春天 i:0 b:3 b:0
+1329 1330 i:2 l:20000 l:20001 s:Player1 s:春天 i:0 b:3 l:10000 l:20001 s:Player1 s:单个茬点 i:0 b:1 b:0
 1339 1340 z:true l:20000
 1321 1322 l:10000
 1323 1324 z:true l:10000 b:1 s:单个茬点
 1327 1328 z:true
+1301 1302 b:1
 1325 1326 i:1 l:30000 l:20002 b:0 b:3 i:1700000000 s:夏天 b:0 s:Rival i:4
 ";
 
@@ -193,7 +194,7 @@ public class LevelMakingTests : IDisposable
     }
 
     [Fact]
-    public void UnlockingTheSlotThenOpensTheUploadWindowWhereNoMarkersSendNothing()
+    public void UnlockingTheSlotThenOpensTheUploadWindowWhereAPictureWithoutMarkersSendsNothing()
     {
         using (GameRun run = MyLevels())
         {
@@ -205,6 +206,52 @@ public class LevelMakingTests : IDisposable
             run.Click("MessageBoxWnd/OKButton");
             run.Click("UploadRecordMes/00");
             Assert.True(Window<UploadWnd>.Exist);
+            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
+            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            Assert.False(PlayerHost.Scene.Click("UploadWnd/Uploadbate"), "the send button takes touches only once a marker is placed");
+            run.Wait(0.5f);
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1301);
+        }
+    }
+
+    [Fact]
+    public void AMarkerPlacedOnThePickedPictureIsUploadedAndTheLevelsReopen()
+    {
+        using (GameRun run = GameRun.InLobby(Script.Replace("i:1700000000 b:0 i:1 s:", "i:1700000000 b:1 i:1 s:")))
+        {
+            run.Click("UploadButton");
+            Until(run, () => run.Active("00/HaveLabel"));
+            Assert.Equal("还可上传1张", run.Label("00/HaveLabel"));
+            run.Click("UploadRecordMes/00");
+            Assert.True(Window<UploadWnd>.Exist);
+            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
+            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            Until(run, () => run.Active("PointPanel/100/10001"));
+            run.Click("PointPanel/100/10001");
+            Assert.True(run.Active("DifferentSpriteList_text/10001"));
+            run.Click("UploadWnd/Uploadbate");
+            Until(run, () => run.Server.Requests.Any(r => r.Opcode == 1301));
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1301).Fields();
+            Assert.Equal(1, fields.ReadByte());
+            Assert.Equal(10001L, fields.ReadLong());
+            fields.ReadBytes(20);
+            Assert.Equal(Hex(Picture), fields.ReadRest());
+            Until(run, () => Window<UploadRecordWnd>.Exist);
+            Assert.Equal("上传成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.False(Window<UploadWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void AMarkerWithoutAPickedPictureSendsNothing()
+    {
+        using (GameRun run = GameRun.InLobby(Script.Replace("i:1700000000 b:0 i:1 s:", "i:1700000000 b:1 i:1 s:")))
+        {
+            run.Click("UploadButton");
+            Until(run, () => run.Active("00/HaveLabel"));
+            run.Click("UploadRecordMes/00");
+            Until(run, () => run.Active("PointPanel/100/10001"));
+            run.Click("PointPanel/100/10001");
             run.Click("UploadWnd/Uploadbate");
             run.Wait(0.5f);
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1301);
