@@ -155,11 +155,12 @@ public static class Global
     public static bool IsClose = false;
 
     /// <summary>
-    /// Folder of the point-package covers.
+    /// Folder of the point-package covers; the same as getAtlasDataPath, since the stickers
+    /// downloaded here are uploaded again from there when the player makes a pack of them.
     /// </summary>
     public static string getCoverDataPath()
     {
-        return GetFolder("cover");
+        return GetFolder("atlas");
     }
 
     /// <summary>

@@ -26,10 +26,10 @@ public class LevelMakingTests : IDisposable
 1317 1318 z:true b:2
 1351 1352 i:1 l:20002 s:Rival i:3 f:0.5 b:1
 2101 2102 i:1 l:20002 s:Rival i:3 i:1700000000 b:1 b:1 s: b:1
-1329 1330 i:2 l:20000 l:20001 s:Player1 s:春天 i:0 b:3 l:10000 l:20001 s:Player1 s:单个茬点 i:0 b:1 b:0
+1329 1330 i:4 l:20000 l:20001 s:Player1 s:春天 i:0 b:3 l:10000 l:20001 s:Player1 s:单个茬点 i:0 b:1 l:10100 l:20001 s:Player1 s:单个茬点 i:0 b:1 l:10200 l:20001 s:Player1 s:单个茬点 i:0 b:1 b:0
 1339 1340 z:true l:20000
-1321 1322 l:10000
-1323 1324 z:true l:10000 b:1 s:单个茬点
+1321 1322 l:40000
+1323 1324 z:true l:40000 b:1 s:单个茬点
 1327 1328 z:true
 1301 1302 b:1
 1325 1326 i:1 l:30000 l:20002 b:0 b:3 i:1700000000 s:夏天 b:0 s:Rival i:4
@@ -44,20 +44,18 @@ public class LevelMakingTests : IDisposable
         // Each test is a new start of the program: the managers of own levels and stickers start empty.
         foreach (string field in new[] { "payerSelfCardManager", "playerSelfPointManager" })
             typeof(Player).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        foreach (Type manager in new[] { typeof(ViewSelfPointManager), typeof(ViewPointShopManager) })
+            foreach (System.Reflection.FieldInfo f in manager.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
+                (f.GetValue(null) as System.Collections.IDictionary)?.Clear();
         // and so do the windows a test left open (their fields as declared).
-        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd), typeof(ClassificationUIWnd), typeof(PointShopWnd) })
+        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd), typeof(ClassificationUIWnd), typeof(PointShopWnd), typeof(ShowPointWnd) })
             typeof(Window<>).MakeGenericType(wnd).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         ftpFiles = Path.Combine(ftpRoot, "files");
         string dir = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(dir, "stubs/FtpServer/start-ftp.sh")))
             dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-        // The file server already holds sticker 10001, the marker of level 301.
-        Directory.CreateDirectory(Path.Combine(ftpFiles, "UploadPoint/10000"));
-        File.WriteAllBytes(Path.Combine(ftpFiles, "UploadPoint/10000/10001.png"), Hex(Png));
-        // and the own pack 20000: three stickers and its cover.
-        Directory.CreateDirectory(Path.Combine(ftpFiles, "UploadPoint/20000"));
-        for (int i = 1; i <= 4; i++)
-            File.WriteAllBytes(Path.Combine(ftpFiles, "UploadPoint/20000/2000" + i + ".png"), Hex(Png));
+        // The server's own pictures (stubs/FtpServer/files: level 301's marker 10001, single stickers
+        // 10001, 10101, 10201, pack 20000) are copied in by start-ftp.sh.
         ProcessStartInfo start = new ProcessStartInfo("bash", "stubs/FtpServer/start-ftp.sh " + ftpFiles)
         { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
         using (Process p = Process.Start(start))
@@ -292,9 +290,9 @@ public class LevelMakingTests : IDisposable
             run.Click("ChooseBtn");
             run.Click("AddsBtn");
             Until(run, () => run.Server.Requests.Any(r => r.Opcode == 1327));
-            Assert.Equal(Hex(Picture), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/10000/10001.png")));
+            Assert.Equal(Hex(Picture), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40001.png")));
             GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1323).Fields();
-            Assert.Equal(10000L, fields.ReadLong());
+            Assert.Equal(40000L, fields.ReadLong());
             Assert.Equal(1, fields.ReadByte());
             Assert.Equal("上传茬点成功！", run.Label("MessageBoxWnd/MessageLabel"));
         }
@@ -336,16 +334,38 @@ public class LevelMakingTests : IDisposable
     }
 
     [Fact]
-    public void SavingAPackWithoutStickersIsRefused()
+    public void APackOfThreeStickersWithACoverReachesThePictureServerAfterTheChecks()
     {
         using (GameRun run = MyLevels())
         {
             run.Click("PointPack");
             run.Click("MakeBtn");
-            run.Type("AddNameInput", "我的包");
+            run.Type("AddNameInput", "秋天");
             run.Click("SaveBtn");
             Assert.Equal("请先添加茬点！", run.Label("MessageBoxWnd/MessageLabel"));
-            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1323);
+            run.Click("AddPointBtn");
+            Until(run, () => new[] { "10001", "10101", "10201" }.All(id => run.Active("ShowPointGrid/" + id)));
+            run.Click("ShowPointGrid/10001");
+            run.Click("ShowPointGrid/10101");
+            run.Click("SureBtn");
+            run.Click("SaveBtn");
+            Assert.Equal("上传失败，茬点必须大于3个！", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Click("AddPointBtn");
+            run.Click("ShowPointGrid/10201");
+            run.Click("SureBtn");
+            run.Click("SaveBtn");
+            Assert.Equal("请先添加封面！", run.Label("MessageBoxWnd/MessageLabel"));
+            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
+            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            run.Click("AddCoverBtn");
+            run.Click("SaveBtn");
+            Until(run, () => run.Server.Requests.Any(r => r.Opcode == 1323));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/10200/10201.png")), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40003.png")));
+            Assert.Equal(Hex(Picture), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40004.png")));
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1323).Fields();
+            Assert.Equal(40000L, fields.ReadLong());
+            Assert.Equal(3, fields.ReadByte());
+            Assert.Equal("秋天", fields.ReadUTF());
         }
     }
 }
