@@ -23,7 +23,7 @@ if [ "$(id -u)" = 0 ]; then
 else
   user=$(id -un); group=$(id -gn); uid=$(id -u); gid=$(id -g)
 fi
-hash=$(openssl passwd -1 ftppass)
+hash=$(openssl passwd -1 ftppass 2>/dev/null || perl -e 'print crypt("ftppass", q($1$ftpsalt$))')
 printf 'ftpuser:%s:%s:%s::%s:/bin/false\n' "$hash" "$uid" "$gid" "$folder" > "$state/passwd"
 chmod 600 "$state/passwd"
 cat > "$state/proftpd.conf" <<CONF
