@@ -46,6 +46,7 @@ public class HttpSendThreadRun : IThreadRun
             Stream requestStream = request.GetRequestStream();
             //Write the data to the request stream.
             requestStream.Write(message, 0, message.Length);
+            requestStream.Close();
 
             WebResponse response = request.GetResponse();
              
@@ -65,9 +66,6 @@ public class HttpSendThreadRun : IThreadRun
             byte[] resultBytes = new byte[memoryStream.Length];
 
             memoryStream.Read(resultBytes, 0, resultBytes.Length);
-            // Closing the response hands its connection back; left open, every request after the
-            // second to the same host waits for a free connection forever.
-            response.Close();
 
             HttpSendThreadQueue httpQueue = new HttpSendThreadQueue(resultBytes);
             ThreadQueueManager.addHandleQueue(httpQueue);

@@ -128,6 +128,10 @@ namespace PlayerHost
             GameObject go = Find(path);
             if (go == null)
                 return false;
+            // A switched-off collider takes no touches, as with the toolkit's event camera.
+            Collider collider = go.GetComponent<Collider>();
+            if (collider != null && !collider.enabled)
+                return false;
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -155,6 +159,19 @@ namespace PlayerHost
                 .Select(a => a.GetType(typeName, false))
                 .FirstOrDefault(t => t != null && typeof(Component).IsAssignableFrom(t));
             return type == null ? null : go.AddComponent(type);
+        }
+    
+        /// <summary>
+        /// A native plugin's call back into the game (UnitySendMessage): the object named objectName
+        /// gets methodName with text, as the photo album does when it hands back a picked file.
+        /// </summary>
+        public static bool Message(string objectName, string methodName, string text)
+        {
+            GameObject go = GameObject.Find(objectName);
+            if (go == null)
+                return false;
+            go.SendMessage(methodName, text);
+            return true;
         }
     }
 }

@@ -274,7 +274,8 @@ namespace UnityEngine
     }
 
     // Reads the view files: one object a line, two spaces of indent per level, the name then component type names
-    // (and "inactive" for an object that starts hidden).
+    // (and "inactive" for an object that starts hidden; "field=value" sets a field or property of the component before it,
+    // as the editor's inspector does, e.g. "UIGrid hideInactive=false").
     internal static class Prefabs
     {
         public static GameObject Parse(string file, string fallbackName)
@@ -328,12 +329,32 @@ namespace UnityEngine
                         parent.m_Children.Add(go.transform);
                         stack.Add(go);
                     }
+                    Component last = null;
                     for (int i = 1; i < parts.Length; i++)
                     {
                         // "inactive" marks an object that the view holds hidden until code shows it.
                         if (parts[i] == "inactive")
                         {
                             go.SetActive(false);
+                            continue;
+                        }
+                        int eq = parts[i].IndexOf('=');
+                        if (eq > 0)
+                        {
+                            string member = parts[i].Substring(0, eq);
+                            System.Reflection.FieldInfo field = last == null ? null : last.GetType().GetField(member);
+                            System.Reflection.PropertyInfo property = last == null || field != null ? null : last.GetType().GetProperty(member);
+                            Type memberType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
+                            if (memberType == null)
+                            {
+                                Debug.LogWarning(Path.GetFileName(file) + ":" + lineNo + ": no field " + parts[i]);
+                                continue;
+                            }
+                            object value = Convert.ChangeType(parts[i].Substring(eq + 1), memberType, System.Globalization.CultureInfo.InvariantCulture);
+                            if (field != null)
+                                field.SetValue(last, value);
+                            else
+                                property.SetValue(last, value, null);
                             continue;
                         }
                         Type t = Resources.FindType(parts[i]);
@@ -344,7 +365,7 @@ namespace UnityEngine
                         }
                         try
                         {
-                            go.AddComponent(t);
+                            last = go.AddComponent(t);
                         }
                         catch (Exception e)
                         {
