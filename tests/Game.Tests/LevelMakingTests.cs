@@ -155,8 +155,8 @@ public class LevelMakingTests : IDisposable
         {
             Assert.Equal("shaix_01", PlayerHost.Scene.Find("UploadRecordWnd/TypeIcon").GetComponent<UISprite>().spriteName);
             run.Click("TypeBtn");
-            Assert.Equal("人物", run.Label("Screen2/ScreenLabel"));
-            run.Click("Screen2");
+            Assert.Equal("人物", run.Label("Screen3/ScreenLabel"));
+            run.Click("Screen3");
             run.Click("ScreenOKBtn");
             GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1317).Fields();
             Assert.Equal(1, fields.ReadByte());
