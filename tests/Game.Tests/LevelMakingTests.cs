@@ -31,6 +31,8 @@ public class LevelMakingTests : IDisposable
 1321 1322 l:40000
 1323 1324 z:true l:40000 b:1 s:单个茬点
 1327 1328 z:true
+2103 2104 z:true
+1349 1350 z:true
 1301 1302 b:1
 1325 1326 i:1 l:30000 l:20002 b:0 b:3 i:1700000000 s:夏天 b:0 s:Rival i:4
 ";
@@ -48,7 +50,7 @@ public class LevelMakingTests : IDisposable
             foreach (System.Reflection.FieldInfo f in manager.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
                 (f.GetValue(null) as System.Collections.IDictionary)?.Clear();
         // and so do the windows a test left open (their fields as declared).
-        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd), typeof(ClassificationUIWnd), typeof(PointShopWnd), typeof(ShowPointWnd) })
+        foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd), typeof(ClassificationUIWnd), typeof(PointShopWnd), typeof(ShowPointWnd), typeof(PointShowListWnd), typeof(EditPointPacketWnd), typeof(ReportUI) })
             typeof(Window<>).MakeGenericType(wnd).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         ftpFiles = Path.Combine(ftpRoot, "files");
         string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -366,6 +368,106 @@ public class LevelMakingTests : IDisposable
             Assert.Equal(40000L, fields.ReadLong());
             Assert.Equal(3, fields.ReadByte());
             Assert.Equal("秋天", fields.ReadUTF());
+        }
+    }
+
+    /// <summary>The detail window of the shop's pack 30000 (Rival's) once its pictures are in.</summary>
+    static GameRun ShopPack()
+    {
+        GameRun run = MyLevels();
+        run.Click("PointPack");
+        run.Click("DownBtn");
+        Until(run, () => PlayerHost.Scene.Find("30000/CoverTexture").GetComponent<UITexture>().mainTexture != null);
+        run.Click("30000/CoverTexture");
+        Until(run, () => PlayerHost.Scene.Find("PointShowListUIGrid/Slot03/Point").GetComponent<UITexture>().mainTexture != null);
+        Assert.Equal("提供者： Rival", run.Label("PointPerNameList"));
+        return run;
+    }
+
+    [Fact]
+    public void AFlowerForAShopPackIsPaidInDiamonds()
+    {
+        using (GameRun run = ShopPack())
+        {
+            Assert.Equal("X 5", run.Label("ZanLabel"));
+            run.Click("NextZan");
+            run.Wait(0.3f);
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 2103).Fields();
+            Assert.Equal(20002L, fields.ReadLong());
+            fields.ReadBytes(3);
+            Assert.Equal(30000L, fields.ReadLong());
+            Assert.Equal("赠送成功", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
+    public void ReportingAShopPackSendsIt()
+    {
+        using (GameRun run = ShopPack())
+        {
+            run.Click("PointShowListWnd/ReportBtn");
+            run.Click("ReportUI/ReportBtn");
+            run.Wait(0.3f);
+            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1349).Fields();
+            Assert.Equal(0, fields.ReadByte());
+            Assert.Equal(30000L, fields.ReadLong());
+            Assert.False(Window<ReportUI>.Exist);
+        }
+    }
+
+    [Fact]
+    public void TheDetailWindowDownloadsTheShopPack()
+    {
+        using (GameRun run = ShopPack())
+        {
+            run.Click("DownPointBtn");
+            Assert.Contains(run.Server.Requests, r => r.Opcode == 1327);
+            Assert.False(run.Active("DownPointBtn"));
+            Assert.Equal("下载成功！", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
+    public void TheEditWindowShowsAndRemovesAnOwnPack()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("PointPack");
+            run.Click("DownBtn");
+            run.Click("SettingBtn");
+            Until(run, () => PlayerHost.Scene.Find("SettingGrid/20000/CoverTexture").GetComponent<UITexture>().mainTexture != null);
+            run.Click("20000/CoverTexture");
+            Assert.Equal("春天", run.Label("PointNameLists"));
+            Assert.False(run.Active("PointShowListWnd/ReportBtn") || run.Active("NextZan"));
+            run.Click("PointUIShowClose");
+            run.Click("SettingGrid/20000/DownThisBtn");
+            run.Click("MessageBoxWnd/OKButton");
+            Assert.Equal(20000L, run.Server.Requests.Last(r => r.Opcode == 1339).Fields().ReadLong());
+            Assert.False(run.Active("SettingGrid/20000"));
+        }
+    }
+
+    [Fact]
+    public void ABlankOrReservedPackNameIsRefused()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("PointPack");
+            run.Click("MakeBtn");
+            run.Click("AddPointBtn");
+            Until(run, () => run.Active("ShowPointGrid/10201"));
+            new[] { "10001", "10101", "10201" }.ToList().ForEach(id => run.Click("ShowPointGrid/" + id));
+            run.Click("SureBtn");
+            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
+            PlayerHost.Scene.Message("MainScript", "messgae", "pic.png");
+            run.Click("AddCoverBtn");
+            run.Type("AddNameInput", " ");
+            run.Click("SaveBtn");
+            Assert.Equal("茬点包名字不合法", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Type("AddNameInput", "单个茬点");
+            run.Click("SaveBtn");
+            Assert.StartsWith("茬点包名字不能为", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1321);
         }
     }
 }
