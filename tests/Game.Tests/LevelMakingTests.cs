@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 /// <summary>
@@ -45,13 +46,13 @@ public class LevelMakingTests : IDisposable
     {
         // Each test is a new start of the program: the managers of own levels and stickers start empty.
         foreach (string field in new[] { "payerSelfCardManager", "playerSelfPointManager" })
-            typeof(Player).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            typeof(Player).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         foreach (Type manager in new[] { typeof(ViewSelfPointManager), typeof(ViewPointShopManager) })
-            foreach (System.Reflection.FieldInfo f in manager.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
+            foreach (FieldInfo f in manager.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
                 (f.GetValue(null) as System.Collections.IDictionary)?.Clear();
         // and so do the windows a test left open (their fields as declared).
         foreach (Type wnd in new[] { typeof(UploadRecordWnd), typeof(UploadWnd), typeof(UploadPointWnd), typeof(PointShowWnd), typeof(FlowerWnd), typeof(UploadRankingWnd), typeof(ClassificationUIWnd), typeof(PointShopWnd), typeof(ShowPointWnd), typeof(PointShowListWnd), typeof(EditPointPacketWnd), typeof(ReportUI) })
-            typeof(Window<>).MakeGenericType(wnd).GetField("sInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            typeof(Window<>).MakeGenericType(wnd).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         ftpFiles = Path.Combine(ftpRoot, "files");
         string dir = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(dir, "stubs/FtpServer/start-ftp.sh")))
@@ -93,6 +94,25 @@ public class LevelMakingTests : IDisposable
         }
     }
 
+    const string Msg = "MessageBoxWnd/MessageLabel";
+
+    /// <summary>The player picks pic.png (Picture) in the album.</summary>
+    static void PickPicture(GameRun run)
+    {
+        File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
+        Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+    }
+
+    static bool HasPicture(string path)
+    {
+        return PlayerHost.Scene.Find(path).GetComponent<UITexture>().mainTexture != null;
+    }
+
+    static GameServer.PacketReader Sent(GameRun run, int opcode)
+    {
+        return run.Server.Requests.Last(r => r.Opcode == opcode).Fields();
+    }
+
     static GameRun MyLevels()
     {
         GameRun run = GameRun.InLobby(Script);
@@ -108,7 +128,7 @@ public class LevelMakingTests : IDisposable
         using (GameRun run = MyLevels())
         {
             Assert.True(run.Active("UploadRecordMes/301"));
-            Assert.NotNull(PlayerHost.Scene.Find("UploadRecordMes/301").GetComponent<UITexture>().mainTexture);
+            Assert.True(HasPicture("UploadRecordMes/301"));
             Assert.Equal("10", run.Label("00/CanUploadLabel/CanUploadnumLabel"));
             Assert.Equal("5", run.Label("UploadRecordWnd/ZanNum"));
         }
@@ -121,14 +141,13 @@ public class LevelMakingTests : IDisposable
         {
             run.Click("UploadRecordMes/301");
             run.Click("UploadRecordBtn");
-            Assert.Equal("是否确定删除", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("是否确定删除", run.Label(Msg));
             run.Click("MessageBoxWnd/OKButton");
             run.Wait(0.3f);
-            GameServer.Request delete = run.Server.Requests.Last(r => r.Opcode == 1305);
-            GameServer.PacketReader fields = delete.Fields();
+            GameServer.PacketReader fields = Sent(run, 1305);
             Assert.Equal(1, fields.ReadByte());
             Assert.Equal(301, fields.ReadInt());
-            Assert.Equal("删除成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("删除成功", run.Label(Msg));
             Assert.False(run.Active("UploadRecordMes/301"));
         }
     }
@@ -141,11 +160,11 @@ public class LevelMakingTests : IDisposable
             run.Click("NameBtn");
             run.Type("InputName", "春天");
             run.Click("ChangeBtn");
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1317).Fields();
+            GameServer.PacketReader fields = Sent(run, 1317);
             Assert.Equal(2, fields.ReadByte());
             fields.ReadInt();
             Assert.Equal("春天", fields.ReadUTF());
-            Assert.Equal("修改成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("修改成功", run.Label(Msg));
             Assert.Equal("春天", run.Label("UploadRecordWnd/UploadName"));
         }
     }
@@ -160,7 +179,7 @@ public class LevelMakingTests : IDisposable
             Assert.Equal("人物", run.Label("Screen3/ScreenLabel"));
             run.Click("Screen3");
             run.Click("ScreenOKBtn");
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1317).Fields();
+            GameServer.PacketReader fields = Sent(run, 1317);
             Assert.Equal(1, fields.ReadByte());
             Assert.Equal(2, fields.ReadInt());
             Assert.False(Window<ClassificationUIWnd>.Exist);
@@ -186,7 +205,7 @@ public class LevelMakingTests : IDisposable
             run.Click("AddLevelBtn");
             run.Click("AddLevelBtn");
             run.Click("OKSettingBtn");
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1347).Fields();
+            GameServer.PacketReader fields = Sent(run, 1347);
             Assert.Equal(301, fields.ReadInt());
             Assert.Equal(3, fields.ReadInt());
             Assert.Equal("3", run.Label("301/FlowerSprite/FlowerCountLabel"));
@@ -199,15 +218,14 @@ public class LevelMakingTests : IDisposable
         using (GameRun run = MyLevels())
         {
             run.Click("UploadRecordMes/00");
-            Assert.Equal("是否解锁", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("是否解锁", run.Label(Msg));
             run.Click("MessageBoxWnd/OKButton");
-            Assert.Equal("解锁成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("解锁成功", run.Label(Msg));
             Assert.Equal("还可上传1张", run.Label("00/HaveLabel"));
             run.Click("MessageBoxWnd/OKButton");
             run.Click("UploadRecordMes/00");
             Assert.True(Window<UploadWnd>.Exist);
-            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
-            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            PickPicture(run);
             Assert.False(PlayerHost.Scene.Click("UploadWnd/Uploadbate"), "the send button takes touches only once a marker is placed");
             run.Wait(0.5f);
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1301);
@@ -224,20 +242,19 @@ public class LevelMakingTests : IDisposable
             Assert.Equal("还可上传1张", run.Label("00/HaveLabel"));
             run.Click("UploadRecordMes/00");
             Assert.True(Window<UploadWnd>.Exist);
-            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
-            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            PickPicture(run);
             Until(run, () => run.Active("PointPanel/100/10001"));
             run.Click("PointPanel/100/10001");
             Assert.True(run.Active("DifferentSpriteList_text/10001"));
             run.Click("UploadWnd/Uploadbate");
             Until(run, () => run.Server.Requests.Any(r => r.Opcode == 1301));
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1301).Fields();
+            GameServer.PacketReader fields = Sent(run, 1301);
             Assert.Equal(1, fields.ReadByte());
             Assert.Equal(10001L, fields.ReadLong());
             fields.ReadBytes(20);
             Assert.Equal(Hex(Picture), fields.ReadRest());
             Until(run, () => Window<UploadRecordWnd>.Exist);
-            Assert.Equal("上传成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("上传成功", run.Label(Msg));
             Assert.False(Window<UploadWnd>.Exist);
         }
     }
@@ -275,7 +292,7 @@ public class LevelMakingTests : IDisposable
         using (GameRun run = MyLevels())
         {
             run.Click("ZanSprite");
-            Assert.Equal(1, run.Server.Requests.Last(r => r.Opcode == 2101).Fields().ReadByte());
+            Assert.Equal(1, Sent(run, 2101).ReadByte());
             Assert.Equal("Rival", run.Label("GuardWrap/Row0/RoleName"));
             Assert.Equal("3", run.Label("GuardWrap/Row0/FlowerNumItem"));
         }
@@ -287,16 +304,15 @@ public class LevelMakingTests : IDisposable
         using (GameRun run = MyLevels())
         {
             run.Click("PointPack");
-            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
-            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            PickPicture(run);
             run.Click("ChooseBtn");
             run.Click("AddsBtn");
             Until(run, () => run.Server.Requests.Any(r => r.Opcode == 1327));
             Assert.Equal(Hex(Picture), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40001.png")));
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1323).Fields();
+            GameServer.PacketReader fields = Sent(run, 1323);
             Assert.Equal(40000L, fields.ReadLong());
             Assert.Equal(1, fields.ReadByte());
-            Assert.Equal("上传茬点成功！", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("上传茬点成功！", run.Label(Msg));
         }
     }
 
@@ -307,12 +323,12 @@ public class LevelMakingTests : IDisposable
         {
             run.Click("PointPack");
             Assert.Equal("春天", run.Label("StubbleGrid/20000/StubbleItemLabel"));
-            Until(run, () => PlayerHost.Scene.Find("20000/CoverTexture").GetComponent<UITexture>().mainTexture != null);
+            Until(run, () => HasPicture("20000/CoverTexture"));
             run.Click("20000/DownThisBtn");
-            Assert.Equal("是否确定移除该茬点包！", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("是否确定移除该茬点包！", run.Label(Msg));
             run.Click("MessageBoxWnd/OKButton");
-            Assert.Equal(20000L, run.Server.Requests.Last(r => r.Opcode == 1339).Fields().ReadLong());
-            Assert.Equal("删除成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal(20000L, Sent(run, 1339).ReadLong());
+            Assert.Equal("删除成功", run.Label(Msg));
             Assert.False(run.Active("StubbleGrid/20000"));
         }
     }
@@ -324,14 +340,14 @@ public class LevelMakingTests : IDisposable
         {
             run.Click("PointPack");
             run.Click("DownBtn");
-            Assert.Equal(0, run.Server.Requests.Last(r => r.Opcode == 1325).Fields().ReadByte());
+            Assert.Equal(0, Sent(run, 1325).ReadByte());
             Assert.Equal("夏天", run.Label("StubbleLibraryGrid1/30000/StubbleItemLabel"));
             Assert.Equal("Rival", run.Label("StubbleLibraryGrid1/30000/SelectName"));
             run.Click("30000/DownThisBtn");
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1327).Fields();
+            GameServer.PacketReader fields = Sent(run, 1327);
             Assert.True(fields.ReadBool());
             Assert.Equal(30000L, fields.ReadLong());
-            Assert.Equal("下载成功！", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("下载成功！", run.Label(Msg));
         }
     }
 
@@ -344,27 +360,26 @@ public class LevelMakingTests : IDisposable
             run.Click("MakeBtn");
             run.Type("AddNameInput", "秋天");
             run.Click("SaveBtn");
-            Assert.Equal("请先添加茬点！", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("请先添加茬点！", run.Label(Msg));
             run.Click("AddPointBtn");
             Until(run, () => new[] { "10001", "10101", "10201" }.All(id => run.Active("ShowPointGrid/" + id)));
             run.Click("ShowPointGrid/10001");
             run.Click("ShowPointGrid/10101");
             run.Click("SureBtn");
             run.Click("SaveBtn");
-            Assert.Equal("上传失败，茬点必须大于3个！", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("上传失败，茬点必须大于3个！", run.Label(Msg));
             run.Click("AddPointBtn");
             run.Click("ShowPointGrid/10201");
             run.Click("SureBtn");
             run.Click("SaveBtn");
-            Assert.Equal("请先添加封面！", run.Label("MessageBoxWnd/MessageLabel"));
-            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
-            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            Assert.Equal("请先添加封面！", run.Label(Msg));
+            PickPicture(run);
             run.Click("AddCoverBtn");
             run.Click("SaveBtn");
             Until(run, () => run.Server.Requests.Any(r => r.Opcode == 1323));
             Assert.Equal(File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/10200/10201.png")), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40003.png")));
             Assert.Equal(Hex(Picture), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40004.png")));
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1323).Fields();
+            GameServer.PacketReader fields = Sent(run, 1323);
             Assert.Equal(40000L, fields.ReadLong());
             Assert.Equal(3, fields.ReadByte());
             Assert.Equal("秋天", fields.ReadUTF());
@@ -377,9 +392,9 @@ public class LevelMakingTests : IDisposable
         GameRun run = MyLevels();
         run.Click("PointPack");
         run.Click("DownBtn");
-        Until(run, () => PlayerHost.Scene.Find("30000/CoverTexture").GetComponent<UITexture>().mainTexture != null);
+        Until(run, () => HasPicture("30000/CoverTexture"));
         run.Click("30000/CoverTexture");
-        Until(run, () => PlayerHost.Scene.Find("PointShowListUIGrid/Slot03/Point").GetComponent<UITexture>().mainTexture != null);
+        Until(run, () => HasPicture("PointShowListUIGrid/Slot03/Point"));
         Assert.Equal("提供者： Rival", run.Label("PointPerNameList"));
         return run;
     }
@@ -392,11 +407,11 @@ public class LevelMakingTests : IDisposable
             Assert.Equal("X 5", run.Label("ZanLabel"));
             run.Click("NextZan");
             run.Wait(0.3f);
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 2103).Fields();
+            GameServer.PacketReader fields = Sent(run, 2103);
             Assert.Equal(20002L, fields.ReadLong());
             fields.ReadBytes(3);
             Assert.Equal(30000L, fields.ReadLong());
-            Assert.Equal("赠送成功", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("赠送成功", run.Label(Msg));
         }
     }
 
@@ -408,7 +423,7 @@ public class LevelMakingTests : IDisposable
             run.Click("PointShowListWnd/ReportBtn");
             run.Click("ReportUI/ReportBtn");
             run.Wait(0.3f);
-            GameServer.PacketReader fields = run.Server.Requests.Last(r => r.Opcode == 1349).Fields();
+            GameServer.PacketReader fields = Sent(run, 1349);
             Assert.Equal(0, fields.ReadByte());
             Assert.Equal(30000L, fields.ReadLong());
             Assert.False(Window<ReportUI>.Exist);
@@ -423,7 +438,7 @@ public class LevelMakingTests : IDisposable
             run.Click("DownPointBtn");
             Assert.Contains(run.Server.Requests, r => r.Opcode == 1327);
             Assert.False(run.Active("DownPointBtn"));
-            Assert.Equal("下载成功！", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("下载成功！", run.Label(Msg));
         }
     }
 
@@ -435,14 +450,14 @@ public class LevelMakingTests : IDisposable
             run.Click("PointPack");
             run.Click("DownBtn");
             run.Click("SettingBtn");
-            Until(run, () => PlayerHost.Scene.Find("SettingGrid/20000/CoverTexture").GetComponent<UITexture>().mainTexture != null);
+            Until(run, () => HasPicture("SettingGrid/20000/CoverTexture"));
             run.Click("20000/CoverTexture");
             Assert.Equal("春天", run.Label("PointNameLists"));
             Assert.False(run.Active("PointShowListWnd/ReportBtn") || run.Active("NextZan"));
             run.Click("PointUIShowClose");
             run.Click("SettingGrid/20000/DownThisBtn");
             run.Click("MessageBoxWnd/OKButton");
-            Assert.Equal(20000L, run.Server.Requests.Last(r => r.Opcode == 1339).Fields().ReadLong());
+            Assert.Equal(20000L, Sent(run, 1339).ReadLong());
             Assert.False(run.Active("SettingGrid/20000"));
         }
     }
@@ -458,15 +473,14 @@ public class LevelMakingTests : IDisposable
             Until(run, () => run.Active("ShowPointGrid/10201"));
             new[] { "10001", "10101", "10201" }.ToList().ForEach(id => run.Click("ShowPointGrid/" + id));
             run.Click("SureBtn");
-            File.WriteAllBytes(Path.Combine(run.Persistent, "pic.png"), Hex(Picture));
-            PlayerHost.Scene.Message("MainScript", "messgae", "pic.png");
+            PickPicture(run);
             run.Click("AddCoverBtn");
             run.Type("AddNameInput", " ");
             run.Click("SaveBtn");
-            Assert.Equal("茬点包名字不合法", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal("茬点包名字不合法", run.Label(Msg));
             run.Type("AddNameInput", "单个茬点");
             run.Click("SaveBtn");
-            Assert.StartsWith("茬点包名字不能为", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.StartsWith("茬点包名字不能为", run.Label(Msg));
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1321);
         }
     }
