@@ -2,7 +2,7 @@
 # Starts the picture (FTP) server that the login reply names: Debian's ProFTPD on 127.0.0.1:2121,
 # one user ftpuser / ftppass whose home (and FTP root) is FOLDER (default run/ftp/files), which gets the
 # server's own pictures from stubs/FtpServer/files (the marker sticker of the reply script's level 301
-# and the stickers and cover of its pack 20000) where it has none of its own.
+# and the stickers and covers of its pack 20000 and of the shop's pack 30000) where it has none of its own.
 # Its settings, pid and log go in FOLDER/../ftp-state. Prints the server's pid when it listens.
 # Usage: bash stubs/FtpServer/start-ftp.sh [FOLDER]     stop: kill "$(cat FOLDER/../ftp-state/proftpd.pid)"
 set -euo pipefail

@@ -58,7 +58,7 @@ public class LevelMakingTests : IDisposable
         while (!File.Exists(Path.Combine(dir, "stubs/FtpServer/start-ftp.sh")))
             dir = Path.GetDirectoryName(dir.TrimEnd('/'));
         // The server's own pictures (stubs/FtpServer/files: level 301's marker 10001, single stickers
-        // 10001, 10101, 10201, pack 20000) are copied in by start-ftp.sh.
+        // 10001, 10101, 10201, packs 20000 and 30000) are copied in by start-ftp.sh.
         ProcessStartInfo start = new ProcessStartInfo("bash", "stubs/FtpServer/start-ftp.sh " + ftpFiles)
         { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
         using (Process p = Process.Start(start))
@@ -470,8 +470,9 @@ public class LevelMakingTests : IDisposable
             run.Click("PointPack");
             run.Click("MakeBtn");
             run.Click("AddPointBtn");
-            Until(run, () => run.Active("ShowPointGrid/10201"));
-            new[] { "10001", "10101", "10201" }.ToList().ForEach(id => run.Click("ShowPointGrid/" + id));
+            string[] ids = { "10001", "10101", "10201" };
+            Until(run, () => ids.All(id => run.Active("ShowPointGrid/" + id)));
+            ids.ToList().ForEach(id => run.Click("ShowPointGrid/" + id));
             run.Click("SureBtn");
             PickPicture(run);
             run.Click("AddCoverBtn");
