@@ -229,7 +229,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Records a request payload (short opcode + body) and builds the reply bytes for it.
+        /// Records a request payload (short opcode + body) and builds the reply bytes for it; null
+        /// when the script drops it.
         /// </summary>
         private byte[] Handle(string channel, byte[] payload)
         {
@@ -248,6 +249,11 @@ namespace GameServer
                 Monitor.PulseAll(requestLock);
             }
 
+            if (script.Drops(opcode))
+            {
+                WriteLog(channel + " " + opcode + " " + Hex.Of(body, MaxShownBodyBytes) + " -> (dropped)");
+                return null;
+            }
             List<ReplyFrame> frames = opcode == RechargeOrderRequest ? RechargeReplies(body) : script.For(opcode);
             MemoryStream reply = new MemoryStream();
             List<string> codes = new List<string>();
@@ -342,6 +348,13 @@ namespace GameServer
                     payload = body.ToArray();
                 }
                 byte[] reply = Handle("http", payload);
+                if (reply == null)
+                {
+                    // Mono's HttpListener cannot drop a connection unanswered (Abort still sends 200).
+                    context.Response.StatusCode = 500;
+                    context.Response.Close();
+                    return;
+                }
                 context.Response.StatusCode = 200;
                 context.Response.ContentType = "application/octet-stream";
                 context.Response.ContentLength64 = reply.Length;
@@ -439,6 +452,10 @@ namespace GameServer
                         break;
                     }
                     byte[] reply = Handle("tcp", payload);
+                    if (reply == null)
+                    {
+                        break;
+                    }
                     if (reply.Length > 0)
                     {
                         client.Send(reply);

@@ -28,10 +28,12 @@ namespace GameServer
     /// (s:"two words" with \" and \\ escapes inside quotes; s: alone is the empty string), x: raw hex.
     /// A line starting with # is a comment, and so is everything from a token starting with #.
     /// Several lines for one request opcode are sent together, in script order.
+    /// <c>REQUEST_OPCODE drop</c> fails the request as a broken server does: HTTP 500 with no body; on the socket, the connection closed.
     /// </summary>
     public class ReplyScript
     {
         private readonly Dictionary<short, List<ReplyFrame>> replies = new Dictionary<short, List<ReplyFrame>>();
+        private readonly HashSet<short> drops = new HashSet<short>();
 
         public static ReplyScript Parse(string text)
         {
@@ -64,6 +66,14 @@ namespace GameServer
             return new List<ReplyFrame>();
         }
 
+        /// <summary>
+        /// Whether the script drops this request opcode (a "drop" line).
+        /// </summary>
+        public bool Drops(short requestOpcode)
+        {
+            return drops.Contains(requestOpcode);
+        }
+
         public IEnumerable<short> RequestOpcodes
         {
             get { return replies.Keys; }
@@ -86,6 +96,11 @@ namespace GameServer
                 throw new FormatException("a line needs REQUEST_OPCODE REPLY_OPCODE");
             }
             short request = ParseShort(tokens[0]);
+            if (tokens.Count == 2 && tokens[1] == "drop")
+            {
+                drops.Add(request);
+                return;
+            }
             short reply = ParseShort(tokens[1]);
             PacketWriter body = new PacketWriter();
             for (int i = 2; i < tokens.Count; i++)

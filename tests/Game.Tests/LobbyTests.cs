@@ -235,4 +235,34 @@ public class LobbyTests
             Assert.True(run.Active("SignWnd"));
         }
     }
+
+    [Fact]
+    public void AFailedRequestAsksTheLoginStatusAndLogsInAgain()
+    {
+        using (GameRun run = GameRun.InLobby("1905 drop\n167 168 b:2\n"))
+        {
+            run.Click("AchievementBtn");
+            Assert.Equal(20001L, run.Server.Requests.Last(r => r.Opcode == 167).Fields().ReadLong());
+            Assert.Equal("重新登录", run.Label("MessageBoxWnd/MessageLabel"));
+            PacketReader login = run.Server.Requests.Last(r => r.Opcode == 3).Fields();
+            login.ReadShort();
+            Assert.Equal("player1", login.ReadUTF());
+            Assert.Equal(101, run.Server.Requests.Last().Opcode);
+        }
+    }
+
+    [Fact]
+    public void FailuresUpToSendMaxReturnToTheLoginWindow()
+    {
+        using (GameRun run = GameRun.InLobby("1905 drop\n167 drop\n"))
+        {
+            run.Click("AchievementBtn");
+            Assert.Equal(Global.SEND_MAX - 1, run.Server.Requests.Count(r => r.Opcode == 167));
+            Assert.Equal("服务器连接失败，点击确定返回登录界面", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Click("MessageBoxWnd/OKButton");
+            run.Wait(0.1f);
+            Assert.True(run.Active("GameLoginWnd"));
+            Assert.False(run.Active("GameStartWnd"));
+        }
+    }
 }
