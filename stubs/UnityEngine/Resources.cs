@@ -358,9 +358,10 @@ namespace UnityEngine
                             continue;
                         }
                         // "Animation:f1,f2" is an Animation whose default clip (named after the object) sends the
-                        // events f1, f2 when it ends.
+                        // events f1, f2 when it ends; "Animation@CLIP:f1,f2" (or "Animation@CLIP") names the clip.
                         string[] typeAndEvents = parts[i].Split(new[] { ':' }, 2);
-                        Type t = Resources.FindType(typeAndEvents[0]);
+                        string[] typeAndClip = typeAndEvents[0].Split(new[] { '@' }, 2);
+                        Type t = Resources.FindType(typeAndClip[0]);
                         if (t == null)
                         {
                             Debug.LogWarning(Path.GetFileName(file) + ":" + lineNo + ": no component type " + parts[i]);
@@ -370,11 +371,11 @@ namespace UnityEngine
                         {
                             last = go.AddComponent(t);
                             Animation anim = last as Animation;
-                            if (anim != null && typeAndEvents.Length > 1)
+                            if (anim != null && (typeAndEvents.Length > 1 || typeAndClip.Length > 1))
                             {
                                 AnimationClip clip = new AnimationClip();
-                                clip.name = parts[0];
-                                foreach (string function in typeAndEvents[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                                clip.name = typeAndClip.Length > 1 ? typeAndClip[1] : parts[0];
+                                foreach (string function in (typeAndEvents.Length > 1 ? typeAndEvents[1] : "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                                 {
                                     AnimationEvent e = new AnimationEvent();
                                     e.functionName = function;

@@ -265,4 +265,29 @@ public class LobbyTests
             Assert.False(run.Active("GameStartWnd"));
         }
     }
+
+    [Fact]
+    public void ANewUsersGuideRunsFromTheLoginReplyToItsUpdate()
+    {
+        // Singletons outlive a run in this process: a new user starts with no guide steps done.
+        typeof(GuideManager).GetField("guideList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Singleton<GuideManager>.Instance, new System.Collections.Generic.List<string>());
+        using (GameRun run = Lobby("h:0 z:true s: b:3 b:0", ""))
+        {
+            Assert.False(run.Active("GameStartWnd"));
+            Assert.True(run.Active("UploadGameRunWnd"));
+            Assert.Equal("欢迎来到找不同的世界，先来试一局吧！", run.Label("YinDaoWnd/NewRoleYD/NewContent"));
+            run.Wait(1.1f);
+            Assert.True(run.Active("YinDaoWnd/NextBtn"));
+            run.Click("NewRoleNextBtn");
+            Assert.True(run.Active("YinDaoWnd/Sprite_Content_16"));
+            // Step 16 points at UploadGameRunWnd's Sprite_01, which that window's view lacks: skip the guide.
+            run.Click("YinDaoWnd/ContinueBtn");
+            Assert.Equal("zhuce#", run.Server.Requests.Last(r => r.Opcode == 1703).Fields().ReadUTF());
+            Assert.True(run.Active("GameStartWnd"));
+            Assert.True(run.Active("OpenLevelWnd/MainAnim"));
+            run.Click("EmailButton");
+            Assert.False(run.Active("OpenLevelWnd"));
+            Assert.Equal("zhuce#mainAnim#", run.Server.Requests.Last(r => r.Opcode == 1703).Fields().ReadUTF());
+        }
+    }
 }
