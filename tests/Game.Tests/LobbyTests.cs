@@ -235,4 +235,59 @@ public class LobbyTests
             Assert.True(run.Active("SignWnd"));
         }
     }
+
+    [Fact]
+    public void AFailedRequestAsksTheLoginStatusAndLogsInAgain()
+    {
+        using (GameRun run = GameRun.InLobby("1905 drop\n167 168 b:2\n"))
+        {
+            run.Click("AchievementBtn");
+            Assert.Equal(20001L, run.Server.Requests.Last(r => r.Opcode == 167).Fields().ReadLong());
+            Assert.Equal("重新登录", run.Label("MessageBoxWnd/MessageLabel"));
+            PacketReader login = run.Server.Requests.Last(r => r.Opcode == 3).Fields();
+            login.ReadShort();
+            Assert.Equal("player1", login.ReadUTF());
+            Assert.Equal(101, run.Server.Requests.Last().Opcode);
+        }
+    }
+
+    [Fact]
+    public void FailuresUpToSendMaxReturnToTheLoginWindow()
+    {
+        using (GameRun run = GameRun.InLobby("1905 drop\n167 drop\n"))
+        {
+            run.Click("AchievementBtn");
+            Assert.Equal(Global.SEND_MAX - 1, run.Server.Requests.Count(r => r.Opcode == 167));
+            Assert.Equal("服务器连接失败，点击确定返回登录界面", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Click("MessageBoxWnd/OKButton");
+            run.Wait(0.1f);
+            Assert.True(run.Active("GameLoginWnd"));
+            Assert.False(run.Active("GameStartWnd"));
+        }
+    }
+
+    [Fact]
+    public void ANewUsersGuideRunsFromTheLoginReplyToItsUpdate()
+    {
+        // Singletons outlive a run in this process: a new user starts with no guide steps done.
+        typeof(GuideManager).GetField("guideList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Singleton<GuideManager>.Instance, new System.Collections.Generic.List<string>());
+        using (GameRun run = Lobby("h:0 z:true s: b:3 b:0", ""))
+        {
+            Assert.False(run.Active("GameStartWnd"));
+            Assert.True(run.Active("UploadGameRunWnd"));
+            Assert.Equal("欢迎来到找不同的世界，先来试一局吧！", run.Label("YinDaoWnd/NewRoleYD/NewContent"));
+            run.Wait(1.1f);
+            Assert.True(run.Active("YinDaoWnd/NextBtn"));
+            run.Click("NewRoleNextBtn");
+            Assert.True(run.Active("YinDaoWnd/Sprite_Content_16"));
+            // Step 16 points at UploadGameRunWnd's Sprite_01, which that window's view lacks: skip the guide.
+            run.Click("YinDaoWnd/ContinueBtn");
+            Assert.Equal("zhuce#", run.Server.Requests.Last(r => r.Opcode == 1703).Fields().ReadUTF());
+            Assert.True(run.Active("GameStartWnd"));
+            Assert.True(run.Active("OpenLevelWnd/MainAnim"));
+            run.Click("EmailButton");
+            Assert.False(run.Active("OpenLevelWnd"));
+            Assert.Equal("zhuce#mainAnim#", run.Server.Requests.Last(r => r.Opcode == 1703).Fields().ReadUTF());
+        }
+    }
 }
