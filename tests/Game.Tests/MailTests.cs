@@ -195,4 +195,71 @@ public class MailTests
             Assert.False(run.Active(Row + "1003"));
         }
     }
+
+    // EmailTwoWnd, opened as the windows after a homemade level open it (nothing opens it from the lobby).
+    // GetFollowNoticeSTOC 1808: int n, n x FollowNotice_Struct (long role, byte type, int time s, UTF name, byte sex)
+    // for the followed tab, then the same for the system tab: Bob's avatar; Alice's level (type 4), Carol's voice.
+    const string Notices = @"
+1807 1808 i:1 l:30002 b:1 i:1700000000 s:Bob b:1 i:2 l:30001 b:4 i:1700000000 s:Alice b:2 l:30003 b:2 i:1700000100 s:Carol b:2
+1315 1316 h:0
+";
+
+    static GameRun OpenEmailTwo(string script)
+    {
+        GameRun run = GameRun.InLobby(script);
+        Window<EmailTwoWnd>.Instance.Open();
+        // The notices are asked for 0.5 s of real time (DelayDo) after the window opens.
+        PlayerHost.Scene.Wait(0.7f, true);
+        return run;
+    }
+
+    [Fact]
+    public void EmailTwoWndTabsShowTheNoticesAndAskForRecordsOnce()
+    {
+        using (GameRun run = OpenEmailTwo(Notices))
+        {
+            Assert.Equal(1, Last(run, 1807).Fields().ReadByte());
+            Assert.Equal("Carol语音更新了", run.Label("EmailMessage2/Message0/BtnEmailMessage/JieShaoLabel"));
+            Assert.Equal("Alice自制关卡更新了", run.Label("EmailMessage2/Message1/BtnEmailMessage/JieShaoLabel"));
+            Assert.False(run.Active("EmailMessage2/Message2"));
+            run.Click("Btntable_2");
+            Assert.Equal("Bob头像更新了", run.Label("EmailMessage1/Message0/BtnEmailMessage/JieShaoLabel"));
+            Assert.False(run.Active("EmailMessage2"));
+            run.Click("Btntable_3");
+            run.Click("Btntable_3");
+            Assert.Equal(1, run.Server.Requests.Count(r => r.Opcode == 901));
+            Assert.True(run.Active("Grid"));
+            Assert.False(run.Active("EmailMessage1"));
+        }
+    }
+
+    [Fact]
+    public void ChallengingALevelNoticeAsksForTheSendersLevels()
+    {
+        using (GameRun run = OpenEmailTwo(Notices))
+        {
+            run.Click("EmailMessage2/Message1/BtnEmailMessage/BtnDontMessage");
+            Assert.Equal("挑战", run.Label("EmailMessage2/Message1/BtnEmailMessage/BtnDontMessage"));
+            Assert.Equal(30001L, Last(run, 1315).Fields().ReadLong());
+            Assert.Equal("你要挑战的关卡已删除", Message(run));
+        }
+    }
+
+    [Fact]
+    public void DeletingAnExchangeRecordAsksToDeleteThatMail()
+    {
+        using (GameRun run = OpenEmailTwo(Notices))
+        {
+            run.Click("Btntable_3");
+            // No reply fills emailMap or calls LoadRecord (GetEmailSTOC 902 goes to EmailWnd only); the test does.
+            Window<EmailTwoWnd>.Instance.emailMap[7001] = new ExchangeCode_Struct { EmailId = 7001, Month = 5, GoodName = "金币", ExchangeCode = "ABC123" };
+            Window<EmailTwoWnd>.Instance.LoadRecord();
+            Assert.Equal("金币 。", run.Label("Grid/7001/IconName"));
+            Assert.Equal("Player1", run.Label("Grid/7001/Name"));
+            run.Click("Grid/7001/DelBtn");
+            PacketReader sent = Last(run, 903).Fields();
+            Assert.Equal(2, sent.ReadByte());
+            Assert.Equal(7001L, sent.ReadLong());
+        }
+    }
 }
