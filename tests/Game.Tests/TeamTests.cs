@@ -188,9 +188,9 @@ public class TeamTests
     }
 
     [Fact]
-    public void HandingOverLeavesTheFormerLeaderWithoutTheLeadersRights()
+    public void HandingOverLeavesTheFormerLeaderWithoutTheLeadersRightsAndFreeToLeave()
     {
-        using (GameRun run = InTeam("2205 2204 i:2205 z:true b:1\n155 156 h:0 l:30002 i:0"))
+        using (GameRun run = InTeam("2205 2204 i:2205 z:true b:1\n2215 2204 i:2215 z:true b:1\n155 156 h:0 l:30002 i:0"))
         {
             run.Click("TeamManageBtn");
             Click(run, Row(Window<TeamWnd>.Instance.ManageGrid, 1, "ManageSettingBtn"));
@@ -206,6 +206,44 @@ public class TeamTests
             Assert.Equal("退出社团", run.Label("DisSolveTeamBtn/DisSolveTeamLabel"));
             run.Click("SQBtn");
             Assert.Equal("抱歉，您不是团长！", Message(run));
+            run.Click("DisSolveTeamBtn");
+            Assert.Equal("请问是否要退出社团", Message(run));
+            run.Click("OKButton");
+            Assert.Equal(5001L, Sent(run, 2215).ReadLong());
+            Assert.Equal("退出社团成功", Message(run));
+            Assert.False(Window<TeamWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void TheLeaderRefusesAnApplication()
+    {
+        using (GameRun run = InTeam("2239 2240 i:1 l:5001 l:30003 l:1700000000 i:7 s:Carol\n2211 2204 i:2211 z:true b:1"))
+        {
+            run.Click("SQBtn");
+            run.Click("SQGrid/ItemSQInfo(Clone)/NoBtn");
+            PacketReader refuse = Sent(run, 2211);
+            Assert.Equal(30003L, refuse.ReadLong());
+            Assert.Equal(5001L, refuse.ReadLong());
+            Assert.False(run.Active("SQGrid/ItemSQInfo(Clone)"));
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 2207);
+        }
+    }
+
+    [Fact]
+    public void TheLeaderExpelsAMember()
+    {
+        using (GameRun run = InTeam("2213 2204 i:2213 z:true b:1\n155 156 h:0 l:30002 i:0"))
+        {
+            run.Click("TeamManageBtn");
+            Click(run, Row(Window<TeamWnd>.Instance.ManageGrid, 1, "ManageSettingBtn"));
+            run.Click("SeeUI/Dynamic");
+            PacketReader sent = Sent(run, 2213);
+            Assert.Equal(30002L, sent.ReadLong());
+            Assert.Equal(5001L, sent.ReadLong());
+            Assert.Equal("开除成员成功", Message(run));
+            Assert.Equal(1, Window<TeamWnd>.Instance.ManageGrid.transform.childCount);
+            Assert.False(run.Active("TeamWnd/SeeUI"));
         }
     }
 
@@ -250,6 +288,35 @@ public class TeamTests
             Assert.Equal("9/10", Row(people, 1, "ItemScheduleCountLabel").GetComponent<UILabel>().text);
             Click(run, Row(people, 1, "HelpBtn"));
             Assert.Equal("当前处于冷却时间！", Message(run));
+        }
+    }
+    [Fact]
+    public void HarvestingMyOwnRowAndPagingTheHelpList()
+    {
+        // My own row ripe (type 1); GangHarvestSTOC 2228 gives 50 gold; GetHelpInfoSTOC 2242 (byte n, n x (long time ms,
+        // long role, UTF name), byte page) always answers page 1.
+        string script = "2233 2234 i:1 l:20001 b:1 l:0 i:3\n2227 2228 b:1 i:1 i:50\n2241 2242 b:1 l:1700000000000 l:30002 s:Bob b:1";
+        using (GameRun run = InTeam(script))
+        {
+            run.Click("TeamHelpBtn");
+            string me = "PeopleListGrid/ItemPeopleInfo(Clone)/HelpBtn";
+            Assert.Equal("收获", run.Label(me + "/HelpLabel"));
+            run.Click(me);
+            Assert.NotNull(run.Server.Requests.LastOrDefault(r => r.Opcode == 2227));
+            Assert.Equal("X50", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+            Assert.Equal(2, run.Server.Requests.Count(r => r.Opcode == 2233));
+
+            run.Click("HelpListBtn");
+            Assert.Equal(1, Sent(run, 2241).ReadByte());
+            Assert.Equal("Bob", run.Label("HelpListGrid/ItemHelp1/ItemHelpName"));
+            Assert.False(run.Active("HelpListGrid/ItemHelp2"));
+            run.Click("UpBtn");
+            Assert.Equal("当前为第一页！", Message(run));
+            run.Click("DownBtn");
+            Assert.Equal(2, Sent(run, 2241).ReadByte());
+            Assert.Equal("当前为最后一页！", Message(run));
+            run.Click("DownBtn");
+            Assert.Equal(2, Sent(run, 2241).ReadByte());
         }
     }
 }
