@@ -328,7 +328,10 @@ namespace UnityEngine
                             go.SetActive(false);
                             continue;
                         }
-                        Type t = Resources.FindType(parts[i]);
+                        // "Animation:f1,f2" is an Animation whose default clip (named after the object) sends the
+                        // events f1, f2 when it ends.
+                        string[] typeAndEvents = parts[i].Split(new[] { ':' }, 2);
+                        Type t = Resources.FindType(typeAndEvents[0]);
                         if (t == null)
                         {
                             Debug.LogWarning(Path.GetFileName(file) + ":" + lineNo + ": no component type " + parts[i]);
@@ -336,7 +339,21 @@ namespace UnityEngine
                         }
                         try
                         {
-                            go.AddComponent(t);
+                            Component added = go.AddComponent(t);
+                            Animation anim = added as Animation;
+                            if (anim != null && typeAndEvents.Length > 1)
+                            {
+                                AnimationClip clip = new AnimationClip();
+                                clip.name = parts[0];
+                                foreach (string function in typeAndEvents[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                                {
+                                    AnimationEvent e = new AnimationEvent();
+                                    e.functionName = function;
+                                    clip.AddEvent(e);
+                                }
+                                anim.AddClip(clip, clip.name);
+                                anim.clip = clip;
+                            }
                         }
                         catch (Exception e)
                         {

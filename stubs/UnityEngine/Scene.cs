@@ -268,6 +268,7 @@ namespace UnityEngine
             {
                 return;
             }
+            List<Animation> autoPlay = new List<Animation>();
             foreach (Transform t in TreeTransforms(root.transform))
             {
                 GameObject g = t.m_GameObject;
@@ -278,6 +279,19 @@ namespace UnityEngine
                     {
                         Wake(mb);
                     }
+                    Animation anim = c as Animation;
+                    if (anim != null && anim.playAutomatically && anim.clip != null && Live(g))
+                    {
+                        autoPlay.Add(anim);
+                    }
+                }
+            }
+            // An Animation plays its default clip when its object goes live (and so ends, firing the clip's events).
+            foreach (Animation anim in autoPlay)
+            {
+                if (!anim.m_Destroyed && Live(anim.gameObject))
+                {
+                    anim.Play(anim.clip.name);
                 }
             }
         }
