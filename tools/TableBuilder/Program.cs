@@ -24,7 +24,11 @@ public static class Program
             foreach (Type m in managers)
             {
                 object manager = FormatterServices.GetUninitializedObject(m);
-                if ((string)m.GetMethod("TableName").Invoke(manager, null) == name)
+                // A manager naming its table from a field set in its constructor (ARewardManager) gives null
+                // here; its table is then the one named after its row type.
+                string tableName = (string)m.GetMethod("TableName").Invoke(manager, null)
+                    ?? m.BaseType.GetGenericArguments()[0].Name;
+                if (tableName == name)
                     rowType = m.BaseType.GetGenericArguments()[0];
             }
             if (rowType == null)
