@@ -297,7 +297,18 @@ namespace UnityEngine
                         continue;
                     }
                     int depth = (line.Length - trimmed.Length) / 2;
+                    // A name with spaces is written in quotes: "Scroll View" UIPanel.
+                    string quoted = null;
+                    if (trimmed.StartsWith("\"") && trimmed.IndexOf('"', 1) > 0)
+                    {
+                        quoted = trimmed.Substring(1, trimmed.IndexOf('"', 1) - 1);
+                        trimmed = "_" + trimmed.Substring(quoted.Length + 2);
+                    }
                     string[] parts = trimmed.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (quoted != null)
+                    {
+                        parts[0] = quoted;
+                    }
                     GameObject go = new GameObject(parts[0], false, false);
                     if (root == null)
                     {

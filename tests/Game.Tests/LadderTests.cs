@@ -1,6 +1,7 @@
 using System.Linq;
 using GameServer;
 using UnityEngine;
+using PlayerHost;
 using Xunit;
 
 /// <summary>
@@ -21,22 +22,21 @@ public class LadderTests
 1501 1504 z:true i:1001 i:7001 b:2 " + Self + " " + Rival + @" i:501 b:2
 ";
 
-    private static GameRun SignedUp(string script)
+    /// <summary>From the lobby: the ladder button, the ladder entry, the start button.</summary>
+    private static void SignUp(GameRun run)
     {
-        GameRun run = GameRun.InLobby(Start + script);
         run.Click("LadderButton");
         run.Wait(0.3f);
         run.Click("Scroll View/9");
         run.Click("StartGameBtn");
-        return run;
     }
 
-    private static GameRun InMatch(string script)
+    /// <summary>Signs up, and lets the start animation hand over to LadderWnd.</summary>
+    private static void StartMatch(GameRun run)
     {
-        GameRun run = SignedUp(script);
+        SignUp(run);
         run.Wait(2.5f);
         Assert.True(Window<LadderWnd>.Exist);
-        return run;
     }
 
     [Fact]
@@ -63,8 +63,9 @@ public class LadderTests
     [Fact]
     public void StartShowsThePlayersInLadderWnd()
     {
-        using (GameRun run = InMatch(""))
+        using (GameRun run = GameRun.InLobby(Start))
         {
+            StartMatch(run);
             Assert.False(Window<WaitingWnd>.Exist);
             Assert.Equal("Player1", run.Label("VSPlayer/Player1/Name"));
             Assert.Equal("Rival", run.Label("VSPlayer/Player2/Name"));
