@@ -62,6 +62,10 @@ public static class Global
     public static string Channel_Id = string.Empty;
     public static string App_Analytics_Id = string.Empty;
     public static string Game_Analytics_Id = string.Empty;
+    /// <summary>
+    /// The server the version check and the table download fetch their files from.
+    /// </summary>
+    public static string ResourceUrl = string.Empty;
     #endregion
 
     /// <summary>
@@ -155,11 +159,12 @@ public static class Global
     public static bool IsClose = false;
 
     /// <summary>
-    /// Folder of the point-package covers.
+    /// Folder of the point-package covers; the same as getAtlasDataPath, since the stickers
+    /// downloaded here are uploaded again from there when the player makes a pack of them.
     /// </summary>
     public static string getCoverDataPath()
     {
-        return GetFolder("cover");
+        return GetFolder("atlas");
     }
 
     /// <summary>

@@ -274,7 +274,8 @@ namespace UnityEngine
     }
 
     // Reads the view files: one object a line, two spaces of indent per level, the name then component type names
-    // (and "inactive" for an object that starts hidden).
+    // (and "inactive" for an object that starts hidden; "field=value" sets a field or property of the component before it,
+    // as the editor's inspector does, e.g. "UIGrid hideInactive=false").
     internal static class Prefabs
     {
         public static GameObject Parse(string file, string fallbackName)
@@ -297,17 +298,14 @@ namespace UnityEngine
                         continue;
                     }
                     int depth = (line.Length - trimmed.Length) / 2;
-                    // A name with spaces is written in quotes: "Scroll View" UIPanel.
-                    string quoted = null;
+                    string[] parts = trimmed.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    // A name holding spaces is written in double quotes: "Scroll View" UIScrollView
                     if (trimmed.StartsWith("\"") && trimmed.IndexOf('"', 1) > 0)
                     {
-                        quoted = trimmed.Substring(1, trimmed.IndexOf('"', 1) - 1);
-                        trimmed = "_" + trimmed.Substring(quoted.Length + 2);
-                    }
-                    string[] parts = trimmed.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                    if (quoted != null)
-                    {
-                        parts[0] = quoted;
+                        int end = trimmed.IndexOf('"', 1);
+                        List<string> quoted = new List<string> { trimmed.Substring(1, end - 1) };
+                        quoted.AddRange(trimmed.Substring(end + 1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+                        parts = quoted.ToArray();
                     }
                     GameObject go = new GameObject(parts[0], false, false);
                     if (root == null)
@@ -331,12 +329,32 @@ namespace UnityEngine
                         parent.m_Children.Add(go.transform);
                         stack.Add(go);
                     }
+                    Component last = null;
                     for (int i = 1; i < parts.Length; i++)
                     {
                         // "inactive" marks an object that the view holds hidden until code shows it.
                         if (parts[i] == "inactive")
                         {
                             go.SetActive(false);
+                            continue;
+                        }
+                        int eq = parts[i].IndexOf('=');
+                        if (eq > 0)
+                        {
+                            string member = parts[i].Substring(0, eq);
+                            System.Reflection.FieldInfo field = last == null ? null : last.GetType().GetField(member);
+                            System.Reflection.PropertyInfo property = last == null || field != null ? null : last.GetType().GetProperty(member);
+                            Type memberType = field != null ? field.FieldType : property != null ? property.PropertyType : null;
+                            if (memberType == null)
+                            {
+                                Debug.LogWarning(Path.GetFileName(file) + ":" + lineNo + ": no field " + parts[i]);
+                                continue;
+                            }
+                            object value = Convert.ChangeType(parts[i].Substring(eq + 1), memberType, System.Globalization.CultureInfo.InvariantCulture);
+                            if (field != null)
+                                field.SetValue(last, value);
+                            else
+                                property.SetValue(last, value, null);
                             continue;
                         }
                         // "Animation:f1,f2" is an Animation whose default clip (named after the object) sends the
@@ -350,8 +368,8 @@ namespace UnityEngine
                         }
                         try
                         {
-                            Component added = go.AddComponent(t);
-                            Animation anim = added as Animation;
+                            last = go.AddComponent(t);
+                            Animation anim = last as Animation;
                             if (anim != null && typeAndEvents.Length > 1)
                             {
                                 AnimationClip clip = new AnimationClip();

@@ -32,9 +32,9 @@ public sealed class GameRun : IDisposable
 ";
 
     /// <summary>Logs in through the login window and enters the lobby (GameStartWnd).</summary>
-    public static GameRun InLobby(string script)
+    public static GameRun InLobby(string script, Action<string> beforeStart = null)
     {
-        GameRun run = new GameRun(LoginScript + script);
+        GameRun run = new GameRun(LoginScript + script, beforeStart);
         run.Click("LoginButton");
         run.Type("LoginID", "player1");
         run.Type("LoginPWD", "secret1");
@@ -45,17 +45,35 @@ public sealed class GameRun : IDisposable
         return run;
     }
 
-    public GameRun(string script)
+    /// <summary>beforeStart gets the persistent data folder before the program starts (files a device already holds).</summary>
+    public GameRun(string script, Action<string> beforeStart = null)
     {
         Server = new GameServerStandIn(8080, script);
         Server.Log = null;
         Server.Start();
-        // The program starts once per process; each run here is a new start, so the product map that
-        // GlobalRecharge.init may fill only once is emptied first.
-        ((System.Collections.IDictionary)typeof(GlobalRecharge).GetField("googlePayDic",
-            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        // The program starts once per process; each run here is a new start, so the static state of
+        // the program's own classes (player, settings, socket, the once-only product map, pending
+        // delayed calls, work queued for the main thread) begins again from its initial values.
+        foreach (Type type in new[] { typeof(Player), typeof(User), typeof(Global), typeof(GlobalRecharge), typeof(DelayDo), typeof(SocketMessage), typeof(ThreadQueueManager) })
+        {
+            foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (!field.IsLiteral)
+                {
+                    field.SetValue(null, null);
+                }
+            }
+            type.TypeInitializer.Invoke(null, null);
+        }
         Persistent = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        if (beforeStart != null)
+        {
+            Directory.CreateDirectory(Persistent);
+            beforeStart(Persistent);
+        }
         Scene.Load(AppDomain.CurrentDomain.BaseDirectory, Persistent, "127.0.0.1");
+        // XMLDataUtil takes the persistent folder once per process; each run here has its own.
+        typeof(XMLDataUtil).TypeInitializer.Invoke(null, null);
         Wait(0.2f);
     }
 
@@ -90,6 +108,10 @@ public sealed class GameRun : IDisposable
 
     public void Dispose()
     {
+        // Replies to this run's background requests land here, not in the next run.
+        Scene.Wait(0.3f, true);
+        // Windows left open would carry their state (and views of this scene) into the next run.
+        WindowsManager.CloseWindows();
         EngineHost.Quit();
         EngineHost.Reset();
         Server.Stop();
