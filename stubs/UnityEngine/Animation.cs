@@ -114,7 +114,8 @@ namespace UnityEngine
             AnimationState s;
             if (!m_States.TryGetValue(name, out s))
             {
-                AnimationClip c = new AnimationClip();
+                // A copy (Instantiate) keeps the default clip but not the states: its state is made from it again.
+                AnimationClip c = clip != null && clip.name == name ? clip : new AnimationClip();
                 c.name = name;
                 s = new AnimationState();
                 s.name = name;

@@ -60,7 +60,7 @@ public class LadderTests
         }
     }
 
-    [Fact(Skip = "not yet passing: after 1504 the socket reader thread dies on SocketException 'would block' and LadderWnd never opens")]
+    [Fact]
     public void StartShowsThePlayersInLadderWnd()
     {
         using (GameRun run = GameRun.InLobby(Start))
