@@ -74,4 +74,34 @@ public class LadderTests
             Assert.Equal("0/2", run.Label("Dis"));
         }
     }
+
+    [Fact]
+    public void AFoundPointCountsAndTheServerMovesPointsAndHp()
+    {
+        // The tap on point 1 (design centre, the screen's middle) is found; the server counts it for
+        // the player (1508, with the player's HP 2 in its list) and sets the rival's HP to 1 (1520).
+        using (GameRun run = GameRun.InLobby(Start + @"
+1507 1508 i:7001 l:20001 f:0 f:0 i:1 i:501 i:1 l:20001 i:2
+1507 1520 l:30001 i:1
+"))
+        {
+            StartMatch(run);
+            EngineHost.MousePosition = new Vector3(640, 340, 0);
+            run.Click("Fighting1/Fighting_Bottom1");
+            run.Wait(0.3f);
+            PacketReader tap = run.Server.Requests.Single(r => r.Opcode == 1507).Fields();
+            Assert.Equal(7001, tap.ReadInt());
+            Assert.Equal(0f, tap.ReadFloat());
+            Assert.Equal(0f, tap.ReadFloat());
+            Assert.Equal(501, tap.ReadInt());
+            Assert.Equal("1/2", run.Label("Dis"));
+            LadderHigh_Struct self = LadderDataManager.Instance.getPlayerForRoleID(20001);
+            LadderHigh_Struct rival = LadderDataManager.Instance.getPlayerForRoleID(30001);
+            Assert.Equal(1, self.PorintSize);
+            Assert.Equal(2, self.HpValue);
+            Assert.Equal(1, rival.HpValue);
+            Assert.Equal("tianti_42", Scene.Find("VSPlayer/Player1/PointSizeBG/PointSize1").GetComponent<UISprite>().spriteName);
+            Assert.Equal("shengmibngzhan_05", Scene.Find("VSPlayer/Player2/HeartList/Heart2").GetComponent<UISprite>().spriteName);
+        }
+    }
 }
