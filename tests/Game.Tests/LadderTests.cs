@@ -104,4 +104,28 @@ public class LadderTests
             Assert.Equal("shengmibngzhan_05", Scene.Find("VSPlayer/Player2/HeartList/Heart2").GetComponent<UISprite>().spriteName);
         }
     }
+
+    [Fact]
+    public void APropGoesOutAndTheServerPutsItsEffectOnTheRival()
+    {
+        // The server answers the prop (1505) with its effect: the water cannon 105 on the rival for 5 s.
+        using (GameRun run = GameRun.InLobby(Start + "1505 1506 i:7001 l:20001 i:105 b:1 l:30001 h:1 i:105 i:5 i:501"))
+        {
+            StartMatch(run);
+            // The first prop button is named after its ItemBase id.
+            string prop = Scene.Find("PropList").transform.GetChild(0).name;
+            run.Click("PropList/" + prop);
+            run.Wait(0.3f);
+            PacketReader use = run.Server.Requests.Single(r => r.Opcode == 1505).Fields();
+            Assert.Equal(7001, use.ReadInt());
+            Assert.Equal(20001, use.ReadLong());
+            Assert.Equal(int.Parse(prop), use.ReadInt());
+            Assert.Equal(1, use.ReadInt());
+            Assert.Equal(501, use.ReadInt());
+            LadderHigh_Prop_Struct effect = LadderDataManager.Instance.getPlayerForRoleID(30001).ladderhigh_prop_struct_list.Single();
+            Assert.Equal(105, effect.ItemId);
+            // Its time runs down from 5 s.
+            Assert.InRange(effect.SurplusTime, 4f, 5f);
+        }
+    }
 }
