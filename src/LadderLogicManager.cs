@@ -54,6 +54,8 @@ public class LadderLogicManager : ManagerClass<LadderLogicManager>
             return;
         }
         Data.closeBattle();
+        // A rank-up and rewards of an earlier match (or of the login's first exp) are not this one's.
+        AbsBehaviour<GradeManager>.Instance.clearShuxing();
         blessingProps.Clear();
         combo = 0;
         SocketMessage.OpenSocket();

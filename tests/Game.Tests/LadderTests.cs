@@ -128,4 +128,40 @@ public class LadderTests
             Assert.InRange(effect.SurplusTime, 4f, 5f);
         }
     }
+
+    // The last point found ends the match (1510): the player won, round 1, rank 1, reward 100 gold,
+    // a win streak of 3, 12 points in all, no streak or point rewards.
+    private const string Won = @"
+1507 1508 i:7001 l:20001 f:0 f:0 i:1 i:501 i:0
+1507 1510 i:7001 l:20001 i:1 h:1 h:1 i:1 i:100 i:501 i:3 i:12 h:0 h:0
+";
+
+    /// <summary>Taps point 1 (the middle of the screen) on the first image.</summary>
+    private static void TapPoint(GameRun run)
+    {
+        EngineHost.MousePosition = new Vector3(640, 340, 0);
+        run.Click("Fighting1/Fighting_Bottom1");
+    }
+
+    [Fact]
+    public void TheEndShowsTheResultInQualifyingWnd()
+    {
+        using (GameRun run = GameRun.InLobby(Start + Won))
+        {
+            StartMatch(run);
+            TapPoint(run);
+            run.Wait(0.3f);
+            Assert.True(run.Active("WinAnim"));
+            // The result follows the win animation after 2 s of wall-clock time (DelayDo).
+            PlayerHost.Scene.Wait(2.2f, true);
+            Assert.Equal("恭喜胜利", run.Label("SucceedTou"));
+            Assert.Equal("X100", run.Label("AwardList/Award1/AwardLabel"));
+            Assert.Equal(3, Player.LadderVictoryCount);
+            Assert.False(Global.IsOpenSocket);
+            run.Click("OKBtnLadder");
+            Assert.False(Window<QualifyingWnd>.Exist);
+            Assert.False(Window<LadderWnd>.Exist);
+            Assert.True(Window<GameStartWnd>.Exist);
+        }
+    }
 }
