@@ -164,4 +164,28 @@ public class LadderTests
             Assert.True(Window<GameStartWnd>.Exist);
         }
     }
+
+    [Fact]
+    public void ARankUpOpensPromotionWnd()
+    {
+        // Before the result the server sends the new total exp 150 (rank 3 from rank 2) with the
+        // rank's reward, 100 gold (160).
+        using (GameRun run = GameRun.InLobby(Start + Won.Replace("1507 1510", "1507 160 i:150 i:1 i:1 i:100\n1507 1510")))
+        {
+            StartMatch(run);
+            TapPoint(run);
+            PlayerHost.Scene.Wait(2.5f, true);
+            Assert.False(run.Active("OKBtnLadder"));
+            run.Click("ReBtnLadder");
+            Assert.False(Window<QualifyingWnd>.Exist);
+            Assert.True(Window<PromotionWnd>.Exist);
+            Assert.Equal("X100", run.Label("PromotionWnd/AwardList/Award1/AwardLabel"));
+            Assert.False(run.Active("PromotionWnd/AwardList/Award2"));
+            run.Wait(3f);
+            Assert.Equal("duanwei_03", Scene.Find("PromotionWnd/Integral").GetComponent<UISprite>().spriteName);
+            run.Click("PromotionWnd/OKBtn");
+            Assert.False(Window<PromotionWnd>.Exist);
+            Assert.True(Window<GameStartWnd>.Exist);
+        }
+    }
 }
