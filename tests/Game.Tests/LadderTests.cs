@@ -188,4 +188,22 @@ public class LadderTests
             Assert.True(Window<GameStartWnd>.Exist);
         }
     }
+
+    [Fact]
+    public void AnEntryCostShortIsRefusedWithItsMessage()
+    {
+        // The life match costs 500 diamonds; a new user holds 100.
+        using (GameRun run = GameRun.InLobby(Start))
+        {
+            run.Click("LadderButton");
+            run.Wait(0.3f);
+            run.Click("Scroll View/Match1");
+            Assert.Equal("X 500", run.Label("ApplyCost"));
+            run.Click("StartGameBtn");
+            Assert.Equal("钻石不足", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1501);
+            Assert.Equal(100, Player.Diamond);
+            Assert.True(Window<LadderPrepositionWnd>.Exist);
+        }
+    }
 }
