@@ -86,8 +86,7 @@ public class LadderTests
 "))
         {
             StartMatch(run);
-            EngineHost.MousePosition = new Vector3(640, 340, 0);
-            run.Click("Fighting1/Fighting_Bottom1");
+            TapPoint(run);
             run.Wait(0.3f);
             PacketReader tap = run.Server.Requests.Single(r => r.Opcode == 1507).Fields();
             Assert.Equal(7001, tap.ReadInt());
