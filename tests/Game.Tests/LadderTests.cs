@@ -1,0 +1,208 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using PlayerHost;
+using Xunit;
+
+/// <summary>
+/// The ladder match over the socket: LadderPrepositionWnd, sign-up 1501/1502, WaitingWnd, the start 1504
+/// into LadderWnd, taps 1507/1508, props 1505/1506, the end 1510 in QualifyingWnd.
+/// </summary>
+public class LadderTests
+{
+    // Contestant: long id, UTF name, int header, short props, short points, int hp, bool blessing,
+    // int win streak, int level.
+    private const string Self = "l:20001 s:Player1 i:1 h:0 h:0 i:3 z:false i:2 i:1";
+    private const string Rival = "l:30001 s:Rival i:2 h:0 h:0 i:3 z:false i:0 i:1";
+
+    // Sign-up accepted (1502), then the match starts (1504): ladder image 1001, room 7001, two players,
+    // map 501, 2 images.
+    private const string Start = @"
+1501 1502 z:true l:1700000000000 b:1
+1501 1504 z:true i:1001 i:7001 b:2 " + Self + " " + Rival + @" i:501 b:2
+";
+
+    /// <summary>From the lobby: the ladder button, the ladder entry, the start button.</summary>
+    private static void SignUp(GameRun run)
+    {
+        run.Click("LadderButton");
+        run.Wait(0.3f);
+        run.Click("Scroll View/9");
+        run.Click("StartGameBtn");
+    }
+
+    /// <summary>Signs up, and lets the start animation hand over to LadderWnd.</summary>
+    private static void StartMatch(GameRun run)
+    {
+        SignUp(run);
+        run.Wait(4f);
+        Assert.True(Window<LadderWnd>.Exist);
+    }
+
+    [Fact]
+    public void SignUpSendsTheMatchAndTakesTheCostThenWaits()
+    {
+        using (GameRun run = GameRun.InLobby("1501 1502 z:true l:1700000000000 b:1"))
+        {
+            run.Click("LadderButton");
+            run.Wait(0.3f);
+            run.Click("Scroll View/9");
+            Assert.Equal("X 100", run.Label("ApplyCost"));
+            run.Click("StartGameBtn");
+            run.Wait(0.3f);
+            Request signUp = run.Server.Requests.Single(r => r.Opcode == 1501);
+            Assert.Equal("tcp", signUp.Channel);
+            PacketReader fields = signUp.Fields();
+            Assert.Equal(9, fields.ReadShort());
+            Assert.Equal(900, Player.Gode);
+            Assert.True(Window<WaitingWnd>.Exist);
+            Assert.False(Window<LadderPrepositionWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void StartShowsThePlayersInLadderWnd()
+    {
+        using (GameRun run = GameRun.InLobby(Start))
+        {
+            StartMatch(run);
+            Assert.False(Window<WaitingWnd>.Exist);
+            Assert.Equal("Player1", run.Label("VSPlayer/Player1/Name"));
+            Assert.Equal("Rival", run.Label("VSPlayer/Player2/Name"));
+            Assert.False(run.Active("VSPlayer/Player3"));
+            Assert.Equal("1/2", run.Label("GuanQia"));
+            Assert.Equal("0/2", run.Label("Dis"));
+        }
+    }
+
+    [Fact]
+    public void AFoundPointCountsAndTheServerMovesPointsAndHp()
+    {
+        // The tap on point 1 (design centre, the screen's middle) is found; the server counts it for
+        // the player (1508, with the player's HP 2 in its list) and sets the rival's HP to 1 (1520).
+        using (GameRun run = GameRun.InLobby(Start + @"
+1507 1508 i:7001 l:20001 f:0 f:0 i:1 i:501 i:1 l:20001 i:2
+1507 1520 l:30001 i:1
+"))
+        {
+            StartMatch(run);
+            TapPoint(run);
+            run.Wait(0.3f);
+            PacketReader tap = run.Server.Requests.Single(r => r.Opcode == 1507).Fields();
+            Assert.Equal(7001, tap.ReadInt());
+            Assert.Equal(0f, tap.ReadFloat());
+            Assert.Equal(0f, tap.ReadFloat());
+            Assert.Equal(501, tap.ReadInt());
+            Assert.Equal("1/2", run.Label("Dis"));
+            LadderHigh_Struct self = LadderDataManager.Instance.getPlayerForRoleID(20001);
+            LadderHigh_Struct rival = LadderDataManager.Instance.getPlayerForRoleID(30001);
+            Assert.Equal(1, self.PorintSize);
+            Assert.Equal(2, self.HpValue);
+            Assert.Equal(1, rival.HpValue);
+            Assert.Equal("tianti_42", Scene.Find("VSPlayer/Player1/PointSizeBG/PointSize1").GetComponent<UISprite>().spriteName);
+            Assert.Equal("shengmibngzhan_05", Scene.Find("VSPlayer/Player2/HeartList/Heart2").GetComponent<UISprite>().spriteName);
+        }
+    }
+
+    [Fact]
+    public void APropGoesOutAndTheServerPutsItsEffectOnTheRival()
+    {
+        // The server answers the prop (1505) with its effect: the water cannon 105 on the rival for 5 s.
+        using (GameRun run = GameRun.InLobby(Start + "1505 1506 i:7001 l:20001 i:105 b:1 l:30001 h:1 i:105 i:5 i:501"))
+        {
+            StartMatch(run);
+            // The first prop button is named after its ItemBase id.
+            string prop = Scene.Find("PropList").transform.GetChild(0).name;
+            run.Click("PropList/" + prop);
+            run.Wait(0.3f);
+            PacketReader use = run.Server.Requests.Single(r => r.Opcode == 1505).Fields();
+            Assert.Equal(7001, use.ReadInt());
+            Assert.Equal(20001, use.ReadLong());
+            Assert.Equal(int.Parse(prop), use.ReadInt());
+            Assert.Equal(1, use.ReadInt());
+            Assert.Equal(501, use.ReadInt());
+            LadderHigh_Prop_Struct effect = LadderDataManager.Instance.getPlayerForRoleID(30001).ladderhigh_prop_struct_list.Single();
+            Assert.Equal(105, effect.ItemId);
+            // Its time runs down from 5 s.
+            Assert.InRange(effect.SurplusTime, 4f, 5f);
+        }
+    }
+
+    // The last point found ends the match (1510): the player won, round 1, rank 1, reward 100 gold,
+    // a win streak of 3, 12 points in all, no streak or point rewards.
+    private const string Won = @"
+1507 1508 i:7001 l:20001 f:0 f:0 i:1 i:501 i:0
+1507 1510 i:7001 l:20001 i:1 h:1 h:1 i:1 i:100 i:501 i:3 i:12 h:0 h:0
+";
+
+    /// <summary>Taps point 1 (the middle of the screen) on the first image.</summary>
+    private static void TapPoint(GameRun run)
+    {
+        EngineHost.MousePosition = new Vector3(640, 340, 0);
+        run.Click("Fighting1/Fighting_Bottom1");
+    }
+
+    [Fact]
+    public void TheEndShowsTheResultInQualifyingWnd()
+    {
+        using (GameRun run = GameRun.InLobby(Start + Won))
+        {
+            StartMatch(run);
+            TapPoint(run);
+            run.Wait(0.3f);
+            Assert.True(run.Active("WinAnim"));
+            // The result follows the win animation after 2 s of wall-clock time (DelayDo).
+            PlayerHost.Scene.Wait(2.2f, true);
+            Assert.Equal("恭喜胜利", run.Label("SucceedTou"));
+            Assert.Equal("X100", run.Label("AwardList/Award1/AwardLabel"));
+            Assert.Equal(3, Player.LadderVictoryCount);
+            Assert.False(Global.IsOpenSocket);
+            run.Click("OKBtnLadder");
+            Assert.False(Window<QualifyingWnd>.Exist);
+            Assert.False(Window<LadderWnd>.Exist);
+            Assert.True(Window<GameStartWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void ARankUpOpensPromotionWnd()
+    {
+        // Before the result the server sends the new total exp 150 (rank 3 from rank 2) with the
+        // rank's reward, 100 gold (160).
+        using (GameRun run = GameRun.InLobby(Start + Won.Replace("1507 1510", "1507 160 i:150 i:1 i:1 i:100\n1507 1510")))
+        {
+            StartMatch(run);
+            TapPoint(run);
+            PlayerHost.Scene.Wait(2.5f, true);
+            Assert.False(run.Active("OKBtnLadder"));
+            run.Click("ReBtnLadder");
+            Assert.False(Window<QualifyingWnd>.Exist);
+            Assert.True(Window<PromotionWnd>.Exist);
+            Assert.Equal("X100", run.Label("PromotionWnd/AwardList/Award1/AwardLabel"));
+            Assert.False(run.Active("PromotionWnd/AwardList/Award2"));
+            run.Wait(3f);
+            Assert.Equal("duanwei_03", Scene.Find("PromotionWnd/Integral").GetComponent<UISprite>().spriteName);
+            run.Click("PromotionWnd/OKBtn");
+            Assert.False(Window<PromotionWnd>.Exist);
+            Assert.True(Window<GameStartWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void AnEntryCostShortIsRefusedWithItsMessage()
+    {
+        // The life match costs 500 diamonds; a new user holds 100.
+        using (GameRun run = GameRun.InLobby(Start))
+        {
+            run.Click("LadderButton");
+            run.Wait(0.3f);
+            run.Click("Scroll View/Match1");
+            Assert.Equal("X 500", run.Label("ApplyCost"));
+            run.Click("StartGameBtn");
+            Assert.Equal("钻石不足", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1501);
+            Assert.Equal(100, Player.Diamond);
+            Assert.True(Window<LadderPrepositionWnd>.Exist);
+        }
+    }
+}
