@@ -107,8 +107,9 @@ public class LadderTests
     [Fact]
     public void APropGoesOutAndTheServerPutsItsEffectOnTheRival()
     {
-        // The server answers the prop (1505) with its effect: the water cannon 105 on the rival for 5 s.
-        using (GameRun run = GameRun.InLobby(Start + "1505 1506 i:7001 l:20001 i:105 b:1 l:30001 h:1 i:105 i:5 i:501"))
+        // The bag holds two of prop 105; the server answers the prop (1505) with its effect: the water
+        // cannon 105 on the rival for 5 s.
+        using (GameRun run = GameRun.InLobby(Start + "201 202 b:1 i:1 i:105 i:2\n1505 1506 i:7001 l:20001 i:105 b:1 l:30001 h:1 i:105 i:5 i:501"))
         {
             StartMatch(run);
             // The first prop button is named after its ItemBase id.
