@@ -280,12 +280,19 @@ public class LobbyTests
             Assert.True(run.Active("YinDaoWnd/NextBtn"));
             run.Click("NewRoleNextBtn");
             Assert.True(run.Active("YinDaoWnd/Sprite_Content_16"));
-            // Step 16 points at UploadGameRunWnd's Sprite_01, which that window's view lacks: skip the guide.
-            run.Click("YinDaoWnd/ContinueBtn");
+            // Steps 16 to 19 point at the level's sprites and the gift bag (step 17 moves on after 1 s of
+            // real time); step 20 ends the guide.
+            foreach (string point in new[] { "Sprite_01", "Sprite_02", "giftBag", "Sprite_03", "NewRoleNextBtn" })
+            {
+                run.Wait(2.1f);
+                run.Click(point);
+                PlayerHost.Scene.Wait(1.2f, true);
+            }
             Assert.Equal("zhuce#", run.Server.Requests.Last(r => r.Opcode == 1703).Fields().ReadUTF());
             Assert.True(run.Active("GameStartWnd"));
             Assert.True(run.Active("OpenLevelWnd/MainAnim"));
             run.Click("EmailButton");
+            PlayerHost.Scene.Wait(0.5f, true);
             Assert.False(run.Active("OpenLevelWnd"));
             Assert.Equal("zhuce#mainAnim#", run.Server.Requests.Last(r => r.Opcode == 1703).Fields().ReadUTF());
         }
