@@ -2,37 +2,15 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIGrid : MonoBehaviour
+// What the grid and the table share: the children they lay out, when they lay them out.
+public abstract class UIWidgetContainer : MonoBehaviour
 {
-    public delegate void OnReposition();
-
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
-
-    public enum Sorting
-    {
-        None,
-        Alphabetic,
-        Horizontal,
-        Vertical,
-    }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public Sorting sorting = Sorting.None;
-    // Above 0, the most cells on one line before the next line starts.
-    public int maxPerLine = 0;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
     // Inactive children take no cell and are left out of GetChildList.
     public bool hideInactive = true;
     // Set to lay the children out on the next Update.
     public bool repositionNow = false;
-    public OnReposition onReposition;
 
-    // Lays out on start and whenever the grid is enabled again; afterwards the grid switches itself off.
+    // Lays out on start and whenever the container is enabled again; afterwards it switches itself off.
     protected virtual void Start()
     {
         Reposition();
@@ -53,8 +31,10 @@ public class UIGrid : MonoBehaviour
         enabled = false;
     }
 
+    public abstract void Reposition();
+
     // The children in layout order.
-    public List<Transform> GetChildList()
+    public virtual List<Transform> GetChildList()
     {
         List<Transform> list = new List<Transform>();
         Transform t = transform;
@@ -66,6 +46,37 @@ public class UIGrid : MonoBehaviour
                 list.Add(child);
             }
         }
+        return list;
+    }
+}
+
+public class UIGrid : UIWidgetContainer
+{
+    public enum Arrangement
+    {
+        Horizontal,
+        Vertical,
+    }
+
+    public enum Sorting
+    {
+        None,
+        Alphabetic,
+        Horizontal,
+        Vertical,
+    }
+
+    public Arrangement arrangement = Arrangement.Horizontal;
+    public Sorting sorting = Sorting.None;
+    // Above 0, the most cells on one line before the next line starts.
+    public int maxPerLine = 0;
+    public float cellWidth = 200f;
+    public float cellHeight = 200f;
+
+    // The children in layout order, sorted as the grid sorts them.
+    public override List<Transform> GetChildList()
+    {
+        List<Transform> list = base.GetChildList();
         if (sorting == Sorting.Alphabetic)
         {
             StableSort(list, (a, b) => string.CompareOrdinal(a.name, b.name));
@@ -88,7 +99,7 @@ public class UIGrid : MonoBehaviour
     }
 
     // Puts each child of GetChildList in its cell: along x (or y) by cell size, maxPerLine to a line.
-    public virtual void Reposition()
+    public override void Reposition()
     {
         repositionNow = false;
         List<Transform> list = GetChildList();
@@ -105,10 +116,6 @@ public class UIGrid : MonoBehaviour
                 x = 0;
                 ++y;
             }
-        }
-        if (onReposition != null)
-        {
-            onReposition();
         }
     }
 
@@ -129,54 +136,14 @@ public class UIGrid : MonoBehaviour
     }
 }
 
-public class UITable : MonoBehaviour
+public class UITable : UIWidgetContainer
 {
-    public delegate void OnReposition();
-
     // Above 0, the number of columns; 0 puts every child on one row.
     public int columns = 0;
     public Vector2 padding = Vector2.zero;
-    public bool hideInactive = true;
-    public bool repositionNow = false;
-    public OnReposition onReposition;
-
-    protected virtual void Start()
-    {
-        Reposition();
-        enabled = false;
-    }
-
-    protected virtual void OnEnable()
-    {
-        repositionNow = true;
-    }
-
-    protected virtual void Update()
-    {
-        if (repositionNow)
-        {
-            Reposition();
-        }
-        enabled = false;
-    }
-
-    public List<Transform> GetChildList()
-    {
-        List<Transform> list = new List<Transform>();
-        Transform t = transform;
-        for (int i = 0; i < t.childCount; i++)
-        {
-            Transform child = t.GetChild(i);
-            if (!hideInactive || child.gameObject.activeSelf)
-            {
-                list.Add(child);
-            }
-        }
-        return list;
-    }
 
     // Places the children in rows and columns: each column as wide as its widest child, each row as high as its highest, plus padding.
-    public virtual void Reposition()
+    public override void Reposition()
     {
         repositionNow = false;
         List<Transform> list = GetChildList();
@@ -205,10 +172,6 @@ public class UITable : MonoBehaviour
                 y -= rowHeight[k] + padding.y * 2f;
             }
             list[i].localPosition = new Vector3(x, y, list[i].localPosition.z);
-        }
-        if (onReposition != null)
-        {
-            onReposition();
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the UI toolkit (NGUI): tweens (UITweener, TweenPosition, TweenRotation, TweenScale, TweenAlpha, TweenColor) advanced each frame.
+// Stand-in for the UI toolkit (NGUI): tweens (UITweener, TweenPosition, TweenRotation, TweenColor) advanced each frame.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -241,72 +241,6 @@ public class TweenRotation : UITweener
     public override void SetEndToCurrentValue()
     {
         to = value.eulerAngles;
-    }
-}
-
-public class TweenScale : UITweener
-{
-    public Vector3 from = Vector3.one;
-    public Vector3 to = Vector3.one;
-
-    public Vector3 value
-    {
-        get { return transform.localScale; }
-        set { transform.localScale = value; }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished)
-    {
-        value = from * (1f - factor) + to * factor;
-    }
-
-    public override void SetStartToCurrentValue()
-    {
-        from = value;
-    }
-
-    public override void SetEndToCurrentValue()
-    {
-        to = value;
-    }
-}
-
-// Fades the widget or panel of the object.
-public class TweenAlpha : UITweener
-{
-    public float from = 1f;
-    public float to = 1f;
-
-    public float value
-    {
-        get
-        {
-            UIRect rect = GetComponent<UIRect>();
-            return rect != null ? rect.alpha : 1f;
-        }
-        set
-        {
-            UIRect rect = GetComponent<UIRect>();
-            if (rect != null)
-            {
-                rect.alpha = value;
-            }
-        }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished)
-    {
-        value = Mathf.Lerp(from, to, factor);
-    }
-
-    public override void SetStartToCurrentValue()
-    {
-        from = value;
-    }
-
-    public override void SetEndToCurrentValue()
-    {
-        to = value;
     }
 }
 
