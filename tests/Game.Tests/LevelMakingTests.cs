@@ -451,7 +451,7 @@ public class LevelMakingTests : IDisposable
             run.Click("DownBtn");
             run.Click("SettingBtn");
             Until(run, () => HasPicture("SettingGrid/20000/CoverTexture"));
-            run.Click("20000/CoverTexture");
+            run.Click("SettingGrid/20000/CoverTexture");
             Assert.Equal("春天", run.Label("PointNameLists"));
             Assert.False(run.Active("PointShowListWnd/ReportBtn") || run.Active("NextZan"));
             run.Click("PointUIShowClose");
