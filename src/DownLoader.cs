@@ -18,13 +18,13 @@ public class DownLoader
 
     public void DownAll(List<ResourceBean> resourceBeanList, Action callBack,Action<string> callError)
     {
+        this.callBack = callBack;
+        this.callError = callError;
         if (resourceBeanList == null || resourceBeanList.Count < 1)
         {
             complete();
             return;
         }
-        this.callBack = callBack;
-        this.callError = callError;
         downThread = new Thread(CheckLengthDown);
         downThread.IsBackground = true;
         downThread.Name = "downThread";
@@ -41,6 +41,7 @@ public class DownLoader
         downFileCount = fileLength;
         fileAllLength = resourceBeanList.Count;
         StartDown(resourceBeanList, nameByteDic);
+        complete();
     }
     void StartDown(List<ResourceBean> resourceBeanList, Dictionary<string, long> nameByteDic)
     {

@@ -263,9 +263,8 @@ public class FlowersWnd : Window<FlowersWnd>
     /// <param name="go"></param>
     private void HeadPortraitBtnClick(GameObject go)
     {
-        // A follow request is sent only while "Box" is active. Otherwise the player is told the
-        // opponent is already followed.
-        if (Control("Box").activeSelf)
+        // "Box" shows an author already followed: a follow request is sent only while it is hidden.
+        if (!Control("Box").activeSelf)
         {
             AddFollowCTOS data = new AddFollowCTOS(Player.EnemyId);
             LinkWriteOnlyPacket.writePacket(Player.Ip, data.getWriteData());
@@ -297,17 +296,9 @@ public class FlowersWnd : Window<FlowersWnd>
     /// </summary>
     internal void RefershFlowers()
     {
-        // Runs once per confirmed gift. It spends a flower if any are left, otherwise it deducts
-        // the diamond price of item 300 locally.
+        // Runs once per confirmed gift, after GlobalPointShopManager.SendFlowers has spent a flower
+        // if any were left, otherwise the diamond price of item 300.
         Player.GiveFlowerNum++;
-        if (Player.FlowerNum > 0)
-        {
-            Player.FlowerNum--;
-        }
-        else
-        {
-            Player.Diamond -= (int)Singleton<ItemBaseManager>.Instance.GetItem(300).Diamonds;
-        }
         InitUI();
         showXianHua();
     }
@@ -317,9 +308,9 @@ public class FlowersWnd : Window<FlowersWnd>
     /// <param name="go"></param>
     private void showNowType(GameObject go,UILabel f)
     {
-        // At one flower or fewer, the button switches to the diamond look and shows the diamond
+        // Without flowers, the button switches to the diamond look and shows the diamond
         // price instead of the flower count.
-        if (Player.FlowerNum <= 1)
+        if (Player.Flowers < 1)
         {
             go.GetComponent<UISprite>().spriteName = "Icon_06";
             go.transform.localScale = new Vector3(0.8f, 0.8f);
@@ -329,7 +320,7 @@ public class FlowersWnd : Window<FlowersWnd>
         }
         else
         {
-            f.text = "X " + Player.FlowerNum;
+            f.text = "X " + Player.Flowers;
             f.transform.localScale = new Vector3(1.2f, 1.2f);
         }
     }

@@ -507,6 +507,7 @@ public class GameLoginWnd : Window<GameLoginWnd>
         if (id.Length <= 4)
         {
             mLoginErrorLabel.text = "账号必须大于4位小于12位";
+            isLoginID = false;
             return;
         }
         mLoginErrorLabel.text = "";
@@ -521,6 +522,7 @@ public class GameLoginWnd : Window<GameLoginWnd>
         if (firstPwd.Length <= 4)
         {
             mLoginErrorLabel.text = "密码必须大于4位小于14位";
+            isLoginPwd = false;
             return;
         }
         mLoginErrorLabel.text = "";
@@ -533,6 +535,7 @@ public class GameLoginWnd : Window<GameLoginWnd>
         if (id.Length <= 4)
         {
             mErrorLabel.text = "账号必须大于4位小于12位";
+            isId = false;
             return;
         }
         mErrorLabel.text = "";
@@ -545,6 +548,7 @@ public class GameLoginWnd : Window<GameLoginWnd>
         if (firstPwd.Length <= 4)
         {
             mErrorLabel.text = "密码必须大于4位小于14位";
+            isFirstPwd = false;
             return;
         }
         mErrorLabel.text = "";

@@ -16,8 +16,7 @@ public class GlobalConfig
     private static Dictionary<string, int> gc;
 
     /// <summary>
-    /// init's loop reads only these keys, so a key handled in the switch but absent here is never
-    /// applied.
+    /// The keys init reads from the settings; each has its case in init's switch.
     /// </summary>
     string[] configlist = new string[] {
         "id",
@@ -31,6 +30,10 @@ public class GlobalConfig
         , "serverPort"
         ,"is_select_server"
         ,"resourceUrl"
+        ,"Is_Not_Open_TalkingData"
+        ,"Channel_Id"
+        ,"App_Analytics_Id"
+        ,"Game_Analytics_Id"
     };
 
     public GlobalConfig(string globalName)

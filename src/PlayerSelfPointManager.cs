@@ -356,8 +356,7 @@ public class PlayerSelfPointManager
             Window<MessageBoxWnd>.Instance.Show("请先添加茬点！", MessageBoxWnd.StyleExt.Alpha);
             return false;
         }
-        // A pack needs at least 3 points, although the message says more than 3.
-        if (SelectPointList.Count < 3)
+        if (SelectPointList.Count <= 3)
         {
             Window<MessageBoxWnd>.Instance.Show("上传失败，茬点必须大于3个！", MessageBoxWnd.StyleExt.Alpha);
             return false;

@@ -27,7 +27,7 @@ public class LevelMakingTests : IDisposable
 1317 1318 z:true b:2
 1351 1352 i:1 l:20002 s:Rival i:3 f:0.5 b:1
 2101 2102 i:1 l:20002 s:Rival i:3 i:1700000000 b:1 b:1 s: b:1
-1329 1330 i:4 l:20000 l:20001 s:Player1 s:春天 i:0 b:3 l:10000 l:20001 s:Player1 s:单个茬点 i:0 b:1 l:10100 l:20001 s:Player1 s:单个茬点 i:0 b:1 l:10200 l:20001 s:Player1 s:单个茬点 i:0 b:1 b:0
+1329 1330 i:5 l:20000 l:20001 s:Player1 s:春天 i:0 b:3 l:10000 l:20001 s:Player1 s:单个茬点 i:0 b:1 l:10100 l:20001 s:Player1 s:单个茬点 i:0 b:1 l:10200 l:20001 s:Player1 s:单个茬点 i:0 b:1 l:10300 l:20001 s:Player1 s:单个茬点 i:0 b:1 b:0
 1339 1340 z:true l:20000
 1321 1322 l:40000
 1323 1324 z:true l:40000 b:1 s:单个茬点
@@ -58,7 +58,7 @@ public class LevelMakingTests : IDisposable
         while (!File.Exists(Path.Combine(dir, "stubs/FtpServer/start-ftp.sh")))
             dir = Path.GetDirectoryName(dir.TrimEnd('/'));
         // The server's own pictures (stubs/FtpServer/files: level 301's marker 10001, single stickers
-        // 10001, 10101, 10201, packs 20000 and 30000) are copied in by start-ftp.sh.
+        // 10001, 10101, 10201, 10301, packs 20000 and 30000) are copied in by start-ftp.sh.
         ProcessStartInfo start = new ProcessStartInfo("bash", "stubs/FtpServer/start-ftp.sh " + ftpFiles)
         { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
         using (Process p = Process.Start(start))
@@ -352,7 +352,7 @@ public class LevelMakingTests : IDisposable
     }
 
     [Fact]
-    public void APackOfThreeStickersWithACoverReachesThePictureServerAfterTheChecks()
+    public void APackOfFourStickersWithACoverReachesThePictureServerAfterTheChecks()
     {
         using (GameRun run = MyLevels())
         {
@@ -362,14 +362,15 @@ public class LevelMakingTests : IDisposable
             run.Click("SaveBtn");
             Assert.Equal("请先添加茬点！", run.Label(Msg));
             run.Click("AddPointBtn");
-            Until(run, () => new[] { "10001", "10101", "10201" }.All(id => run.Active("ShowPointGrid/" + id)));
+            Until(run, () => new[] { "10001", "10101", "10201", "10301" }.All(id => run.Active("ShowPointGrid/" + id)));
             run.Click("ShowPointGrid/10001");
             run.Click("ShowPointGrid/10101");
+            run.Click("ShowPointGrid/10201");
             run.Click("SureBtn");
             run.Click("SaveBtn");
             Assert.Equal("上传失败，茬点必须大于3个！", run.Label(Msg));
             run.Click("AddPointBtn");
-            run.Click("ShowPointGrid/10201");
+            run.Click("ShowPointGrid/10301");
             run.Click("SureBtn");
             run.Click("SaveBtn");
             Assert.Equal("请先添加封面！", run.Label(Msg));
@@ -377,11 +378,11 @@ public class LevelMakingTests : IDisposable
             run.Click("AddCoverBtn");
             run.Click("SaveBtn");
             Until(run, () => run.Server.Requests.Any(r => r.Opcode == 1323));
-            Assert.Equal(File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/10200/10201.png")), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40003.png")));
-            Assert.Equal(Hex(Picture), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40004.png")));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/10300/10301.png")), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40004.png")));
+            Assert.Equal(Hex(Picture), File.ReadAllBytes(Path.Combine(ftpFiles, "UploadPoint/40000/40005.png")));
             GameServer.PacketReader fields = Sent(run, 1323);
             Assert.Equal(40000L, fields.ReadLong());
-            Assert.Equal(3, fields.ReadByte());
+            Assert.Equal(4, fields.ReadByte());
             Assert.Equal("秋天", fields.ReadUTF());
         }
     }
@@ -470,7 +471,7 @@ public class LevelMakingTests : IDisposable
             run.Click("PointPack");
             run.Click("MakeBtn");
             run.Click("AddPointBtn");
-            string[] ids = { "10001", "10101", "10201" };
+            string[] ids = { "10001", "10101", "10201", "10301" };
             Until(run, () => ids.All(id => run.Active("ShowPointGrid/" + id)));
             ids.ToList().ForEach(id => run.Click("ShowPointGrid/" + id));
             run.Click("SureBtn");

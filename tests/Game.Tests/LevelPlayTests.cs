@@ -279,17 +279,60 @@ public class LevelPlayTests
         }
     }
 
-    [Fact]
-    public void AFlowerWithoutFlowersOrDiamondsIsRefused()
+    // The list's author 30001 with two stages, the second (502) asking for a flower; cleared first stage.
+    static GameRun InFlowersWnd(string script, int flowers = 0)
     {
-        string twoStages = Script.Replace("i:1 i:501 i:0 i:0 i:0 i:1012 i:7 l:20001", "i:2 i:501 i:0 i:0 i:502 i:1 i:0 i:0 i:1012 i:7 l:20001");
-        using (GameRun run = InGame(twoStages))
+        GameRun run = InGame(Script.Replace("i:1 i:501 i:0 i:0 i:0 i:1012 i:7 l:20001", "i:2 i:501 i:0 i:0 i:502 i:1 i:0 i:0 i:1012 i:7 l:20001") + script);
+        return Then(run, () =>
         {
+            Player.Flowers = flowers;
             run.Click("DifferentSpriteList/Point1");
             run.Click("DifferentSpriteList/Point2");
             Real(1.3f);
-            Player.Diamond = 4;
+            Assert.True(Window<FlowersWnd>.Exist);
             run.Server.ClearRequests();
+        });
+    }
+
+    [Fact]
+    public void FlowersWndFollowsAnAuthorNotFollowedOnce()
+    {
+        using (GameRun run = InFlowersWnd("1803 1804 b:1 l:20001 l:30001 s:Author1 i:1 b:0 b:1 b:2\n"))
+        {
+            run.Click("FlowersWnd/HeadPortrait");
+            run.Click("FlowersWnd/HeadPortrait");
+            Assert.Equal(30001L, Sent(run, 1803).ReadLong());
+            Assert.Single(run.Server.Requests, r => r.Opcode == 1803);
+            Assert.StartsWith("已经关注", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
+    public void AFlowerFromTheBagIsGivenBeforeDiamondsAreSpent()
+    {
+        using (GameRun run = InFlowersWnd("", 1))
+        {
+            Assert.Equal("X 1", run.Label("FlowerBtn/FlowerNum"));
+            foreach (int paid in new[] { 0, 1 })
+            {
+                run.Click("FlowersWnd/FlowerBtn");
+                PacketReader flower = Sent(run, 2103);
+                flower.ReadLong();
+                flower.ReadByte();
+                Assert.Equal(paid, flower.ReadByte());
+            }
+            Assert.Equal("X 5", run.Label("FlowerBtn/FlowerNum"));
+            Assert.Equal(0, Player.Flowers);
+            Assert.Equal(95, Player.Diamond);
+        }
+    }
+
+    [Fact]
+    public void AFlowerWithoutFlowersOrDiamondsIsRefused()
+    {
+        using (GameRun run = InFlowersWnd(""))
+        {
+            Player.Diamond = 4;
             run.Click("FlowersWnd/FlowerBtn");
             Assert.Equal("对不起您的钻石不足,是否前往充值？", run.Label("MessageBoxWnd/MessageLabel"));
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 2103);

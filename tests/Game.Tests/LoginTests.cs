@@ -84,6 +84,11 @@ public class LoginTests
             run.Type("RegisterUI/SecondPWD", "secret2");
             run.Click("RegisterBtns");
             Assert.Equal("两次输入密码不一致", run.Label("RegisterUI/ErrorLabel"));
+            // A good password typed over with a short one is refused too.
+            run.Type("RegisterUI/FirstPWD", "abc");
+            run.Type("RegisterUI/SecondPWD", "abc");
+            run.Click("RegisterBtns");
+            Assert.Equal("格式有误", run.Label("RegisterUI/ErrorLabel"));
             Assert.Empty(Sent(run, 1));
         }
     }
@@ -120,10 +125,12 @@ public class LoginTests
     }
 
     [Fact]
-    public void LoginRefusesAShortIdWithoutSending()
+    public void LoginRefusesAShortIdTypedOverAGoodOneWithoutSending()
     {
         using (GameRun run = new GameRun(ThreeServers))
         {
+            run.Click("LoginButton");
+            run.Type("LoginID", "player1");
             LogIn(run, "abc");
             Assert.Equal("账户名和密码格式有误！", run.Label("LoginUI/LoginErrorLabel"));
             Assert.Empty(Sent(run, 3));

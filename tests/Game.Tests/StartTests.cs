@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Xunit;
 
 public class StartTests
@@ -24,5 +26,24 @@ public class StartTests
             Assert.Equal("100", run.Label("GameStartWnd/GodLabel"));
             Assert.False(Window<GameLoginWnd>.Exist);
         }
+    }
+
+    [Fact]
+    public void TheAnalyticsStartWithTheSettingsIdsAndTheLobbyNamesThePlayersAccount()
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            GameRun.InLobby("").Dispose();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Contains("SessionStarted(app-analytics-id, local)", log.ToString());
+        Assert.Contains("OnStart(game-analytics-id, local)", log.ToString());
+        Assert.Contains("account 10001 SetAccountName(Player1)", log.ToString());
     }
 }

@@ -18,7 +18,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void DownProgressViewDownloadsTheTableZipsFromTheResourceServerAndUnzipsThem()
+    public void DownProgressViewDownloadsTheTableZipsFromTheResourceServerUnzipsThemAndSavesTheVersions()
     {
         using (GameRun run = new GameRun(""))
         {
@@ -37,10 +37,12 @@ public class ToolTests
 
             Assert.NotNull(Scene.Place("MainScript", "DownProgressView"));
             string unzipped = Path.Combine(run.Persistent, "Table", "Table.txt");
-            Frames(() => File.Exists(unzipped) && new FileInfo(unzipped).Length > 0);
+            string version = Path.Combine(run.Persistent, "v.txt");
+            Frames(() => File.Exists(version));
 
             Assert.Equal("rows of Table", File.ReadAllText(unzipped));
             Assert.True(File.Exists(Path.Combine(run.Persistent, "Table_0921_01", "Table_0921_01.txt")));
+            Assert.Equal("0.0.0", File.ReadAllText(Path.Combine(run.Persistent, "Version.txt")));
         }
     }
 
