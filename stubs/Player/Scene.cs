@@ -86,13 +86,19 @@ namespace PlayerHost
                 Collect(t.GetChild(i), list);
         }
 
-        /// <summary>The first active object whose name or path ends with path.</summary>
+        /// <summary>The first active object whose name or path ends with path; path#N takes the N-th (from 1).</summary>
         public static GameObject Find(string path)
         {
+            int n;
+            int hash = path.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n))
+                path = path.Substring(0, hash);
+            else
+                n = 1;
             foreach (GameObject go in ActiveObjects())
             {
                 string full = PathOf(go);
-                if (go.name == path || full == path || full.EndsWith("/" + path))
+                if ((go.name == path || full == path || full.EndsWith("/" + path)) && --n == 0)
                     return go;
             }
             return null;

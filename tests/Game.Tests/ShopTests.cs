@@ -33,9 +33,7 @@ public class ShopTests
     /// <summary>Clicks a button of the index-th goods tile shown (the tabs list the tiles in Mall table order).</summary>
     private static void ClickTile(GameRun run, int index, string button)
     {
-        GameObject go = Scene.ActiveObjects().Where(o => Scene.PathOf(o).EndsWith("SingleGoods(Clone)/" + button)).ElementAt(index);
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        run.Wait(0.1f);
+        run.Click("SingleGoods(Clone)/" + button + "#" + (index + 1));
     }
 
     private static List<Request> Sent(GameRun run, short opcode)

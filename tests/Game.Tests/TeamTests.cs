@@ -291,6 +291,20 @@ public class TeamTests
         }
     }
     [Fact]
+    public void HelpingAnotherMemberSends2223AndCountsTheHelp()
+    {
+        using (GameRun run = InTeam("2233 2234 i:2 l:20001 b:0 l:0 i:3 l:30002 b:0 l:0 i:9\n2223 2204 i:2223 z:true b:1"))
+        {
+            run.Click("TeamHelpBtn");
+            run.Click("PeopleListGrid/ItemPeopleInfo(Clone)/HelpBtn#2");
+            Assert.Equal(30002L, Sent(run, 2223).ReadLong());
+            Assert.Equal("2", run.Label("PeopleListUI/NumLabel"));
+            Assert.Equal("10/10", run.Label("PeopleListGrid/ItemPeopleInfo(Clone)/ItemScheduleCountLabel#2"));
+            Assert.Equal("偷取", run.Label("PeopleListGrid/ItemPeopleInfo(Clone)/HelpBtn/HelpLabel#2"));
+        }
+    }
+
+    [Fact]
     public void HarvestingMyOwnRowAndPagingTheHelpList()
     {
         // My own row ripe (type 1); GangHarvestSTOC 2228 gives 50 gold; GetHelpInfoSTOC 2242 (byte n, n x (long time ms,
