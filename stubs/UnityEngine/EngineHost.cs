@@ -16,7 +16,8 @@ namespace UnityEngine
 
         internal static string ResourcesPath = Environment.CurrentDirectory;
 
-        // Sets the paths and the Resources root, restarts Time and (re)loads PlayerPrefs.
+        // Sets the paths and the Resources root, reads the project's tags (dataPath/ProjectSettings/TagManager.asset),
+        // restarts Time and (re)loads PlayerPrefs.
         public static void Init(string dataPath, string persistentDataPath, string resourcesPath)
         {
             dataPath = Path.GetFullPath(dataPath);
@@ -24,6 +25,7 @@ namespace UnityEngine
             Directory.CreateDirectory(persistentDataPath);
             Application.SetPaths(dataPath, persistentDataPath);
             ResourcesPath = Path.GetFullPath(resourcesPath);
+            Tags.Load(Path.Combine(dataPath, "ProjectSettings", "TagManager.asset"));
             Resources.ClearCache();
             Time.Restart();
             PlayerPrefs.Load();

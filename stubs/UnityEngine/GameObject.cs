@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): GameObject, the node of the scene tree that carries components.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -457,13 +458,38 @@ namespace UnityEngine
         Quad = 5
     }
 
-    // The tags a project defines; the stand-in knows the engine's built-in ones only.
+    // The engine's built-in tags and the ones the project defines in its ProjectSettings/TagManager.asset.
     internal static class Tags
     {
-        private static readonly HashSet<string> s_Known = new HashSet<string>
+        private static readonly string[] s_BuiltIn =
         {
             "Untagged", "Respawn", "Finish", "EditorOnly", "MainCamera", "Player", "GameController"
         };
+        private static readonly HashSet<string> s_Known = new HashSet<string>(s_BuiltIn);
+
+        // Reads the "tags:" list ("- NAME" lines) of the project's TagManager.asset; without one, the built-in tags only.
+        public static void Load(string path)
+        {
+            s_Known.Clear();
+            s_Known.UnionWith(s_BuiltIn);
+            if (!File.Exists(path))
+            {
+                return;
+            }
+            bool inTags = false;
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string trimmed = line.Trim();
+                if (inTags && trimmed.StartsWith("- "))
+                {
+                    s_Known.Add(trimmed.Substring(2).Trim());
+                }
+                else
+                {
+                    inTags = trimmed == "tags:";
+                }
+            }
+        }
 
         public static void Check(string tag)
         {

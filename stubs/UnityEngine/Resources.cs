@@ -274,8 +274,8 @@ namespace UnityEngine
     }
 
     // Reads the view files: one object a line, two spaces of indent per level, the name then component type names
-    // (and "inactive" for an object that starts hidden; "field=value" sets a field or property of the component before it,
-    // as the editor's inspector does, e.g. "UIGrid hideInactive=false").
+    // (and "inactive" for an object that starts hidden; "tag=NAME" before the components sets its tag; "field=value" sets
+    // a field or property of the component before it, as the editor's inspector does, e.g. "UIGrid hideInactive=false").
     internal static class Prefabs
     {
         public static GameObject Parse(string file, string fallbackName)
@@ -342,6 +342,12 @@ namespace UnityEngine
                         if (eq > 0)
                         {
                             string member = parts[i].Substring(0, eq);
+                            // "tag=NAME" before any component sets the object's tag (one the project defines).
+                            if (last == null && member == "tag")
+                            {
+                                go.tag = parts[i].Substring(eq + 1);
+                                continue;
+                            }
                             System.Reflection.FieldInfo field = last == null ? null : last.GetType().GetField(member);
                             System.Reflection.PropertyInfo property = last == null || field != null ? null : last.GetType().GetProperty(member);
                             Type memberType = field != null ? field.FieldType : property != null ? property.PropertyType : null;

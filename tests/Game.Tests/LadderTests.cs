@@ -88,6 +88,9 @@ public class LadderTests
             StartMatch(run);
             TapPoint(run);
             run.Wait(0.3f);
+            // A tap on point 2 while the hit animation (tagged "anim", 1 s) plays is held back.
+            EngineHost.MousePosition = new Vector3(284, 414, 0);
+            run.Click("Fighting1/Fighting_Bottom1");
             PacketReader tap = run.Server.Requests.Single(r => r.Opcode == 1507).Fields();
             Assert.Equal(7001, tap.ReadInt());
             Assert.Equal(0f, tap.ReadFloat());
