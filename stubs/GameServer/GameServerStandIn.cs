@@ -12,8 +12,8 @@ namespace GameServer
     /// Listens on 127.0.0.1: HTTP on httpPort (any path; the body is short opcode, UTF pwdkey,
     /// fields) and TCP on socketPort (client frames: int32 big-endian length + the same payload).
     /// Each request gets the frames its opcode has in the reply script, all in one HTTP response or
-    /// one socket send. A recharge order (1203) is always answered unpaid unless the hosting code
-    /// calls SetRechargePaid(true).
+    /// one socket send. A recharge order (1203) is always answered unpaid, and a scripted recharge
+    /// result (1206) under any request leaves unpaid, unless the hosting code calls SetRechargePaid(true).
     /// </summary>
     public class GameServerStandIn
     {
@@ -171,7 +171,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Whether recharge orders are answered paid (state 1) instead of unpaid (state -2).
+        /// Whether recharge orders are answered paid (state 1) instead of unpaid (state -2), and
+        /// scripted recharge results (1206) may leave paid.
         /// </summary>
         public void SetRechargePaid(bool paid)
         {
@@ -259,7 +260,14 @@ namespace GameServer
             List<string> codes = new List<string>();
             foreach (ReplyFrame frame in frames)
             {
-                reply.Write(frame.Bytes, 0, frame.Bytes.Length);
+                byte[] bytes = frame.Bytes;
+                // A scripted recharge result (short size, flag, code, then byte state) leaves unpaid.
+                if (frame.Code == RechargeResultReply && !rechargePaid && bytes.Length > 6 && bytes[6] == 1)
+                {
+                    bytes = (byte[])bytes.Clone();
+                    bytes[6] = unchecked((byte)-2);
+                }
+                reply.Write(bytes, 0, bytes.Length);
                 codes.Add(frame.Code.ToString());
             }
             WriteLog(channel + " " + opcode + " " + Hex.Of(body, MaxShownBodyBytes)

@@ -151,6 +151,25 @@ public class ShopTests
     }
 
     [Fact]
+    public void OnlyTheTestsOwnCallMakesARechargePaid()
+    {
+        // A script answering 1201 with a paid 1206 (the gate closed, so no order follows) leaves it unpaid.
+        using (GameRun run = ShopTab(ShopScript.Replace("1201 1202 b:1 s: s:", "1201 1202 b:-1 s: s:\n1201 1206 b:1 s:o1 b:0"), "ZuanShiBtn"))
+        {
+            ClickTile(run, 0, "BuyBtn");
+            run.Wait(0.5f);
+            Assert.Equal("验证错误", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+        using (GameRun run = ShopTab(ShopScript, "ZuanShiBtn"))
+        {
+            run.Server.SetRechargePaid(true);
+            ClickTile(run, 0, "BuyBtn");
+            run.Wait(0.5f);
+            Assert.Equal("充值成功", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+    }
+
+    [Fact]
     public void OrdersStoredOfflineAreNotResentOnThisPlatform()
     {
         // MainScript.Start resends GoogleOrder.xml on Android (Google login) and reads IosOrder.xml on iOS only.
