@@ -50,7 +50,8 @@ namespace PlayerHost
             Console.WriteLine("player: scene loaded; " + Usage);
             reader.Start();
 
-            while (true)
+            // The program ends as a player does when the code quits (Application.Quit), or at "quit" or the input's end.
+            while (!Application.quitRequested)
             {
                 string line;
                 if (!lines.TryTake(out line))

@@ -43,11 +43,11 @@ namespace PlayerHost
             return main;
         }
 
-        /// <summary>Runs frames for the given seconds of game time.</summary>
+        /// <summary>Runs frames for the given seconds of game time; none once the code has quit (Application.Quit).</summary>
         public static void Wait(float seconds, bool realTime = false)
         {
             int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
-            for (int i = 0; i < frames; i++)
+            for (int i = 0; i < frames && !Application.quitRequested; i++)
             {
                 DateTime start = DateTime.UtcNow;
                 EngineHost.Frame(FrameTime);

@@ -61,10 +61,11 @@ namespace UnityEngine
             }
         }
 
-        // Destroys every scene object at once, stops coroutines and invokes, so a new scene can be built.
+        // Destroys every scene object at once, stops coroutines and invokes, and forgets a quit, so a new scene can be built.
         public static void Reset()
         {
             Scene.Reset();
+            Application.quitRequested = false;
         }
 
         public static void Quit()

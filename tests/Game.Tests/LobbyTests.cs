@@ -252,6 +252,21 @@ public class LobbyTests
     }
 
     [Fact]
+    public void ALoginElsewhereQuitsTheProgramOnOK()
+    {
+        using (GameRun run = GameRun.InLobby("1905 drop\n167 168 b:1\n"))
+        {
+            run.Click("AchievementBtn");
+            Assert.Equal("您的账号在其他设备登录", run.Label("MessageBoxWnd/MessageLabel"));
+            run.Click("MessageBoxWnd/OKButton");
+            Assert.True(Application.quitRequested);
+            int frame = Time.frameCount;
+            run.Wait(1f);
+            Assert.Equal(frame, Time.frameCount);
+        }
+    }
+
+    [Fact]
     public void FailuresUpToSendMaxReturnToTheLoginWindow()
     {
         using (GameRun run = GameRun.InLobby("1905 drop\n167 drop\n"))
