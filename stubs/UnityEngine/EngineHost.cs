@@ -16,7 +16,8 @@ namespace UnityEngine
 
         internal static string ResourcesPath = Environment.CurrentDirectory;
 
-        // Sets the paths and the Resources root, restarts Time and (re)loads PlayerPrefs.
+        // Sets the paths and the Resources root, reads the project's tags (dataPath/ProjectSettings/TagManager.asset),
+        // restarts Time and (re)loads PlayerPrefs.
         public static void Init(string dataPath, string persistentDataPath, string resourcesPath)
         {
             dataPath = Path.GetFullPath(dataPath);
@@ -24,6 +25,7 @@ namespace UnityEngine
             Directory.CreateDirectory(persistentDataPath);
             Application.SetPaths(dataPath, persistentDataPath);
             ResourcesPath = Path.GetFullPath(resourcesPath);
+            Tags.Load(Path.Combine(dataPath, "ProjectSettings", "TagManager.asset"));
             Resources.ClearCache();
             Time.Restart();
             PlayerPrefs.Load();
@@ -59,10 +61,11 @@ namespace UnityEngine
             }
         }
 
-        // Destroys every scene object at once, stops coroutines and invokes, so a new scene can be built.
+        // Destroys every scene object at once, stops coroutines and invokes, and forgets a quit, so a new scene can be built.
         public static void Reset()
         {
             Scene.Reset();
+            Application.quitRequested = false;
         }
 
         public static void Quit()

@@ -33,9 +33,7 @@ public class ShopTests
     /// <summary>Clicks a button of the index-th goods tile shown (the tabs list the tiles in Mall table order).</summary>
     private static void ClickTile(GameRun run, int index, string button)
     {
-        GameObject go = Scene.ActiveObjects().Where(o => Scene.PathOf(o).EndsWith("SingleGoods(Clone)/" + button)).ElementAt(index);
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        run.Wait(0.1f);
+        run.Click("SingleGoods(Clone)/" + button + "#" + (index + 1));
     }
 
     private static List<Request> Sent(GameRun run, short opcode)
@@ -149,6 +147,25 @@ public class ShopTests
             Assert.NotEmpty(Sent(run, 1201));
             Assert.Empty(Sent(run, 1203));
             Assert.Equal(100, Player.Diamond);
+        }
+    }
+
+    [Fact]
+    public void OnlyTheTestsOwnCallMakesARechargePaid()
+    {
+        // A script answering 1201 with a paid 1206 (the gate closed, so no order follows) leaves it unpaid.
+        using (GameRun run = ShopTab(ShopScript.Replace("1201 1202 b:1 s: s:", "1201 1202 b:-1 s: s:\n1201 1206 b:1 s:o1 b:0"), "ZuanShiBtn"))
+        {
+            ClickTile(run, 0, "BuyBtn");
+            run.Wait(0.5f);
+            Assert.Equal("验证错误", run.Label("MessageBoxWnd/MessageLabel"));
+        }
+        using (GameRun run = ShopTab(ShopScript, "ZuanShiBtn"))
+        {
+            run.Server.SetRechargePaid(true);
+            ClickTile(run, 0, "BuyBtn");
+            run.Wait(0.5f);
+            Assert.Equal("充值成功", run.Label("MessageBoxWnd/MessageLabel"));
         }
     }
 
