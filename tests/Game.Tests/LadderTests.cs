@@ -162,6 +162,13 @@ public class LadderTests
             Assert.False(Window<QualifyingWnd>.Exist);
             Assert.False(Window<LadderWnd>.Exist);
             Assert.True(Window<GameStartWnd>.Exist);
+            // Back in the lobby the ladder button answers to its depth (22), parked in its name; the grey mask is down.
+            Assert.False(run.Active("GameStartWnd/LadderButton"));
+            Assert.False(run.Active("DepthBG"));
+            Assert.Equal(22, Scene.Find("GameStartWnd/22").GetComponent<UISprite>().depth);
+            run.Click("GameStartWnd/22");
+            run.Wait(0.3f);
+            Assert.True(Window<LadderPrepositionWnd>.Exist);
         }
     }
 
