@@ -106,11 +106,15 @@ public class LevelPlayTests
             Assert.Equal(30001L, Sent(run, 169).ReadLong());
 
             run.Click("TypeBtn");
-            run.Click("StateBtn1");
+            // The state row starts at 3000 (不限); the user picks 3002 (最热), which goes out with type and sex.
+            run.Click("StateBtn3");
             run.Click("ScreenOKBtn");
             Real(0.2f);
             PacketReader filter = Sent(run, 1319);
-            Assert.Equal(2, filter.ReadInt());
+            Assert.Equal(3, filter.ReadInt());
+            filter.ReadBytes(10);
+            Assert.Equal(3, filter.ReadByte());
+            Assert.Equal(3002, filter.ReadInt());
             Assert.False(run.Active("ClassificationUI"));
             Assert.False(run.Active("20001"));
 
@@ -185,7 +189,7 @@ public class LevelPlayTests
     }
 
     [Fact]
-    public void APropWithoutStockOrDiamondsIsRefused()
+    public void APropWithoutStockIsBoughtFromTheShopOrRefusedWithoutDiamonds()
     {
         using (GameRun run = InGame())
         {
@@ -193,6 +197,13 @@ public class LevelPlayTests
             run.Click("BtnProp_02");
             Assert.Equal("您的钻石数量不足", run.Label("MessageBoxWnd/MessageLabel"));
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 203);
+            // With diamonds the clock's buy button asks the shop for its look-0 Mall row 41, as a quick buy (2).
+            Player.Diamond = 100;
+            run.Click("BtnProp_02");
+            Real(0.3f);
+            PacketReader buy = Sent(run, 1103);
+            Assert.Equal(41, buy.ReadInt());
+            Assert.Equal(2, buy.ReadInt());
         }
     }
 
@@ -345,18 +356,6 @@ public class LevelPlayTests
             run.Click("SearchBtn");
             Assert.Equal("cats", Sent(run, 1341).ReadUTF());
             Assert.Equal("对不起没有你搜索的类型", run.Label("MessageBoxWnd/MessageLabel"));
-        }
-    }
-
-    [Fact]
-    public void AFilterWithoutAStateIsRefused()
-    {
-        using (GameRun run = InList())
-        {
-            run.Click("TypeBtn");
-            run.Click("ScreenOKBtn");
-            Assert.Equal("请选择你要选择的选项", run.Label("MessageBoxWnd/MessageLabel"));
-            Assert.True(run.Active("ClassificationUI"));
         }
     }
 
