@@ -327,18 +327,19 @@ public class LevelPlayTests
     }
 
     [Fact]
-    public void AReportNamesTheLevelAndTheAuthor()
+    public void AReportNamesTheLevelTheAuthorAndTheChosenType()
     {
         using (GameRun run = InGame())
         {
             run.Click("UploadGameRunUI/ReportBtn");
             run.Type("ReportInput", "copied");
+            run.Click("ReportType3");
             run.Click("ReportUI/ReportBtn");
             PacketReader report = Sent(run, 1349);
             Assert.Equal(1, report.ReadByte());
             Assert.Equal(501L, report.ReadLong());
             Assert.Equal("copied", report.ReadUTF());
-            Assert.Equal(1, report.ReadByte());
+            Assert.Equal(3, report.ReadByte());
             Assert.Equal(30001L, report.ReadLong());
             Assert.Equal("感谢您的举报，我们将在24小时内核实并处理。", run.Label("MessageBoxWnd/MessageLabel"));
         }
