@@ -175,7 +175,7 @@ public class LadderTests
     [Fact]
     public void ARankUpOpensPromotionWnd()
     {
-        // Before the result the server sends the new total exp 150 (rank 3 from rank 2) with the
+        // Before the result the server sends the new total exp 150 (rank 2 from rank 1) with the
         // rank's reward, 100 gold (160).
         using (GameRun run = GameRun.InLobby(Start + Won.Replace("1507 1510", "1507 160 i:150 i:1 i:1 i:100\n1507 1510")))
         {
@@ -189,7 +189,7 @@ public class LadderTests
             Assert.Equal("X100", run.Label("PromotionWnd/AwardList/Award1/AwardLabel"));
             Assert.False(run.Active("PromotionWnd/AwardList/Award2"));
             run.Wait(3f);
-            Assert.Equal("duanwei_03", Scene.Find("PromotionWnd/Integral").GetComponent<UISprite>().spriteName);
+            Assert.Equal("duanwei_02", Scene.Find("PromotionWnd/Integral").GetComponent<UISprite>().spriteName);
             run.Click("PromotionWnd/OKBtn");
             Assert.False(Window<PromotionWnd>.Exist);
             Assert.True(Window<GameStartWnd>.Exist);

@@ -214,6 +214,8 @@ public class LobbyTests
         using (GameRun run = GameRun.InLobby("811 812 z:true z:true b:-1 z:true z:false\n"))
         {
             Assert.Equal("1", run.Label("GameStartWnd/NewLevelLabel"));
+            // Exp 0 is the first rank.
+            Assert.Equal("duanwei_01", Scene.Find("GameStartWnd/RankSprite").GetComponent<UISprite>().spriteName);
             Assert.Equal("0/100", run.Label("GameStartWnd/ProgressBarLabel"));
             Assert.Equal("50", run.Label("GameStartWnd/LeafLabel"));
             Assert.True(run.Active("GameStartWnd/DailyTaskRed"));
