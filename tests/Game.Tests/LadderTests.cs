@@ -173,6 +173,29 @@ public class LadderTests
     }
 
     [Fact]
+    public void ADailyTasksGoSignsUpForItsMatchAndAWonRoundOfSixteenLeadsToTheNext()
+    {
+        // Task 104 is running; its match 3 is of 16 players. The won first round (advancedNum 1)
+        // goes on to the next, whose start (1504) opens LadderWnd with the new rival.
+        string next = "1507 1504 z:true i:1001 i:7002 b:2 " + Self + " " + Rival.Replace("30001 s:Rival", "30002 s:Rival2") + " i:502 b:2\n";
+        using (GameRun run = GameRun.InLobby("801 802 b:1 i:104 i:0 b:1 b:0 b:0 b:0\n" + Start + Won + next))
+        {
+            run.Click("TaskButton");
+            run.Wait(0.2f);
+            run.Click("Table/SingleTask(Clone)/TaskProSprite");
+            Assert.Equal("满16人", run.Label("StartGameCondition"));
+            run.Click("StartGameBtn");
+            run.Wait(4f);
+            Assert.Equal(3, run.Server.Requests.Single(r => r.Opcode == 1501).Fields().ReadShort());
+            TapPoint(run);
+            run.Wait(0.5f);
+            Assert.False(Window<QualifyingWnd>.Exist);
+            Assert.True(Window<LadderWnd>.Exist);
+            Assert.Equal("Rival2", run.Label("VSPlayer/Player2/Name"));
+        }
+    }
+
+    [Fact]
     public void ARankUpOpensPromotionWnd()
     {
         // Before the result the server sends the new total exp 150 (rank 2 from rank 1) with the
