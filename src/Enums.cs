@@ -6,8 +6,8 @@ public enum SEL
     DEF,
     ADD,
     DEL,
-    DELETE,
-    MANAGER
+    DELETE = DEL,
+    MANAGER = DEL
 }
 
 /// <summary>

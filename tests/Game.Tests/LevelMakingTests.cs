@@ -334,6 +334,25 @@ public class LevelMakingTests : IDisposable
     }
 
     [Fact]
+    public void RemovingATickedStickerSendsItsPackAndDropsIt()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Server.LoadScript(GameRun.LoginScript + Script.Replace("1339 1340 z:true l:20000", "1339 1340 z:true l:10100"));
+            run.Click("PointPack");
+            Until(run, () => run.Active("PointListGrid/10101"));
+            run.Click("RemoveBtn");
+            Until(run, () => run.Active("ShowPointGrid/10101"));
+            run.Click("ShowPointGrid/10101");
+            run.Click("SureBtn");
+            Until(run, () => !run.Active("PointListGrid/10101"));
+            Assert.Equal(10100L, Sent(run, 1339).ReadLong());
+            Assert.False(run.Active("PointListGrid/10101"));
+            Assert.True(run.Active("PointListGrid/10001"));
+        }
+    }
+
+    [Fact]
     public void TheStickerShopListsOfficialPacksAndDownloadsOne()
     {
         using (GameRun run = MyLevels())
