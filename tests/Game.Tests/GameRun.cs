@@ -53,8 +53,8 @@ public sealed class GameRun : IDisposable
         Server.Start();
         // The program starts once per process; each run here is a new start, so the static state of
         // the program's own classes (player, settings, socket, managers, the once-only product map, pending
-        // delayed calls, work queued for the main thread) begins again from its initial values.
-        foreach (Type type in new[] { typeof(Player), typeof(User), typeof(Global), typeof(GlobalRecharge), typeof(DelayDo), typeof(SocketMessage), typeof(ThreadQueueManager), typeof(Player).Assembly.GetType("SingletonStore") })
+        // delayed calls, work queued for the main thread, a quick buy under way) begins again from its initial values.
+        foreach (Type type in new[] { typeof(Player), typeof(User), typeof(Global), typeof(GlobalRecharge), typeof(DelayDo), typeof(SocketMessage), typeof(ThreadQueueManager), typeof(QuickBuyWnd), typeof(Player).Assembly.GetType("SingletonStore") })
         {
             foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
             {
