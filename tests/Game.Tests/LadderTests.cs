@@ -165,13 +165,43 @@ public class LadderTests
             Assert.False(Window<QualifyingWnd>.Exist);
             Assert.False(Window<LadderWnd>.Exist);
             Assert.True(Window<GameStartWnd>.Exist);
+            // Back in the lobby the ladder button answers to its depth (22), parked in its name; the grey mask is down.
+            Assert.False(run.Active("GameStartWnd/LadderButton"));
+            Assert.False(run.Active("DepthBG"));
+            Assert.Equal(22, Scene.Find("GameStartWnd/22").GetComponent<UISprite>().depth);
+            run.Click("GameStartWnd/22");
+            run.Wait(0.3f);
+            Assert.True(Window<LadderPrepositionWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void ADailyTasksGoSignsUpForItsMatchAndAWonRoundOfSixteenLeadsToTheNext()
+    {
+        // Task 104 is running; its match 3 is of 16 players. The won first round (advancedNum 1)
+        // goes on to the next, whose start (1504) opens LadderWnd with the new rival.
+        string next = "1507 1504 z:true i:1001 i:7002 b:2 " + Self + " " + Rival.Replace("30001 s:Rival", "30002 s:Rival2") + " i:502 b:2\n";
+        using (GameRun run = GameRun.InLobby("801 802 b:1 i:104 i:0 b:1 b:0 b:0 b:0\n" + Start + Won + next))
+        {
+            run.Click("TaskButton");
+            run.Wait(0.2f);
+            run.Click("Table/SingleTask(Clone)/TaskProSprite");
+            Assert.Equal("满16人", run.Label("StartGameCondition"));
+            run.Click("StartGameBtn");
+            run.Wait(4f);
+            Assert.Equal(3, run.Server.Requests.Single(r => r.Opcode == 1501).Fields().ReadShort());
+            TapPoint(run);
+            run.Wait(0.5f);
+            Assert.False(Window<QualifyingWnd>.Exist);
+            Assert.True(Window<LadderWnd>.Exist);
+            Assert.Equal("Rival2", run.Label("VSPlayer/Player2/Name"));
         }
     }
 
     [Fact]
     public void ARankUpOpensPromotionWnd()
     {
-        // Before the result the server sends the new total exp 150 (rank 3 from rank 2) with the
+        // Before the result the server sends the new total exp 150 (rank 2 from rank 1) with the
         // rank's reward, 100 gold (160).
         using (GameRun run = GameRun.InLobby(Start + Won.Replace("1507 1510", "1507 160 i:150 i:1 i:1 i:100\n1507 1510")))
         {
@@ -185,7 +215,7 @@ public class LadderTests
             Assert.Equal("X100", run.Label("PromotionWnd/AwardList/Award1/AwardLabel"));
             Assert.False(run.Active("PromotionWnd/AwardList/Award2"));
             run.Wait(3f);
-            Assert.Equal("duanwei_03", Scene.Find("PromotionWnd/Integral").GetComponent<UISprite>().spriteName);
+            Assert.Equal("duanwei_02", Scene.Find("PromotionWnd/Integral").GetComponent<UISprite>().spriteName);
             run.Click("PromotionWnd/OKBtn");
             Assert.False(Window<PromotionWnd>.Exist);
             Assert.True(Window<GameStartWnd>.Exist);
