@@ -36,6 +36,9 @@ public class LadderTests
     {
         SignUp(run);
         run.Wait(4f);
+        // The socket's replies arrive on the wall clock: a busy machine may need longer.
+        for (int i = 0; i < 100 && !Window<LadderWnd>.Exist; i++)
+            Scene.Wait(0.1f, true);
         Assert.True(Window<LadderWnd>.Exist);
     }
 
@@ -49,6 +52,7 @@ public class LadderTests
             run.Click("Scroll View/9");
             Assert.Equal("X 100", run.Label("ApplyCost"));
             run.Click("StartGameBtn");
+            Assert.True(run.Server.WaitFor(1501, 5000));
             run.Wait(0.3f);
             Request signUp = run.Server.Requests.Single(r => r.Opcode == 1501);
             Assert.Equal("tcp", signUp.Channel);
