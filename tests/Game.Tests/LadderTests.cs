@@ -35,6 +35,12 @@ public class LadderTests
     private static void StartMatch(GameRun run)
     {
         SignUp(run);
+        WaitForMatch(run);
+    }
+
+    /// <summary>Lets the start animation of a signed-up match hand over to LadderWnd.</summary>
+    private static void WaitForMatch(GameRun run)
+    {
         run.Wait(4f);
         // The socket's replies arrive on the wall clock: a busy machine may need longer.
         for (int i = 0; i < 100 && !Window<LadderWnd>.Exist; i++)
@@ -192,7 +198,7 @@ public class LadderTests
             run.Click("Table/SingleTask(Clone)/TaskProSprite");
             Assert.Equal("满16人", run.Label("StartGameCondition"));
             run.Click("StartGameBtn");
-            run.Wait(4f);
+            WaitForMatch(run);
             Assert.Equal(3, run.Server.Requests.Single(r => r.Opcode == 1501).Fields().ReadShort());
             TapPoint(run);
             run.Wait(0.5f);
