@@ -261,11 +261,17 @@ namespace GameServer
             foreach (ReplyFrame frame in frames)
             {
                 byte[] bytes = frame.Bytes;
-                // A scripted recharge result (short size, flag, code, then byte state) leaves unpaid.
-                if (frame.Code == RechargeResultReply && !rechargePaid && bytes.Length > 6 && bytes[6] == 1)
+                // A scripted recharge result (short size, flag, code, then byte state, UTF order id,
+                // byte rechargeFirst) leaves unpaid and grants no first recharge.
+                if (frame.Code == RechargeResultReply && !rechargePaid && bytes.Length > 8)
                 {
                     bytes = (byte[])bytes.Clone();
-                    bytes[6] = unchecked((byte)-2);
+                    bytes[6] = bytes[6] == 1 ? unchecked((byte)-2) : bytes[6];
+                    int first = 9 + ((bytes[7] << 8) | bytes[8]);
+                    if (first < bytes.Length)
+                    {
+                        bytes[first] = 0;
+                    }
                 }
                 reply.Write(bytes, 0, bytes.Length);
                 codes.Add(frame.Code.ToString());

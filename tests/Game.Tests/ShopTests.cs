@@ -153,12 +153,14 @@ public class ShopTests
     [Fact]
     public void OnlyTheTestsOwnCallMakesARechargePaid()
     {
-        // A script answering 1201 with a paid 1206 (the gate closed, so no order follows) leaves it unpaid.
-        using (GameRun run = ShopTab(ShopScript.Replace("1201 1202 b:1 s: s:", "1201 1202 b:-1 s: s:\n1201 1206 b:1 s:o1 b:0"), "ZuanShiBtn"))
+        // A script answering 1201 with a paid first recharge 1206 (the gate closed, so no order
+        // follows) leaves it unpaid and the first-recharge gift still to buy.
+        using (GameRun run = ShopTab(ShopScript.Replace("1201 1202 b:1 s: s:", "1201 1202 b:-1 s: s:\n1201 1206 b:1 s:o1 b:1"), "ZuanShiBtn"))
         {
             ClickTile(run, 0, "BuyBtn");
             run.Wait(0.5f);
             Assert.Equal("验证错误", run.Label("MessageBoxWnd/MessageLabel"));
+            Assert.Equal(0, Player.FirstCharge);
         }
         using (GameRun run = ShopTab(ShopScript, "ZuanShiBtn"))
         {

@@ -223,11 +223,16 @@ public class SocialTests
             Assert.Equal(1, Last(run, 601).Fields().ReadByte());
             Assert.Equal("第 2 名", run.Label("MyRank1"));
             Assert.Equal("Alice", run.Label("PersonageMessage1/30001/NameLabel"));
-            run.Server.LoadScript(GameRun.LoginScript + "601 602 b:3 b:1 l:20001 s:Player1 i:7 i:300 b:1");
+            // Exps above the ranks' first totals show rising ranks too.
+            run.Server.LoadScript(GameRun.LoginScript + "601 602 b:3 b:5 l:20001 s:Player1 i:7 i:300 b:1 l:30002 s:B i:8 i:900 b:1 l:30003 s:C i:9 i:1500 b:1 l:30004 s:D i:10 i:1800 b:1 l:30005 s:E i:11 i:2500 b:1");
             run.Click("BtnIntegralList");
             Assert.Equal(3, Last(run, 601).Fields().ReadByte());
             Assert.Equal("第 7 名", run.Label("MyRank3"));
-            Assert.Equal("duanwei_04", PlayerHost.Scene.Find("PersonageMessage3/20001/IntegralShow").GetComponent<UISprite>().spriteName);
+            string[] sprites = { "duanwei_04", "duanwei_07", "duanwei_09", "tu_cn_12", "tu_cn_11" };
+            for (int i = 0; i < sprites.Length; i++)
+            {
+                Assert.Equal(sprites[i], PlayerHost.Scene.Find("PersonageMessage3/" + (i == 0 ? 20001 : 30001 + i) + "/IntegralShow").GetComponent<UISprite>().spriteName);
+            }
             Assert.False(run.Active("PersonageMessage1"));
             run.Server.LoadScript(GameRun.LoginScript + ranks);
             run.Click("BtnLikeList");
