@@ -464,9 +464,8 @@ public class LevelSucceedWnd : Window<LevelSucceedWnd>
             else
             {
                 MainScript.FlowerType = 2;
-                Player.Diamond -= (int)Singleton<ItemBaseManager>.Instance.GetItem(300).Diamonds;
-                // mgod is the local copy read by the affordability check, so it is lowered with
-                // Player.Diamond to keep repeated clicks in step.
+                // mgod is the local copy read by the affordability check; Player.Diamond is lowered
+                // by the server's reply, so mgod is lowered here to keep repeated clicks in step.
                 mgod -= (int)Singleton<ItemBaseManager>.Instance.GetItem(300).Diamonds;
                 string str9 = "消耗钻石X ";
                 str9 = LocalizationUtil.getKey(str9);

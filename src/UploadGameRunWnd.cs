@@ -427,8 +427,8 @@ public class UploadGameRunWnd : Window<UploadGameRunWnd>
     void GiveFlower_Click(GameObject go)
     {
         // With no flowers left, a flower costs the diamond price of item 300. If the player can't
-        // afford it, the stop and shop flow runs. If they can, the diamonds are taken locally
-        // before the server replies.
+        // afford it, the stop and shop flow runs. If they can, the diamonds are taken when the
+        // server confirms the gift (GlobalPointShopManager.SendFlowers).
         if (Player.Flowers < 1)
         {
             if (Player.Diamond < (int)Singleton<ItemBaseManager>.Instance.GetItem(300).Diamonds)
@@ -459,7 +459,6 @@ public class UploadGameRunWnd : Window<UploadGameRunWnd>
                 // answers.
                 mGiveFlower.GetComponent<BoxCollider>().enabled = false;
                 MainScript.FlowerType = 1;
-                Player.Diamond -= (int)Singleton<ItemBaseManager>.Instance.GetItem(300).Diamonds;
 
                 string str = "消耗钻石X ";
                 str = LocalizationUtil.getKey(str);
