@@ -191,20 +191,46 @@ public class LadderTests
         // Task 104 is running; its match 3 is of 16 players. The won first round (advancedNum 1)
         // goes on to the next, whose start (1504) opens LadderWnd with the new rival.
         string next = "1507 1504 z:true i:1001 i:7002 b:2 " + Self + " " + Rival.Replace("30001 s:Rival", "30002 s:Rival2") + " i:502 b:2\n";
-        using (GameRun run = GameRun.InLobby("801 802 b:1 i:104 i:0 b:1 b:0 b:0 b:0\n" + Start + Won + next))
+        using (GameRun run = GameRun.InLobby(Task104 + Start + Won + next))
         {
-            run.Click("TaskButton");
-            run.Wait(0.2f);
-            run.Click("Table/SingleTask(Clone)/TaskProSprite");
-            Assert.Equal("满16人", run.Label("StartGameCondition"));
-            run.Click("StartGameBtn");
-            WaitForMatch(run);
+            StartTaskMatch(run);
             Assert.Equal(3, run.Server.Requests.Single(r => r.Opcode == 1501).Fields().ReadShort());
             TapPoint(run);
             run.Wait(0.5f);
             Assert.False(Window<QualifyingWnd>.Exist);
             Assert.True(Window<LadderWnd>.Exist);
             Assert.Equal("Rival2", run.Label("VSPlayer/Player2/Name"));
+        }
+    }
+
+    // Task 104 is running; its "前往" leads to match 3.
+    private const string Task104 = "801 802 b:1 i:104 i:0 b:1 b:0 b:0 b:0\n";
+
+    /// <summary>From the lobby: the daily tasks, task 104's "前往", the start button of match 3 (16 players).</summary>
+    private static void StartTaskMatch(GameRun run)
+    {
+        run.Click("TaskButton");
+        run.Wait(0.2f);
+        run.Click("Table/SingleTask(Clone)/TaskProSprite");
+        Assert.Equal("满16人", run.Label("StartGameCondition"));
+        run.Click("StartGameBtn");
+        WaitForMatch(run);
+    }
+
+    [Fact]
+    public void AWonLastRoundOfAnotherMatchShowsTheStreakHintAndOKBtnOtherGoesHome()
+    {
+        // Match 3's last round (advancedNum 3: 2 of 16 left) is won; its result is not the ladder's.
+        using (GameRun run = GameRun.InLobby(Task104 + Start + Won.Replace("l:20001 i:1 h:1", "l:20001 i:3 h:1")))
+        {
+            StartTaskMatch(run);
+            TapPoint(run);
+            PlayerHost.Scene.Wait(2.2f, true);
+            Assert.StartsWith("再胜利", run.Label("LianShengPanel/LianShengShow/LianShengShowLabel"));
+            Assert.False(run.Active("CloseForLadder"));
+            run.Click("OKBtnOther");
+            Assert.False(Window<QualifyingWnd>.Exist);
+            Assert.True(Window<GameStartWnd>.Exist);
         }
     }
 

@@ -290,6 +290,41 @@ public class LevelPlayTests
         }
     }
 
+    [Fact]
+    public void APaidFlowerInALevelCostsItsPriceOnceOnTheReply()
+    {
+        using (GameRun run = InGame())
+        {
+            Player.Diamond = 12;
+            run.Click("GiveFlower");
+            Real(0.3f);
+            PacketReader flower = Sent(run, 2103);
+            Assert.Equal(30001L, flower.ReadLong());
+            flower.ReadByte();
+            Assert.Equal(1, flower.ReadByte());
+            Assert.Equal(7, Player.Diamond);
+        }
+    }
+
+    [Fact]
+    public void TheFlowerAtTheEndOfAnAuthorsLevelsIsGivenAndCostsItsPriceOnce()
+    {
+        using (GameRun run = InGame())
+        {
+            run.Click("DifferentSpriteList/Point1");
+            run.Click("DifferentSpriteList/Point2");
+            Real(1.3f);
+            Player.Diamond = 12;
+            run.Click("Next/NextZan");
+            Real(0.3f);
+            PacketReader flower = Sent(run, 2103);
+            Assert.Equal(30001L, flower.ReadLong());
+            flower.ReadByte();
+            Assert.Equal(1, flower.ReadByte());
+            Assert.Equal(7, Player.Diamond);
+        }
+    }
+
     // The list's author 30001 with two stages, the second (502) asking for a flower; cleared first stage.
     static GameRun InFlowersWnd(string script, int flowers = 0)
     {
