@@ -774,6 +774,7 @@ public class YinDaoWnd : Window<YinDaoWnd>
             giftBagWnd = NGUITools.AddChild(GameObject.Find("Anchor"), s);
             giftBagWnd.SetActive(false);
             defaultBnt = giftBagWnd.transform.FindChild("giftBag").gameObject;
+            defaultBnt.SetActive(true);
             defaultBnt.transform.localPosition = new Vector3(0, 300);
             showObject2Top(defaultBnt, null);
         }

@@ -46,9 +46,9 @@ public class LevelPlayTests
         Scene.Wait(seconds, true);
     }
 
-    static GameRun InList(string script = Script)
+    static GameRun InList(string script = Script, System.Action<string> beforeStart = null)
     {
-        GameRun run = GameRun.InLobby(script);
+        GameRun run = GameRun.InLobby(script, beforeStart);
         return Then(run, () =>
         {
             run.Click("HomemadeButton");
@@ -56,9 +56,9 @@ public class LevelPlayTests
         });
     }
 
-    static GameRun InGame(string script = Script)
+    static GameRun InGame(string script = Script, System.Action<string> beforeStart = null)
     {
-        GameRun run = InList(script);
+        GameRun run = InList(script, beforeStart);
         return Then(run, () =>
         {
             run.Click("30001/BtnEmailMessage/Player1Btn");
@@ -257,6 +257,62 @@ public class LevelPlayTests
             run.Click("HomeGameBtn");
             Assert.False(Window<UploadGameRunWnd>.Exist);
             Assert.True(Window<UploadPrintXinWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void AStarMarksEachPictureDifferenceAndALossClosesItForTheFailureWindow()
+    {
+        // One difference drawn from sticker 10001, which the device already holds; three stars in the bag.
+        string script = Script.Replace(Prints, "b:1 l:10001 f:-100 f:50 f:1 f:1 f:0").Replace("201 202 b:0 i:0", "201 202 b:0 i:1 i:110 i:3") + "205 206 z:true\n";
+        using (GameRun run = InGame(script, dir => File.WriteAllBytes(Directory.CreateDirectory(dir + "/atlas").FullName + "/10001.png", Enumerable.Range(0, Png.Length / 2).Select(i => System.Convert.ToByte(Png.Substring(i * 2, 2), 16)).ToArray())))
+        {
+            run.Wait(8f);
+            run.Click("BtnProp_03");
+            Assert.Equal(110, Sent(run, 203).ReadInt());
+            Assert.True(run.Active("GiftBagWnd/tipParent/tipDisObj(Clone)"));
+            Assert.False(run.Active("GiftBagWnd/giftBag"));
+            run.Wait(13f);
+            Assert.True(Window<LevelFailureWnd>.Exist);
+            Assert.False(Window<GiftBagWnd>.Exist);
+            run.Click("ResetGameBtn");
+            Real(0.5f);
+            Assert.False(Window<LevelFailureWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void AQuickBoughtStarLeavesTheNextQuickBuyAndThePauseWindowsHomeWorking()
+    {
+        using (GameRun run = InGame(Script + "1103 1104 b:1 i:1 i:30 b:1\n203 204 z:true i:107 i:0\n"))
+        {
+            run.Click("BtnProp_03");
+            Real(0.3f);
+            Assert.True(run.Active("GiftBagWnd/HapplyTimeing"));
+            // One use (203) for each quick buy (1103).
+            run.Click("BtnProp_02");
+            Real(0.3f);
+            Assert.Equal(new[] { 110, 104 }, run.Server.Requests.Where(r => r.Opcode == 203).Select(r => r.Fields().ReadInt()));
+            run.Click("Stop_Game");
+            Assert.False(run.Active("GiftBagWnd/tipParent"));
+            run.Click("HomeGameBtn");
+            Assert.False(Window<GiftBagWnd>.Exist);
+            Assert.True(Window<UploadPrintXinWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void ABlessedLevelShowsTheGiftBagWhoseClickSends1521AndShowsThe1522Reward()
+    {
+        using (GameRun run = InGame(Script.Replace("i:501 z:false", "i:501 z:true") + "1521 1522 b:5 i:110 i:1\n"))
+        {
+            // The bag falls 2 to 5 s after the level's 412 and stays 4 s.
+            run.Wait(5f);
+            run.Click("GiftBagWnd/giftBag");
+            Assert.Equal(5, Sent(run, 1521).ReadByte());
+            Real(0.6f);
+            Assert.Equal("X1", run.Label("AwardShoW(Clone)/AwardNumLabel"));
+            Assert.False(run.Active("GiftBagWnd/giftBag"));
         }
     }
 
