@@ -323,9 +323,7 @@ public class LevelPlayTests
             "1313 1314 i:2 l:30001 s:Author1 b:2 i:5 i:12 s:Spring i:2 i:501 i:0 i:0 i:502 i:1 i:0 i:0 i:1012 i:7");
         using (GameRun run = InGame(twoStages))
         {
-            run.Click("DifferentSpriteList/Point1");
-            run.Click("DifferentSpriteList/Point2");
-            Real(1.3f);
+            FindBothDifferences(run);
             Assert.True(Window<FlowersWnd>.Exist);
             Assert.Equal("下一关为献花关卡需要献花1朵才可进入，您已经献花0朵。", run.Label("FlowersWnd/ShowLabel"));
             run.Click("FlowersWnd/FlowerBtn");
@@ -353,12 +351,7 @@ public class LevelPlayTests
         {
             Player.Diamond = 12;
             run.Click("GiveFlower");
-            Real(0.3f);
-            PacketReader flower = Sent(run, 2103);
-            Assert.Equal(30001L, flower.ReadLong());
-            flower.ReadByte();
-            Assert.Equal(1, flower.ReadByte());
-            Assert.Equal(7, Player.Diamond);
+            AssertOnePaidFlowerChargedOnTheReply(run);
         }
     }
 
@@ -367,18 +360,30 @@ public class LevelPlayTests
     {
         using (GameRun run = InGame())
         {
-            run.Click("DifferentSpriteList/Point1");
-            run.Click("DifferentSpriteList/Point2");
-            Real(1.3f);
+            FindBothDifferences(run);
             Player.Diamond = 12;
             run.Click("Next/NextZan");
-            Real(0.3f);
-            PacketReader flower = Sent(run, 2103);
-            Assert.Equal(30001L, flower.ReadLong());
-            flower.ReadByte();
-            Assert.Equal(1, flower.ReadByte());
-            Assert.Equal(7, Player.Diamond);
+            AssertOnePaidFlowerChargedOnTheReply(run);
         }
+    }
+
+    // Clears the level's two differences and waits for what follows the stage.
+    static void FindBothDifferences(GameRun run)
+    {
+        run.Click("DifferentSpriteList/Point1");
+        run.Click("DifferentSpriteList/Point2");
+        Real(1.3f);
+    }
+
+    // One paid flower for author 30001 (2103) whose price, 5, is taken once, on the reply, from 12 diamonds.
+    static void AssertOnePaidFlowerChargedOnTheReply(GameRun run)
+    {
+        Real(0.3f);
+        PacketReader flower = Sent(run, 2103);
+        Assert.Equal(30001L, flower.ReadLong());
+        flower.ReadByte();
+        Assert.Equal(1, flower.ReadByte());
+        Assert.Equal(7, Player.Diamond);
     }
 
     // The list's author 30001 with two stages, the second (502) asking for a flower; cleared first stage.
@@ -388,9 +393,7 @@ public class LevelPlayTests
         return Then(run, () =>
         {
             Player.Flowers = flowers;
-            run.Click("DifferentSpriteList/Point1");
-            run.Click("DifferentSpriteList/Point2");
-            Real(1.3f);
+            FindBothDifferences(run);
             Assert.True(Window<FlowersWnd>.Exist);
             run.Server.ClearRequests();
         });
