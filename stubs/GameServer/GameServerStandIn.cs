@@ -266,7 +266,10 @@ namespace GameServer
                 if (frame.Code == RechargeResultReply && !rechargePaid && bytes.Length > 8)
                 {
                     bytes = (byte[])bytes.Clone();
-                    bytes[6] = bytes[6] == 1 ? unchecked((byte)-2) : bytes[6];
+                    if (bytes[6] == 1)
+                    {
+                        bytes[6] = unchecked((byte)-2);
+                    }
                     int first = 9 + ((bytes[7] << 8) | bytes[8]);
                     if (first < bytes.Length)
                     {
