@@ -70,8 +70,8 @@ internal class AchAwardWnd : Window<AchAwardWnd>
     }
     public List<int> emailList = new List<int>();
     /// <summary>
-    /// Does nothing for an empty list. showIndex is not reset, so it carries over from any earlier
-    /// list.
+    /// Does nothing for an empty list. showIndex is reset so each new list starts from its first
+    /// entry.
     /// </summary>
     public void RewardShowNext(List<int>  emailLists)
     {
@@ -80,6 +80,7 @@ internal class AchAwardWnd : Window<AchAwardWnd>
         {
             Open();
             emailList = emailLists;
+            showIndex = 0;
             NextRewardShow(emailLists.Count>0?true:false);
         }
     }
