@@ -8,7 +8,7 @@ public class CompressUtil
 
     /// <summary>
     /// Overwrites the file with JPEG bytes whose shorter side is 180 pixels. Quality then drops in
-    /// steps of 5 until the size is under limitI KB.
+    /// steps of 5 until the size is under limitI KB or quality reaches 0.
     /// </summary>
     public static void GetPicThumbnail(string sourseFile)
     {
@@ -40,7 +40,7 @@ public class CompressUtil
 
             byte[] bytes = texture.EncodeToJPG(quality);
             // Integer division: 5119 bytes counts as 4 KB and ends the loop.
-            while (bytes.Length / 1024 >= limitI)
+            while (bytes.Length / 1024 >= limitI && quality > 0)
             {
                 quality -= 5;
                 bytes = texture.EncodeToJPG(quality);
@@ -153,6 +153,12 @@ public class CompressUtil
                     Log4NetUitl.Logs(LevelLog.ERROR, "===CompressUtil.ExtractZip=== skip entry outside output directory: " + theEntry.Name);
                     continue;
                 }
+                if (theEntry.IsDirectory)
+                {
+                    Directory.CreateDirectory(targetPath);
+                    continue;
+                }
+                Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
                 using (FileStream streamWriter = File.Create(targetPath))
                 {
                     int size = 2048;
