@@ -183,6 +183,7 @@ public class ConfigTools
         
         // The URL prefix comes from getCsvFilePath, which differs per platform.
         WWW csvPage = new WWW(url );
+        while (!csvPage.isDone) { }
       
         string content = string.Empty;
 
