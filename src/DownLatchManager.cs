@@ -24,7 +24,10 @@ public class DownLatchManager
         // timeOut is stored as the latch's start time, not as a duration; checkTimeOut compares it
         // with Time.time.
         CountDownLatch obj = new CountDownLatch(counter, timeOut);
-        countDownLatchList.Add(obj);
+        lock (countDownLatchList)
+        {
+            countDownLatchList.Add(obj);
+        }
         return obj;
     }
 
@@ -51,6 +54,8 @@ public class DownLatchManager
                 Thread.Sleep(500);
                 // Scans from the end so that removal doesn't shift unchecked indices. The break
                 // means at most one expired latch is released per half-second pass.
+                lock (countDownLatchList)
+                {
                 for (int i = countDownLatchList.Count - 1; i >= 0; i--)
                 {
                     CountDownLatch downLatchObj = countDownLatchList[i];
@@ -71,6 +76,7 @@ public class DownLatchManager
                         break;
                     }
                 }
+                }
             }
         }
         catch (System.Exception e)
@@ -86,9 +92,12 @@ public class DownLatchManager
     /// <param name="countDownLatchOb">倒计时对象</param>
     public static void RemoveLatch(CountDownLatch countDownLatchOb)
     {
-        if (countDownLatchList.Contains(countDownLatchOb))
+        lock (countDownLatchList)
         {
-            countDownLatchList.Remove(countDownLatchOb);
+            if (countDownLatchList.Contains(countDownLatchOb))
+            {
+                countDownLatchList.Remove(countDownLatchOb);
+            }
         }
     }
 
