@@ -69,6 +69,10 @@ public class DownLoader
             {
                 throw new IOException("Invalid resource name: " + downingBean.name);
             }
+            if (totalLength < 0)
+            {
+                throw new IOException("Unable to get resource length: " + downingBean.url);
+            }
             if (!Directory.Exists(downingBean.savePath))
             {
                 Directory.CreateDirectory(downingBean.savePath);
@@ -139,6 +143,7 @@ public class DownLoader
         catch (Exception e)
         {
             Log4NetUitl.unityLog(e.Message);
+            length = -1;
         }
         return length;
     }
@@ -157,7 +162,7 @@ public class DownLoader
                 continue;
             }
             long itemLenth = GetLength(resourceBean.url);
-            totalLength += itemLenth;
+            totalLength += Math.Max(0, itemLenth);
             long itemByteLength;
             if (AddDownedLength(itemLenth, resourceBean, out itemByteLength))
             {
