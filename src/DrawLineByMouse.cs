@@ -78,6 +78,7 @@ public class DrawLineByMouse : MonoBehaviour {
         byte[] imagebytes = tex.EncodeToPNG();
         byte[] bytes = tex.EncodeToPNG();
         File.WriteAllBytes("E:/zhaocha/client/My2DProject.jpg", imagebytes);
+        Destroy(tex);
     }
 
     IEnumerator test() {
@@ -113,6 +114,7 @@ public class DrawLineByMouse : MonoBehaviour {
         GL.PopMatrix();//把所有的绘制恢复到渲染之前。  
 
         Texture2D tex = new Texture2D(418, 588, TextureFormat.RGB24, false);
+        Destroy(tex);
 
     }
 
