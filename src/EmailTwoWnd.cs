@@ -134,7 +134,7 @@ public class EmailTwoWnd : Window<EmailTwoWnd>
         }
         else if (AF1.NowTime == AF2.NowTime)
         {
-            tmpCp = -1;
+            tmpCp = 0;
         };
 
         return tmpCp;
