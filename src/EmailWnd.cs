@@ -517,11 +517,12 @@ public class EmailWnd : Window<EmailWnd>
             {
                 if (allEmails[i].gameObject.name == id.ToString())
                 {
+                    allEmails[i].parent = null;
                     UnityEngine.Object.Destroy(allEmails[i].gameObject);
                     break;
                 }
             }
-            // Destroy takes effect at frame end, so the refreshed list can still contain the
+            // The row is detached before Destroy, so the refreshed list no longer contains the
             // destroyed row this frame.
             GetAllE();
             if (emailMap.ContainsKey(id))
