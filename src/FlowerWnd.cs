@@ -316,7 +316,7 @@ public class FlowerWnd : Window<FlowerWnd>
                     }
                 }
             }
-            if (dynamic.Count > 10)
+            if (dynamic != null && dynamic.Count > 10)
             {
                 _wrapScript_Dyn.enabled = false;
                 _wrapScript_Dyn.cullContent = false;
@@ -418,6 +418,7 @@ public class FlowerWnd : Window<FlowerWnd>
             UIEventListener.Get(roleName.gameObject).onClick = OpenSeeUIClick;
             // Rank shown is 1-based: index 0 shows 1.
             obj.transform.FindChild("Num").GetComponent<UILabel>().text = (i + 1).ToString();
+            obj.transform.FindChild("RankNum").GetComponent<UISprite>().alpha = 1;
             switch (i)
             {
                 case 0:
@@ -499,6 +500,7 @@ public class FlowerWnd : Window<FlowerWnd>
             roleName.text = flower.FlowersName.ToString();
             UIEventListener.Get(roleName.gameObject).onClick = OpenSeeUIClick;
             obj.transform.FindChild("Num").GetComponent<UILabel>().text = (i + 1).ToString();
+            obj.transform.FindChild("RankNum").GetComponent<UISprite>().alpha = 1;
             switch (i)
             {
                 case 0:
