@@ -291,8 +291,9 @@ public class GameStartWnd : Window<GameStartWnd>
 
         NewLevelLabel = Control("NewLevelLabel").GetComponent<UILabel>();
         MainScript = GameObject.Find("MainScript");
-        // This adds one HeartMessage component each time Init runs on the found MainScript object.
-        MainScript.AddComponent<HeartMessage>();
+        // This adds a HeartMessage component to the found MainScript object if it has none yet.
+        if (MainScript.GetComponent<HeartMessage>() == null)
+            MainScript.AddComponent<HeartMessage>();
         ORFirst();
     }
     private void ORFirst()
