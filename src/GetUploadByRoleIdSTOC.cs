@@ -31,14 +31,15 @@ public class GetUploadByRoleIdSTOC : LinkReadAndWritePacket
         if (Window<EmailTwoWnd>.Exist)
         {
             Player.EnemyCheckpointIDArr.Clear();
-            // After Clear, the old list is replaced by this packet's list rather than filled.
-            Player.EnemyCheckpointIDArr = icoList;
+            // After Clear, the old list is replaced by a copy of this packet's list, so the next
+            // window's Clear leaves the packet's list whole.
+            Player.EnemyCheckpointIDArr = new List<UploadFlower_Struct>(icoList);
             U.GameRunWww();
         }
         if (Window<NewFriendsWnd>.Exist)
         {
             Player.EnemyCheckpointIDArr.Clear();
-            Player.EnemyCheckpointIDArr = icoList;
+            Player.EnemyCheckpointIDArr = new List<UploadFlower_Struct>(icoList);
             U.GameRunWww();
         }
         if (Window<RankingListWnd>.Exist)
