@@ -34,6 +34,8 @@ public class GiftBagWnd : Window<GiftBagWnd>
     public bool isHt = false;
     //是否打开礼物
     public bool isGift = false;
+    private IEnumerator checkTimeRoutine;
+    private IEnumerator showControlRoutine;
     
     public void Init(Transform disParent)
     {
@@ -212,7 +214,8 @@ public class GiftBagWnd : Window<GiftBagWnd>
     /// <param name="time">掉落时间</param>
     private void onShowControl(float time)
     {
-        CoroutinesManager.Instance.StartCoroutine(showControl(time));
+        showControlRoutine = showControl(time);
+        CoroutinesManager.Instance.StartCoroutine(showControlRoutine);
     }
 
     /// <summary>
@@ -253,7 +256,8 @@ public class GiftBagWnd : Window<GiftBagWnd>
         HappyTime(disPosList);
         if (!isHt)
         {
-            CoroutinesManager.Instance.StartCoroutine(checkTime(15));
+            checkTimeRoutine = checkTime(15);
+            CoroutinesManager.Instance.StartCoroutine(checkTimeRoutine);
         }
     }
     
@@ -377,10 +381,17 @@ public class GiftBagWnd : Window<GiftBagWnd>
     {
         disTipDic.Clear();
         desTips();
-        // StopCoroutine by name has no effect on coroutines started from an IEnumerator, like the
-        // ones started here.
-        CoroutinesManager.Instance.StopCoroutine("checkTime");
-        CoroutinesManager.Instance.StopCoroutine("showControl");
+        // Coroutines started from an IEnumerator are stopped through the stored enumerators.
+        if (checkTimeRoutine != null)
+        {
+            CoroutinesManager.Instance.StopCoroutine(checkTimeRoutine);
+            checkTimeRoutine = null;
+        }
+        if (showControlRoutine != null)
+        {
+            CoroutinesManager.Instance.StopCoroutine(showControlRoutine);
+            showControlRoutine = null;
+        }
         EVE_OnInit -= onInit;
         EVE_OnChange -= onChange;
         EVE_OnComplete -= onComplete;
