@@ -52,6 +52,8 @@ public class GiveWnd : Window<GiveWnd>
         mNum = Control("Num").GetComponent<UILabel>();
         mGrad = Control("Grad").GetComponent<UILabel>();
 
+        currentNum = 1;
+        currendGrad = 0;
         mNum.text = currentNum.ToString();
         // With no flowers, the first flower already costs 20 diamonds.
         if (Player.Flowers != 0)
