@@ -189,8 +189,10 @@ public class GradeManager : AbsBehaviour<GradeManager>
     {
         // Keys are visited in dictionary order, and the first level whose running total exceeds
         // allExp wins. Example: allExp 150 gives level 2 and nowExp 50. If no total exceeds
-        // allExp, the result is 1 and nowExp is left untouched.
+        // allExp, the highest level is returned and nowExp is counted from the level below it;
+        // with an empty table the result is 1 and nowExp is left untouched.
         int nowLevel = 1;
+        int topLevel = 0;
         foreach (int level in level_LevelExp.Keys)
         {
             int exp = levelAllExp(level);
@@ -198,8 +200,17 @@ public class GradeManager : AbsBehaviour<GradeManager>
             {
                 nowLevel = level;
                 nowExp = allExp - levelAllExp(level - 1);
-                break;
+                return nowLevel;
             }
+            if (level > topLevel)
+            {
+                topLevel = level;
+            }
+        }
+        if (topLevel > 0)
+        {
+            nowLevel = topLevel;
+            nowExp = allExp - levelAllExp(topLevel - 1);
         }
         return nowLevel;
     }
