@@ -75,9 +75,9 @@ public class HttpDownLoad {
                     stream.Close();
                     stream.Dispose();
                 }
-                else
+                else if (allLength >= 0)
                 {
-                    // A size request that fails returns 0, which also lands here.
+                    // A size request that fails returns -1 and does not land here.
                     progress = 1;
                 }
             }
@@ -111,7 +111,7 @@ public class HttpDownLoad {
         catch (Exception ex)
         {
             Console.WriteLine(ex.Message);
-            return 0;
+            return -1;
         }
     }
 
