@@ -27,6 +27,7 @@ public class LadderDownDataManager
     private string ServerUrl;
     private string FilePath;
     private int AllCount;
+    private System.Collections.IEnumerator DownRoutine;
 
     public LadderDownDataManager()
     {
@@ -107,7 +108,8 @@ public class LadderDownDataManager
         {
             return;
         }
-        CoroutinesManager.Instance.startCorutines(Down());
+        DownRoutine = Down();
+        CoroutinesManager.Instance.startCorutines(DownRoutine);
     }
     /// <summary>
     /// A failed request retries the same name with .png replaced by .jpg. The file is saved under
@@ -208,7 +210,10 @@ public class LadderDownDataManager
         DownNameList.Clear();
         if (isImmediately)
         {
-            CoroutinesManager.Instance.StopCoroutine(Down());
+            if (DownRoutine != null)
+            {
+                CoroutinesManager.Instance.StopCoroutine(DownRoutine);
+            }
         }
     }
     /// <summary>
