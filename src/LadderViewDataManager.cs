@@ -35,6 +35,11 @@ public class LadderViewDataManager
     /// </summary>
     private Dictionary<long, Texture2D> playerIconDic = new Dictionary<long, Texture2D>();
 
+    /// <summary>
+    /// 记录由本类创建的人物头像
+    /// </summary>
+    private HashSet<Texture2D> createdIconSet = new HashSet<Texture2D>();
+
     #endregion
 
     /// <summary>
@@ -68,7 +73,7 @@ public class LadderViewDataManager
     /// <param name="ladderBeanList"></param>
     public void loadBeanList(List<int> ladderBeanList)
     {
-        pointAeraTextureDic.Clear();//清理掉当前资源
+        destroyAreaTextures();//清理掉当前资源
         //加入下载队列
         string tempPath = Global.GetLadderPath();
         string tempServerUrl = Global.ServerUrl + "atlas/";
@@ -294,11 +299,31 @@ public class LadderViewDataManager
     /// </summary>
     internal void ClearResource()
     {
-        pointAeraTextureDic.Clear();
+        destroyAreaTextures();
         ladderBean = null;
         disBeanRectDic.Clear();
         playerIconDic.Clear();
+        foreach (Texture2D icon in createdIconSet)
+        {
+            if (icon != null)
+            {
+                UnityEngine.Object.Destroy(icon);
+            }
+        }
+        createdIconSet.Clear();
         U.ClearDelList();
+    }
+
+    private void destroyAreaTextures()
+    {
+        foreach (Texture2D tex in pointAeraTextureDic.Values)
+        {
+            if (tex != null)
+            {
+                UnityEngine.Object.Destroy(tex);
+            }
+        }
+        pointAeraTextureDic.Clear();
     }
 
     /// <summary>
@@ -332,6 +357,7 @@ public class LadderViewDataManager
         }
         Texture2D roleIcon = new Texture2D(120, 128, TextureFormat.RGB24, false);
         roleIcon.LoadImage(iconArray);
+        createdIconSet.Add(roleIcon);
         AddPlayerIcon(roleId, roleIcon);
     }
 
