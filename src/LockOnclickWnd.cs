@@ -104,6 +104,7 @@ public class LockOnclickWnd : MonoBehaviour
             return;
         }
         _onclickArr.Remove(Convert.ToInt16(go.name));
+        _onclickObj.Remove(go);
         Destroy(go);
         if (_onclickArr.Count == 0)
         {
