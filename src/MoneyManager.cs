@@ -30,7 +30,7 @@ public class MoneyManager
     private bool BuyShopping(Shopping mall, int count, bool isGold)
     {
         long cost = 0;
-        int type = mall.classA;
+        int type = mall.classA == 4 ? (isGold ? 1 : 2) : mall.classA;
         if (moneyDic.TryGetValue(type, out cost))
         {
             int d = (GetMallMoney(mall, isGold) * count);
