@@ -117,6 +117,7 @@ public class NewFriends : AbsBehaviour<NewFriends>
         if (www.error != null)
         {
             Window<MessageBoxWnd>.Instance.Show("资源加载失败");
+            Window<LoadingWnd>.Instance.ThisClose();
             yield break;
         }
 
