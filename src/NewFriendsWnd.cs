@@ -99,6 +99,8 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
     #endregion
 
     bool oneOpenFllower = true;
+    private bool fellowStale = false;
+    private bool friendsStale = false;
     /// <summary>
     /// 朋友头像字节数据
     /// </summary>
@@ -152,6 +154,10 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
     /// </summary>
     public void InitFellow()
     {
+        all_follow_sex.Clear();
+        all_follow_id.Clear();
+        all_follow_text.Clear();
+        all_aollow_aut.Clear();
         if (me_follow.Count != 0) {
             Server_Fellow_Create(me_follow.Count, mFriendsListFellow);
             // Signatures are requested 0.05 s after the items are built and avatars 0.3 s after.
@@ -167,6 +173,10 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
     /// </summary>
     public void InitFriends()
     {
+        all_friends_sex.Clear();
+        all_friends_id.Clear();
+        all_friends_text.Clear();
+        all_friends_aut.Clear();
         if (me_my_follow.Count != 0) {
             Server_Fellow_Create(me_my_follow.Count, mFriendsList);
             // This uses the same key and delay as the followed list. The callback checks sel_type,
@@ -371,6 +381,9 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
     }
     private void IntiFans()
     {
+        all_fans_sex.Clear();
+        all_fans_id.Clear();
+        all_fans_text.Clear();
         if (my_follow.Count != 0) {
             Server_Fellow_Create(my_follow.Count, mFriendsListFans);
             DelayDo.DelayDoWithTime("set_all_fans", set_all_fans, 0.3f);
@@ -411,9 +424,14 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
         }
         // NewFriends sets type_follow to 1 after an unfollow. This tab consumes it, rebuilds its
         // list, and sets type so that the fan tab refreshes too.
-        if (AbsBehaviour<NewFriends>.Instance.type_follow == 1) {//取消关注时刷新
+        if (AbsBehaviour<NewFriends>.Instance.type_follow == 1) {
+            fellowStale = true;
+            friendsStale = true;
+        }
+        if (fellowStale) {//取消关注时刷新
             #region//
             AbsBehaviour<NewFriends>.Instance.type_follow = -1;
+            fellowStale = false;
             Remove(mFriendsListFellow);
             mFriendsListFellow.GetComponent<UIGrid>().enabled = true;
             mFriendsListFans.GetComponent<UIGrid>().enabled = true;
@@ -458,9 +476,14 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
         }
         // This uses the same unfollow flag as the followed tab. Whichever tab is opened first
         // after an unfollow clears it.
-        if (AbsBehaviour<NewFriends>.Instance.type_follow == 1) {//取消关注时刷新
+        if (AbsBehaviour<NewFriends>.Instance.type_follow == 1) {
+            fellowStale = true;
+            friendsStale = true;
+        }
+        if (friendsStale) {//取消关注时刷新
             #region //
             AbsBehaviour<NewFriends>.Instance.type_follow = -1;
+            friendsStale = false;
             Remove(mFriendsList);
             mFriendsListFellow.GetComponent<UIGrid>().enabled = true;
             mFriendsListFans.GetComponent<UIGrid>().enabled = true;
@@ -525,8 +548,8 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
                     AbsBehaviour<NewFriends>.Instance.spriteMan("haoyou_09");
                 }
                 // These parallel lists share one index per created item, and the signature and
-                // avatar requests rely on that index. They are appended to here and never cleared
-                // in this class.
+                // avatar requests rely on that index. They are appended to here and cleared when
+                // the list is built again.
                 all_follow_sex.Add(me_follow[i].Sex);
                 all_follow_id.Add(me_follow[i].FollowId);
                 all_follow_text.Add(friendItem.transform.FindChild("Photo").GetComponent<UITexture>()); //用来存储关注列表的头像文本
@@ -723,9 +746,9 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
         // long.Parse throws if the profile panel's id label is not numeric.
         DeleteFollowCTOS cto = new DeleteFollowCTOS(long.Parse(ID));
         LinkWriteOnlyPacket.writePacket(Player.Ip, cto.getWriteData());
-        // type is set to 1 only after the followed or friend tab has been refreshed following an
-        // unfollow. Otherwise no local lists are changed and a failure message is shown, even
-        // though the delete request has already been sent.
+        // type holds the result of the delete reply, which DeleteFollowSTOC stores before
+        // writePacket returns; 1 is success. Otherwise no local lists are changed and a failure
+        // message is shown.
         if (type == 1) {
             // The loop breaks right after removing the entry, so the list being enumerated is not
             // touched again. The same entry is also taken out of the mutual list and its items are
