@@ -382,7 +382,7 @@ public class PropTimeManager : MonoBehaviour
     /// </summary>
     void OnGUI()
     {
-        if (rectList != null && rectList.Count > 1)
+        if (rectList != null && rectList.Count > 0)
             if (tipTex != null)
             {
                 for (int i = 0; i < rectList.Count; i++)
