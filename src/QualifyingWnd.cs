@@ -124,6 +124,7 @@ public class QualifyingWnd : Window<QualifyingWnd> {
 
         // Reward slots are collected once per open and start hidden; updateAwardsIcon shows the
         // ones needed.
+        awardsList.Clear();
         for (int i = 0; i < AwardList.transform.childCount; i++) {
             awardsList.Add(AwardList.transform.GetChild(i));
             awardsList[i].gameObject.SetActive(false);
@@ -135,6 +136,7 @@ public class QualifyingWnd : Window<QualifyingWnd> {
         LadderName1 = Control("LadderName1").GetComponent<UILabel>();
 
         Transform rewardlist = Control("RewardList").transform;
+        RewardListAttribute.Clear();
         for (int i = 0; i < rewardlist.childCount; i++) {
             RewardListAttribute.Add(rewardlist.GetChild(i));
             RewardListAttribute[i].gameObject.SetActive(false);
@@ -242,9 +244,9 @@ public class QualifyingWnd : Window<QualifyingWnd> {
                 }
                 Window<GameStartWnd>.Instance.Show();
                 List<GoodsList_Struct> receiveGoodsList = GradeManager.Instance.upgradeGoodsList;
-                // The previous rank is looked up from AllExp - 1, one point below the current
-                // total, and passed together with the new rank.
-                Window<PromotionWnd>.Instance.openPromotion(receiveGoodsList, GradeManager.Instance.getRank(GradeManager.Instance.AllExp - 1), GradeManager.Instance.Rank);
+                // The previous rank is looked up from AllExp - UpExp, the total before this
+                // match's gain, and passed together with the new rank.
+                Window<PromotionWnd>.Instance.openPromotion(receiveGoodsList, GradeManager.Instance.getRank(GradeManager.Instance.AllExp - GradeManager.Instance.UpExp), GradeManager.Instance.Rank);
                 ScreenSleepUtil.ScreenSleep();
                 Close(true);
             };

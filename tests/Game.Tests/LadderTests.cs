@@ -248,6 +248,7 @@ public class LadderTests
             run.Click("ReBtnLadder");
             Assert.False(Window<QualifyingWnd>.Exist);
             Assert.True(Window<PromotionWnd>.Exist);
+            Assert.Equal("duanwei_01", Scene.Find("PromotionWnd/Integral").GetComponent<UISprite>().spriteName);
             Assert.Equal("X100", run.Label("PromotionWnd/AwardList/Award1/AwardLabel"));
             Assert.False(run.Active("PromotionWnd/AwardList/Award2"));
             run.Wait(3f);
