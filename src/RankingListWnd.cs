@@ -462,8 +462,8 @@ public class RankingListWnd : Window<RankingListWnd>
 				}
 			}
 		}
-		// SetData builds rows again for the whole cache, not just the new keys, so each update
-		// adds more GameObjects.
+		// SetData builds rows only for cached entries that have no row yet, and requests avatars
+		// only for those new rows.
 		SetData(rankType);
 	}
 
@@ -482,13 +482,17 @@ public class RankingListWnd : Window<RankingListWnd>
 				// numeric order.
 				for (int i = 0; i < mZanRankList.Count; i++)
 				{
-					GetData(mZanRankList[i], mZanRankDic[mZanRankList[i]]);
+					if (mPersonageMessage1.transform.Find(mZanRankDic[mZanRankList[i]].RoleId.ToString()) == null)
+					{
+						GetData(mZanRankList[i], mZanRankDic[mZanRankList[i]]);
+					}
 				}
 
 				// Turning the grid on makes NGUI lay out the new children. GetChildList then
 				// reflects every row now present.
 				mPersonageMessage1.GetComponentInParent<UIGrid>().enabled = true;
 
+				List<Transform> oldLikeHead = mLikeHead;
 				mLikeHead = mPersonageMessage1.GetComponentInParent<UIGrid>().GetChildList();
 
 				if (mLikeHead != null)
@@ -497,7 +501,10 @@ public class RankingListWnd : Window<RankingListWnd>
 					{
 						// Every row name is parsed as a role id, so any other child under the grid
 						// makes long.Parse throw.
-						SendHead(long.Parse(mLikeHead[i].name));
+						if (!oldLikeHead.Contains(mLikeHead[i]))
+						{
+							SendHead(long.Parse(mLikeHead[i].name));
+						}
 					}
 				}
 
@@ -507,17 +514,24 @@ public class RankingListWnd : Window<RankingListWnd>
 			case 3:
 				for (int i = 0; i < mIntegralRankList.Count; i++)
 				{
-					GetData(mIntegralRankList[i], mIntegralRankDic[mIntegralRankList[i]]);
+					if (mPersonageMessage3.transform.Find(mIntegralRankDic[mIntegralRankList[i]].RoleId.ToString()) == null)
+					{
+						GetData(mIntegralRankList[i], mIntegralRankDic[mIntegralRankList[i]]);
+					}
 				}
 
 				mPersonageMessage3.gameObject.GetComponentInParent<UIGrid>().enabled = true;
+				List<Transform> oldIntegralHead = mIntegralHead;
 				mIntegralHead = mPersonageMessage3.GetComponentInParent<UIGrid>().GetChildList();
 				
 				if (mIntegralHead != null)
 				{
 					for (int i = 0; i < mIntegralHead.Count; i++)
 					{
-						SendHead(long.Parse(mIntegralHead[i].name));
+						if (!oldIntegralHead.Contains(mIntegralHead[i]))
+						{
+							SendHead(long.Parse(mIntegralHead[i].name));
+						}
 					}
 				}
 
@@ -526,16 +540,23 @@ public class RankingListWnd : Window<RankingListWnd>
 			case 4:
 				for (int i = 0; i < mStraightRankList.Count; i++)
 				{
-					GetData(mStraightRankList[i], mStraightRankDic[mStraightRankList[i]]);
+					if (mPersonageMessage4.transform.Find(mStraightRankDic[mStraightRankList[i]].RoleId.ToString()) == null)
+					{
+						GetData(mStraightRankList[i], mStraightRankDic[mStraightRankList[i]]);
+					}
 				}
 				mPersonageMessage4.gameObject.GetComponentInParent<UIGrid>().enabled = true;
+				List<Transform> oldStraightHead = mStraightHead;
 				mStraightHead = mPersonageMessage4.GetComponentInParent<UIGrid>().GetChildList();
 				
 				if (mStraightHead != null)
 				{
 					for (int i = 0; i < mStraightHead.Count; i++)
 					{
-						SendHead(long.Parse(mStraightHead[i].name));
+						if (!oldStraightHead.Contains(mStraightHead[i]))
+						{
+							SendHead(long.Parse(mStraightHead[i].name));
+						}
 					}
 				}
 
@@ -544,17 +565,24 @@ public class RankingListWnd : Window<RankingListWnd>
 			case 5:
 				for (int i = 0; i < mHitRankList.Count; i++)
 				{
-					GetData(mHitRankList[i], mHitRankDic[mHitRankList[i]]);
+					if (mPersonageMessage2.transform.Find(mHitRankDic[mHitRankList[i]].RoleId.ToString()) == null)
+					{
+						GetData(mHitRankList[i], mHitRankDic[mHitRankList[i]]);
+					}
 				}
 				
 				mPersonageMessage2.gameObject.GetComponentInParent<UIGrid>().enabled = true;
+				List<Transform> oldHitHead = mHitHead;
 				mHitHead = mPersonageMessage2.GetComponentInParent<UIGrid>().GetChildList();
 
 				if (mHitHead != null)
 				{
 					for (int i = 0; i < mHitHead.Count; i++)
 					{
-						SendHead(long.Parse(mHitHead[i].name));
+						if (!oldHitHead.Contains(mHitHead[i]))
+						{
+							SendHead(long.Parse(mHitHead[i].name));
+						}
 					}
 				}
 
