@@ -370,7 +370,7 @@ public class SeePersonalWnd : Window<SeePersonalWnd>
 
         if (!isFoll_type_Up_See)
         {
-            mAddFriendsBtn.transform.FindChild("AddFriendsBtnLabel").GetComponent<UILabel>().text = "关注";
+            mAddFriendsBtn.transform.FindChild("AddFriendsBtnLabel").GetComponent<UILabel>().text = LocalizationUtil.getKey("关注");
         }
         else
         {
@@ -599,11 +599,12 @@ public class SeePersonalWnd : Window<SeePersonalWnd>
         // WWW with post data sends the request packet as an HTTP POST to Player.Ip.
         WWW www = new WWW(Player.Ip, getUploadImg.getWriteData());
         yield return www;
-        // On error the loading window is left open. Only success closes it.
+        // The loading window is closed on both error and success.
         if (www.error != null)
         {
             var myWindow = Window<MessageBoxWnd>.Instance;
             myWindow.Show("资源加载失败");
+            Window<LoadingWnd>.Instance.ThisClose();
         }
         else
         {
@@ -1195,6 +1196,7 @@ public class SeePersonalWnd : Window<SeePersonalWnd>
         if (www.error != null)
         {
             Window<MessageBoxWnd>.Instance.Show("资源加载失败");
+            Window<LoadingWnd>.Instance.ThisClose();
         }
         else
         {
@@ -1473,7 +1475,7 @@ public class SeePersonalWnd : Window<SeePersonalWnd>
 
     /// <summary>
     /// Puts an avatar on every message item posted by the given id. An empty picture instead puts
-    /// the default image on every item, chosen from its Sex label, no matter whose item it is.
+    /// the default image on those items, chosen from each item's Sex label.
     /// </summary>
     public void GetMessTexture(long id, byte[] pic)
     {
@@ -1490,7 +1492,7 @@ public class SeePersonalWnd : Window<SeePersonalWnd>
                     trans.FindChild("UseHeadSprite").GetComponent<UITexture>().mainTexture = (picture);
                 }
             }
-            else
+            else if ((long.Parse(trans.FindChild("ID").GetComponent<UILabel>().text)) == id)
             {
                 if (int.Parse(trans.FindChild("Sex").GetComponent<UILabel>().text) == 1)
                 {
