@@ -37,11 +37,15 @@ public class ShoppingSTOC : LinkReadAndWritePacket
             goodsMall_Struct.DayCount = dayCount;
             goodsMall_Struct.State = type;
             Log4NetUitl.unityLog("DayCount:" + dayCount);
-            // The entry is only added when missing; an existing entry keeps its old day count and
+            // The entry is added when missing; an existing entry takes the new day count and
             // state.
             if (!Player.MallMap.ContainsKey(goodsId))
             {
                 Player.MallMap.Add(goodsId, goodsMall_Struct);
+            }
+            else
+            {
+                Player.MallMap[goodsId] = goodsMall_Struct;
             }
             
             // Asks for the bag again so the purchased item appears there.
