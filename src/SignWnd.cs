@@ -16,8 +16,7 @@ public class SignWnd : Window<SignWnd>
     private string url = string.Empty;
     public sbyte type;
     /// <summary>
-    /// mBtnlist is public and never cleared, so each OnOpen appends the children again. Indexes
-    /// below SignSum still address the first set.
+    /// mBtnlist is public and is refilled from the children on each OnOpen.
     /// </summary>
     public List<GameObject> mBtnlist = new List<GameObject>();
 
@@ -52,6 +51,7 @@ public class SignWnd : Window<SignWnd>
 
         UIEventListener.Get(mSignClose).onClick = BtnCloseClick;
 
+        mBtnlist.Clear();
         for (int i = 0; i < mSingnBtnList.transform.childCount; i++)
         {
             mBtnlist.Add(mSingnBtnList.transform.GetChild(i).gameObject);
@@ -158,12 +158,14 @@ public class SignWnd : Window<SignWnd>
         // locally.
         if (!Player.IsSign)
         {
+            // Today's button is taken before the request, whose reply raises SignSum.
+            GameObject today = mBtnlist[Player.SignSum];
             SignCTOS mSign = new SignCTOS();
             LinkWriteOnlyPacket.writePacket(url, mSign.getWriteData());
             SignClick();
             Control("TodayLabel").gameObject.SetActive(true);
             Control("SignyesAni").gameObject.SetActive(false);
-            showAward(go);
+            showAward(today);
 
         }
         else
@@ -177,7 +179,7 @@ public class SignWnd : Window<SignWnd>
     /// <param name="go"></param>
     private void showAward(GameObject go)
     {
-        // The reward shown is the one for the clicked button's day, read from its name. It is
+        // The reward shown is the one for the given button's day, read from its name. It is
         // reported only if SignInManager has data for that day.
         Close(true);
 

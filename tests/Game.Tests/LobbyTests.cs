@@ -46,6 +46,18 @@ public class LobbyTests
         }
     }
 
+    [Fact]
+    public void TappingAnEarlierSignedDaySignsTodayWithTodaysReward()
+    {
+        using (GameRun run = Lobby("h:1 z:false " + Done + " b:3 b:0", "301 302 b:1\n"))
+        {
+            run.Click("ComButton");
+            run.Click("SignWnd/SignBtnList/1");
+            Assert.Contains(run.Server.Requests, r => r.Opcode == 301);
+            Assert.Equal("X10", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+        }
+    }
+
     const string Tasks = "801 802 b:4 i:101 i:1 b:2 b:1 i:104 i:1 b:2 b:0 i:109 i:1 b:1 b:0 i:112 i:1 b:2 b:1 b:2 b:0\n";
 
     [Fact]
@@ -75,6 +87,8 @@ public class LobbyTests
         using (GameRun run = Lobby("h:1 z:true " + Done + " b:3 b:0", ""))
         {
             run.Click("ComButton");
+            System.Console.WriteLine("DBG " + string.Join("|", PlayerHost.Scene.Show().Split('\n').Where(l => l.Split('/').Length < 5)));
+            System.Console.WriteLine("DBG col " + PlayerHost.Scene.Find("SignWnd/SignBtnList/1").GetComponent<BoxCollider>().enabled + " sum " + Player.SignSum);
             run.Click("SignWnd/SignBtnList/1");
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 301);
             Assert.Equal("已经签到了！", run.Label("MessageBoxWnd/MessageLabel"));
