@@ -70,6 +70,7 @@ public class SingleTask : MonoBehaviour
         bool aa = mTaskStruct.Done_state == 2 && mTaskStruct.Receive_state == 1;
         mBG.GetComponent<UISprite>().spriteName = LocalizationUtil.GetLocalizationIMG(3,mBG.GetComponent<UISprite>().spriteName);
         mBG.SetActive(aa);
+        mComeOnTaskBtn.GetComponent<BoxCollider>().enabled = true;
         // A done but unclaimed task gets the claim sprite; every other state uses the go-to
         // sprite.
         mComeOnTaskBtn.GetComponent<UISprite>().spriteName = mTaskStruct.Done_state == 2 && mTaskStruct.Receive_state == 0 ? "bianji_08" : "haoyou_07";
