@@ -18,8 +18,8 @@ public class SocketHandler
 
 	public static void messageReceived(byte[] message)
 	{
-		// Data shorter than the two-byte length field is dropped.
-		if (message.Length < ISLONGTH) 
+		// Data shorter than the six-byte header is dropped.
+		if (message.Length < ISLONGTH * 3) 
 		{
 			return;
 		}
@@ -83,6 +83,8 @@ public class SocketMessage
         catch
         {
             Console.WriteLine("连接服务器失败，请按回车键退出！");
+            clientSocket.Close();
+            clientSocket = null;
         }
     }
     
@@ -95,6 +97,10 @@ public class SocketMessage
 		if(clientSocket == null)
 		{
 			loadSocketStart();
+		}
+		if(clientSocket == null)
+		{
+			return;
 		}
 		MemoryStream ms = new MemoryStream();
     	// Adds a 4-byte big-endian length before the payload.
@@ -122,7 +128,28 @@ public class SocketMessage
     {
         while (isThread)
         {
-            int iLength = clientSocket.Receive(result);
+            Socket socket = clientSocket;
+            if (socket == null)
+            {
+                break;
+            }
+            int iLength;
+            try
+            {
+                iLength = socket.Receive(result);
+            }
+            catch (SocketException)
+            {
+                break;
+            }
+            catch (ObjectDisposedException)
+            {
+                break;
+            }
+            if (iLength == 0)
+            {
+                break;
+            }
             byte[] temp = new byte[iLength];
             Array.Copy(result, 0, temp, 0, iLength);
 			SocketHandler.messageReceived(temp);			//解析结果
