@@ -376,6 +376,7 @@ public class TeamWnd : Window<TeamWnd>
                     // The id is copied into a per-iteration local so each button's delegate
                     // applies to its own club, not to the last one in the loop.
                     long gangId = gangList[i].GangId;
+                    btnApplyObj.GetComponent<BoxCollider>().enabled = true;
                     UIEventListener.Get(btnApplyObj).onClick = delegate(GameObject go)
                     {
                         Singleton<TeamManager>.Instance.ApplyForClick(gangId);
@@ -461,6 +462,7 @@ public class TeamWnd : Window<TeamWnd>
             GameObject btnApplyObj = applyBtn.gameObject;
 
             long gangId = gangList[i].GangId;
+            btnApplyObj.GetComponent<BoxCollider>().enabled = true;
             UIEventListener.Get(btnApplyObj).onClick = delegate(GameObject go)
             {
                 Singleton<TeamManager>.Instance.ApplyForClick(gangId);
@@ -548,7 +550,7 @@ public class TeamWnd : Window<TeamWnd>
             updateItemPeopleHelp(tran, helplist_List[i]);
         }
 
-        for (int i = 0; i < helplist_List.Count; i++)
+        for (int i = 0; i < grid.Count; i++)
         {
             grid[i].gameObject.SetActive(helplist_List.Count > i);
         }
