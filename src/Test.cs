@@ -124,6 +124,10 @@ public class Test : MonoBehaviour
     //不重复随机数,从1开始生成随机数，个数不包括0   
     public static int[] getRandoms(int sum, int max)
     {
+        if (sum > max - 1)
+        {
+            sum = Math.Max(max - 1, 0);
+        }
         int[] array = new int[sum];
         int arrays = 0;
         System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
