@@ -23,13 +23,16 @@ public class ThreadQueueManager
      * */
     public static void addHandleQueue(IThreadQueue threadQueue)
     {
-        // Counts every call, including null arguments that are never queued.
-        indexsNum++;
-        if (null == threadQueue)
+        lock (handleQueue)
         {
-            return;
+            // Counts every call, including null arguments that are never queued.
+            indexsNum++;
+            if (null == threadQueue)
+            {
+                return;
+            }
+            handleQueue.Enqueue(threadQueue);
         }
-        handleQueue.Enqueue(threadQueue);
     }
 
     /**
@@ -37,12 +40,16 @@ public class ThreadQueueManager
     * */
     public static void mainThreadExecute()
     {
-        if (handleQueue.Count < 1)
+        IThreadQueue threadQueue;
+        lock (handleQueue)
         {
-            return;
+            if (handleQueue.Count < 1)
+            {
+                return;
+            }
+            // Only one item is taken per call, so a backlog drains one item per main-thread call.
+            threadQueue = handleQueue.Dequeue();
         }
-        // Only one item is taken per call, so a backlog drains one item per main-thread call.
-        IThreadQueue threadQueue = handleQueue.Dequeue();
 
         if (null == threadQueue)
         {
