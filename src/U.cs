@@ -134,10 +134,16 @@ public static class U
             UpLoadGameErrorcode();
             return;
         }
+        int index = Player.PlayerCheckpointIDArr.Count;
         while (!isTrue)
         {
-            int index = Player.PlayerCheckpointIDArr.Count;
+            if (index >= Player.EnemyCheckpointIDArr.Count)
+            {
+                UpLoadGameErrorcode();
+                return;
+            }
             int id = Player.EnemyCheckpointIDArr[index].UploadId;
+            index++;
             bool isAdd = Player.PlayerCheckpointIDArr.Contains(id);
             if (!isAdd)
             {
@@ -238,11 +244,11 @@ public static class U
                 else if (theEntry.Name != String.Empty)//创建文件
                 {
                     string entryFile = GetEntryPath(strDirectory, theEntry.Name);
-                    if (theEntry.Name.Contains("//"))
+                    if (theEntry.Name.Contains("/"))
                     {
-                        string directoryName = theEntry.Name.Remove(theEntry.Name.LastIndexOf("//") + 1);
+                        string directoryName = theEntry.Name.Remove(theEntry.Name.LastIndexOf("/") + 1);
                         string entryDir = GetEntryPath(strDirectory, directoryName);
-                        if (!Directory.Exists(directoryName))
+                        if (!Directory.Exists(entryDir))
                         {
                             Directory.CreateDirectory(entryDir);  
                         }
@@ -251,7 +257,7 @@ public static class U
                     {
                         while (true)
                         {
-                            bytes = new byte[theEntry.CompressedSize];
+                            bytes = new byte[2048];
                             size = s.Read(bytes, 0, bytes.Length);
                             if (size <= 0)
                                 break;
