@@ -161,11 +161,11 @@ public class UWWW:MonoBehaviour
                 else if (theEntry.Name != String.Empty)//创建文件
                 {
                     string entryFile = GetEntryPath(strDirectory, theEntry.Name);
-                    if (theEntry.Name.Contains("//"))
+                    if (theEntry.Name.Contains("/"))
                     {
-                        string directoryName = theEntry.Name.Remove(theEntry.Name.LastIndexOf("//") + 1);
+                        string directoryName = theEntry.Name.Remove(theEntry.Name.LastIndexOf("/") + 1);
                         string entryDir = GetEntryPath(strDirectory, directoryName);
-                        if (!Directory.Exists(directoryName))
+                        if (!Directory.Exists(entryDir))
                         {
                             Directory.CreateDirectory(entryDir);  
                         }
@@ -174,7 +174,7 @@ public class UWWW:MonoBehaviour
                     {
                         while (true)
                         {
-                            bytes = new byte[theEntry.CompressedSize];
+                            bytes = new byte[2048];
                             size = s.Read(bytes, 0, bytes.Length);
                             if (size <= 0)
                                 break;
