@@ -41,6 +41,7 @@ public class UpdateNewExpWnd : Window<UpdateNewExpWnd>
         UpdateLabel = Control("UpdateLabel").GetComponent<UILabel>();
         NextLevelBtn = Control("NextLevelBtn");
         OpenModuleList = Control("OpenModuleList").transform;
+        OpenModuleItemList.Clear();
         for (int i = 0; i < OpenModuleList.childCount; i++)
         {
             OpenModuleItemList.Add(OpenModuleList.GetChild(i));
