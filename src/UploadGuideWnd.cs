@@ -205,11 +205,17 @@ public class UploadGuideWnd : Window<UploadGuideWnd>
     {
         showGameShows(getGuideContent(10), true, getPos(0), null);
         GameObject go = getGameObject(10);
-        UIEventListener.Get(go).onClick = (GameObject go1) =>
+        UIEventListener listener = UIEventListener.Get(go);
+        UIEventListener.VoidDelegate prevClick = listener.onClick;
+        listener.onClick = (GameObject go1) =>
         {
-            // Step 12 falls into the default branch, which only logs. The guide is closed by step
-            // 11.
-            showGuide(12);
+            // Step 11 closes the guide, then the button's own handler is put back and run.
+            listener.onClick = prevClick;
+            showGuide(11);
+            if (prevClick != null)
+            {
+                prevClick(go1);
+            }
         };
         showObject2Top(go.transform);
     }
