@@ -65,15 +65,15 @@ public class UploadImg : AbsBehaviour<UploadImg>
 
         //序列化的指定路径
         string filePath = Application.dataPath + "/StreamingAssets/seralizer.txt";
-        // The path depends on the platform: the Raw folder on iOS, streamingAssetsPath on Android,
+        // The path depends on the platform: persistentDataPath on iOS and Android,
         // dataPath/StreamingAssets elsewhere.
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            filePath = Application.dataPath + "/Raw/seralizer.txt";//for iOS
+            filePath = Application.persistentDataPath + "/seralizer.txt";//for iOS
         }
         else if (Application.platform == RuntimePlatform.Android)
         {//for Android
-            filePath = Application.streamingAssetsPath + "/seralizer.txt";
+            filePath = Application.persistentDataPath + "/seralizer.txt";
         }
         else
             filePath = Application.dataPath + "/StreamingAssets/seralizer.txt";//for mac
@@ -143,7 +143,7 @@ public class UploadImg : AbsBehaviour<UploadImg>
         int contentLen;
         using (FileStream fs = fileinfo.OpenRead())
         {
-            // Errors while sending are not rethrown; the rename below still runs.
+            // Errors while sending are rethrown, so the rename below does not run.
             try
             {
                 using (Stream strm = reqFTP.GetRequestStream())
@@ -160,6 +160,7 @@ public class UploadImg : AbsBehaviour<UploadImg>
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
@@ -193,7 +194,7 @@ public class UploadImg : AbsBehaviour<UploadImg>
     }
 
     /// <summary>
-    /// Downloads to a GUID-named temp file in localDir, replaces localDir\FtpFile with it, then
+    /// Downloads to a GUID-named temp file in localDir, replaces FtpFile in localDir with it, then
     /// deletes the remote file.
     /// </summary>
     public static void DownloadFile(string localDir, string FtpDir, string FtpFile, string hostname, string username, string password)
@@ -203,7 +204,7 @@ public class UploadImg : AbsBehaviour<UploadImg>
 
 
         string tempfile = System.Guid.NewGuid().ToString();
-        string targetSavePath = localDir + @"\" + tempfile;
+        string targetSavePath = Path.Combine(localDir, tempfile);
 
         FtpWebRequest reqFTP = GetRequest(uri, username, password);
         reqFTP.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -248,8 +249,8 @@ public class UploadImg : AbsBehaviour<UploadImg>
         try
         {
             // The remote file is deleted only after the local move succeeds.
-            File.Delete(localDir + @"\" + FtpFile);
-            File.Move(targetSavePath, localDir + @"\" + FtpFile);
+            File.Delete(Path.Combine(localDir, FtpFile));
+            File.Move(targetSavePath, Path.Combine(localDir, FtpFile));
             reqFTP = null;
             reqFTP = GetRequest(uri, username, password);
             reqFTP.Method = WebRequestMethods.Ftp.DeleteFile;
