@@ -54,6 +54,7 @@ public class UploadOnTrigger : MonoBehaviour
                 inputList.Remove(str);
             }
         }
+        outList.Clear();
         for (int j = 0; j < inputList.Count; j++)
         {
             string str = inputList[j];
