@@ -40,19 +40,19 @@ public class UploadPrintWnd : Window<UploadPrintWnd>
     }
 
     /// <summary>
-    /// Picks min(8, UploadIDArr.Count) distinct ids by redrawing random indices until enough
-    /// distinct values are found. With 3 ids, all 3 are taken in random order. If UploadIDArr holds
-    /// duplicate ids, fewer distinct values may exist than the target count, and then the loop
-    /// never ends.
+    /// Picks min(8, number of distinct ids in UploadIDArr) distinct ids by redrawing random indices
+    /// until enough distinct values are found. With 3 ids, all 3 are taken in random order. Duplicate
+    /// ids in UploadIDArr count only once toward the target count.
     /// </summary>
     private void BattleIdRandom()
     {
         DupTempId.Clear();
         DupTempUrl.Clear();
         int index = 0;
-        if (UploadIDArr.Count <= 8)
+        int distinctCount = new HashSet<int>(UploadIDArr).Count;
+        if (distinctCount <= 8)
         {
-            index = UploadIDArr.Count;
+            index = distinctCount;
         }
         else
         {
