@@ -562,10 +562,9 @@ public class UploadPrintXinWnd : Window<UploadPrintXinWnd>
         {
             return;
         }
-        // URandom is called with the list count as the upper bound, so the index is assumed to
-        // fall inside UploadRoleArr; the entry must also have been drawn by Refresh or the
-        // PlayerRId lookup below throws.
-        int play = U.URandom(0, UploadRoleArr.Count);
+        // URandom is bounded by the number of entries Refresh can draw, so the index falls inside
+        // UploadRoleArr and on an entry whose ID was added to PlayerRId.
+        int play = U.URandom(0, Math.Min(UploadRoleArr.Count, _upPlayerObjArr.Count));
 
 
         long ID = UploadRoleArr[play].RoleId;
