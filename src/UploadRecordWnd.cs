@@ -108,7 +108,7 @@ public  class UploadRecordWnd : Window<UploadRecordWnd> {
         Control("UploadName").GetComponent<UILabel>().text = string.Empty;
         MoneySettingUI = Control("MoneySettingUI");
         SettingLevelInput = Control("SettingLevelInput").GetComponent<UIInput>();
-        SettingLevelInput.validation =UIInput.Validation.Alphanumeric;
+        SettingLevelInput.validation =UIInput.Validation.Integer;
         CutLevelBtn = Control("CutLevelBtn");
         AddLevelBtn = Control("AddLevelBtn");
         CancelSettingBtn = Control("CancelSettingBtn");
@@ -556,8 +556,7 @@ public  class UploadRecordWnd : Window<UploadRecordWnd> {
     }
     private void OnInputChange()
     {
-        // Text that is not a number is left as it is. Parse throws on it and the catch swallows
-        // the error.
+        // Text that is not a number makes Parse throw, and the catch resets the field to 1.
         try
         {
             int count = int.Parse(SettingLevelInput.value);
@@ -573,7 +572,7 @@ public  class UploadRecordWnd : Window<UploadRecordWnd> {
         }
         catch (System.Exception)
         {
-            
+            SettingLevelInput.value = "1";
         }
     }
 
