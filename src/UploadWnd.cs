@@ -795,6 +795,15 @@ public class UploadWnd : Window<UploadWnd>
                 return;
             }
             isSlide = false;
+            SpriteInputdijia.SetActive(false);
+            SpriteInputdi.SetActive(false);
+            // Six markers is the cap. The count is read from the label, which OnInItPointNum keeps
+            // current.
+            if (int.Parse(mNuLabel.text) >= 6)
+            {
+                Window<MessageBoxWnd>.Instance.Show("茬点达到上限", MessageBoxWnd.StyleExt.Alpha);
+                return;
+            }
             // Takes the first inactive slot in the text-marker list. Setting i to childCount ends
             // the loop after one slot.
             for (int i = 0; i < _disParent_text.transform.childCount; i++)
@@ -818,15 +827,6 @@ public class UploadWnd : Window<UploadWnd>
                 }
             }
 
-            SpriteInputdijia.SetActive(false);
-            SpriteInputdi.SetActive(false);
-            // Six markers is the cap. The count is read from the label, which OnInItPointNum keeps
-            // current.
-            if (int.Parse(mNuLabel.text) >= 6)
-            {
-                Window<MessageBoxWnd>.Instance.Show("茬点达到上限", MessageBoxWnd.StyleExt.Alpha);
-                return;
-            }
             MovePos();
         }
         else
@@ -959,6 +959,7 @@ public class UploadWnd : Window<UploadWnd>
     private void openPoints(GameObject go)
     {
         Log4NetUitl.unityLog("打开茬点包商城界面", null);
+        gridList.Clear();
         Close(true);
         Player.getPlayerSelfPointManager().Close(SelfPointEnum.UploadWnd);
         Window<PointShopWnd>.Instance.Open();
