@@ -19,14 +19,20 @@ public class VersionChecker{
 
     public bool CheckVersion(string fileName,string serverContent){
 
+        if(serverContent == null){
+            serverContent = getTextForServer(serverUrl + fileName);
+        }
         bool result = CheckServerContent(fileName,serverContent);
-        // Keeps the content passed in so SaveVersion can later write it as Version.txt.
+        // Keeps the server content (fetched when null) so SaveVersion can later write it as Version.txt.
         bigVersionContent = serverContent;
         return result;
     }
 
     public bool CheckSmallVersion(string fileName,string serverContent){
 
+        if(serverContent == null){
+            serverContent = getTextForServer(serverUrl + fileName);
+        }
         bool result = CheckServerContent(fileName,serverContent);
         smallVersionContent = serverContent;
         return result;
