@@ -24,6 +24,7 @@ public class XMLServerUtil {
         }
         catch (Exception ex)
         {
+            xmlDoc = null;
         }
         return xmlDoc;
     }
@@ -58,6 +59,11 @@ public class XMLServerUtil {
         for (int i = 0; i < itemnodeList.Count; i++)   //循环遍历server 下的所有item节点，只取在线服务号对应的数据
         {
             XmlNode node = itemnodeList[i];
+            XmlNode idNode = node.SelectSingleNode("id");
+            if (Array.IndexOf(nodeArray, "id") >= 0 && (idNode == null || idNode.InnerText != lineAttr))
+            {
+                continue;
+            }
             for (int j = 0; j < nodeArray.Length; j++)
             {
                 if (backDic.ContainsKey(nodeArray[j]))
@@ -65,10 +71,13 @@ public class XMLServerUtil {
                     continue;
                 }
                 XmlNode xmlsomeone = node.SelectSingleNode(nodeArray[j]);  //遍历item下的节点名字
+                if (xmlsomeone == null)
+                {
+                    continue;
+                }
                 if (nodeArray[j] == "id" && (xmlsomeone.InnerText) != lineAttr)
                 {
-                    // Values read before "id" in this item are already stored, so ordering decides
-                    // which item they come from.
+                    // Items whose id does not match are skipped before any value is stored.
                     break;
                 }
                 backDic.Add(nodeArray[j], xmlsomeone.InnerText);
