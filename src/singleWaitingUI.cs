@@ -109,8 +109,8 @@ public class singleWaitingUI
                 };
                 mORLabel.parent.gameObject.SetActive(true);
                 mORLabel.GetComponent<UILabel>().text = U.getFollow(player.RoleId, 0) ? "已关注" : "未关注";
-                // The follow button is shown only when getFollow returns true for this role.
-                mAddFollow.gameObject.SetActive(U.getFollow(player.RoleId, 0));
+                // The follow button is shown only when getFollow returns false for this role.
+                mAddFollow.gameObject.SetActive(!U.getFollow(player.RoleId, 0));
             }
            
         }
