@@ -740,6 +740,7 @@ public class UserinformationWnd : Window<UserinformationWnd>
         if (www.error != null)
         {
             Window<MessageBoxWnd>.Instance.Show("资源加载失败");
+            Window<LoadingWnd>.Instance.ThisClose();
         }
         else
         {
