@@ -113,9 +113,6 @@ public class DrawLineByMouse : MonoBehaviour {
         GL.End();//结束  
         GL.PopMatrix();//把所有的绘制恢复到渲染之前。  
 
-        Texture2D tex = new Texture2D(418, 588, TextureFormat.RGB24, false);
-        Destroy(tex);
-
     }
 
 }
