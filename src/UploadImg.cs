@@ -143,7 +143,7 @@ public class UploadImg : AbsBehaviour<UploadImg>
         int contentLen;
         using (FileStream fs = fileinfo.OpenRead())
         {
-            // Errors while sending are rethrown, so the rename below does not run.
+            // Errors while sending leave the method, so the rename below does not run.
             try
             {
                 using (Stream strm = reqFTP.GetRequestStream())
@@ -157,10 +157,6 @@ public class UploadImg : AbsBehaviour<UploadImg>
                     } while (contentLen >= buffLength);
                     strm.Close();
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
             finally
             {
