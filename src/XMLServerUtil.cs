@@ -59,6 +59,7 @@ public class XMLServerUtil {
         for (int i = 0; i < itemnodeList.Count; i++)   //循环遍历server 下的所有item节点，只取在线服务号对应的数据
         {
             XmlNode node = itemnodeList[i];
+            // Items whose id does not match are skipped before any value is stored.
             XmlNode idNode = node.SelectSingleNode("id");
             if (Array.IndexOf(nodeArray, "id") >= 0 && (idNode == null || idNode.InnerText != lineAttr))
             {
@@ -74,11 +75,6 @@ public class XMLServerUtil {
                 if (xmlsomeone == null)
                 {
                     continue;
-                }
-                if (nodeArray[j] == "id" && (xmlsomeone.InnerText) != lineAttr)
-                {
-                    // Items whose id does not match are skipped before any value is stored.
-                    break;
                 }
                 backDic.Add(nodeArray[j], xmlsomeone.InnerText);
                 
