@@ -73,7 +73,8 @@ public class LadderViewDataManager
     /// <param name="ladderBeanList"></param>
     public void loadBeanList(List<int> ladderBeanList)
     {
-        destroyAreaTextures();//清理掉当前资源
+        destroyTextures(pointAeraTextureDic.Values);//清理掉当前资源
+        pointAeraTextureDic.Clear();
         //加入下载队列
         string tempPath = Global.GetLadderPath();
         string tempServerUrl = Global.ServerUrl + "atlas/";
@@ -299,31 +300,25 @@ public class LadderViewDataManager
     /// </summary>
     internal void ClearResource()
     {
-        destroyAreaTextures();
+        destroyTextures(pointAeraTextureDic.Values);
+        pointAeraTextureDic.Clear();
         ladderBean = null;
         disBeanRectDic.Clear();
         playerIconDic.Clear();
-        foreach (Texture2D icon in createdIconSet)
-        {
-            if (icon != null)
-            {
-                UnityEngine.Object.Destroy(icon);
-            }
-        }
+        destroyTextures(createdIconSet);
         createdIconSet.Clear();
         U.ClearDelList();
     }
 
-    private void destroyAreaTextures()
+    private static void destroyTextures(IEnumerable<Texture2D> textures)
     {
-        foreach (Texture2D tex in pointAeraTextureDic.Values)
+        foreach (Texture2D tex in textures)
         {
             if (tex != null)
             {
                 UnityEngine.Object.Destroy(tex);
             }
         }
-        pointAeraTextureDic.Clear();
     }
 
     /// <summary>
