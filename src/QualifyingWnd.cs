@@ -311,8 +311,8 @@ public class QualifyingWnd : Window<QualifyingWnd> {
     }
 
     /// <summary>
-    /// Shows the streak hint for two seconds. At most three wins it shows how many more are needed
-    /// (3 minus the count, for example 1 win gives 2); above three it shows the count. Ladder
+    /// Shows the streak hint for two seconds. Below three wins it shows how many more are needed
+    /// (3 minus the count, for example 1 win gives 2); from three up it shows the count. Ladder
     /// matches use LadderVictoryCount and others AllVictoryCount, each at its own height.
     /// </summary>
     private void ShowLsLabel() {
@@ -331,15 +331,14 @@ public class QualifyingWnd : Window<QualifyingWnd> {
 
             if (Singleton<LadderDataManager>.Instance.IsTianti()) {
                 mLianShengShow.transform.localPosition = new Vector3(0f, -569f);
-                // Exactly three wins falls into the "wins needed" text and shows 0.
-                if (Player.LadderVictoryCount > 3) {
+                if (Player.LadderVictoryCount >= 3) {
                     mLianShengShow.GetComponentInChildren<UILabel>().text = lianshengra + Player.LadderVictoryCount + lianshengrd;
                 } else {
                     mLianShengShow.GetComponentInChildren<UILabel>().text = lianshengla + (3 - Player.LadderVictoryCount) + lianshengld;
                 }
             } else {
                 mLianShengShow.transform.localPosition = new Vector3(0f, -677f);
-                if (Player.AllVictoryCount > 3) {
+                if (Player.AllVictoryCount >= 3) {
                     mLianShengShow.GetComponentInChildren<UILabel>().text = lianshengra + Player.AllVictoryCount + lianshengrd;
                 } else {
                     mLianShengShow.GetComponentInChildren<UILabel>().text = lianshengla + (3 - Player.AllVictoryCount) + lianshengld;

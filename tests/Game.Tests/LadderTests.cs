@@ -226,7 +226,7 @@ public class LadderTests
             StartTaskMatch(run);
             TapPoint(run);
             PlayerHost.Scene.Wait(2.2f, true);
-            Assert.StartsWith("再胜利", run.Label("LianShengPanel/LianShengShow/LianShengShowLabel"));
+            Assert.Equal("已达成3连胜，连胜越多奖励越多!", run.Label("LianShengPanel/LianShengShow/LianShengShowLabel"));
             Assert.False(run.Active("CloseForLadder"));
             run.Click("OKBtnOther");
             Assert.False(Window<QualifyingWnd>.Exist);
