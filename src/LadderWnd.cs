@@ -50,6 +50,7 @@ public class LadderWnd : Window<LadderWnd>
     public Dictionary<int, GameObject> mPropIdBindObject = new Dictionary<int, GameObject>();
     private Dictionary<GameObject, int> propDic = new Dictionary<GameObject, int>();
     private GameObject ComBo;
+    private string comboHideKey = string.Empty;
     private bool isOneOpen = true;
     private AudioSource seeAudio;
     private Dictionary<long, byte[]> voicesDIC = new Dictionary<long, byte[]>();
@@ -209,10 +210,6 @@ public class LadderWnd : Window<LadderWnd>
         updateFollow(child, player);
         updateBomb(child, player);
         setPorintCount(child, player.PorintSize);
-        if (player.OffState == -1)
-        {
-            lostConnect(player);
-        }
         if (player.ContestantId == Player.RoleID)
         {
             GetLianSheng(player.LianSheng);
@@ -223,6 +220,10 @@ public class LadderWnd : Window<LadderWnd>
         // Bubble colour sprites are chosen by seat index, 1 to 4.
         mDisColor.Add(player, "window_tianti_top_4" + (i + 1));
         mIconCds.Add(player, child.FindChild("ItemCd").gameObject.AddComponent<ItemCd>());
+        if (player.OffState == -1)
+        {
+            lostConnect(player);
+        }
         GameObject soundsBtn = child.FindChild("SoundsBtn").gameObject;
         if (soundsBtn != null)
         {
@@ -1185,10 +1186,10 @@ public class LadderWnd : Window<LadderWnd>
         // pending hide so the display stays for a full second after the latest hit.
         if (roleId == Player.RoleID && comboCount > 1)
         {
-            DelayDo.DeleteDelayDo("yanshiHide");
+            DelayDo.DeleteDelayDo(comboHideKey);
             ComBo.SetActive(true);
             ComBo.GetComponentInChildren<UILabel>().text = comboCount.ToString();
-            DelayDo.DelayDoWithTime("yanshiHide", yanshiHide, 1);
+            comboHideKey = DelayDo.DelayDoWithTime("yanshiHide", yanshiHide, 1);
         }
     }
 

@@ -86,6 +86,35 @@ public class LadderTests
     }
 
     [Fact]
+    public void ARivalWhoLeavesDuringTheStartShowsLostConnection()
+    {
+        // The rival leaves (1512) right after the start, before LadderWnd opens.
+        using (GameRun run = GameRun.InLobby(Start + "1501 1512 i:7001 l:30001 i:501\n"))
+        {
+            StartMatch(run);
+            Assert.True(run.Active("VSPlayer/Player2/LostConnection"));
+            Assert.False(run.Active("VSPlayer/Player1/LostConnection"));
+        }
+    }
+
+    [Fact]
+    public void AComboStaysAFullSecondAfterTheLatestHit()
+    {
+        // The tap brings two found points (combo 2), the prop 0.6 s later a third (combo 3).
+        const string Hit = " 1508 i:7001 l:20001 f:0 f:0 i:9 i:501 i:0\n";
+        using (GameRun run = GameRun.InLobby(Start + "201 202 b:1 i:1 i:105 i:2\n1507" + Hit + "1507" + Hit + "1505" + Hit))
+        {
+            StartMatch(run);
+            TapPoint(run);
+            Scene.Wait(0.6f, true);
+            Assert.Equal("2", run.Label("ComBo/ComBoLabel"));
+            run.Click("PropList/" + Scene.Find("PropList").transform.GetChild(0).name);
+            Scene.Wait(0.7f, true);
+            Assert.Equal("3", run.Label("ComBo/ComBoLabel"));
+        }
+    }
+
+    [Fact]
     public void AFoundPointCountsAndTheServerMovesPointsAndHp()
     {
         // The tap on point 1 (design centre, the screen's middle) is found; the server counts it for
