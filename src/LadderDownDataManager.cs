@@ -23,7 +23,7 @@ public class LadderDownDataManager
     /// 下载出错时的事件
     /// </summary>
     public System.Action<string> ErrorEvent;
-    private List<string> DownNameList;
+    private List<string> DownNameList = new List<string>();
     private string ServerUrl;
     private string FilePath;
     private int AllCount;
