@@ -429,6 +429,10 @@ public class LadderPrepositionWnd : Window<LadderPrepositionWnd>
         {
             switch (Singleton<LadderDataManager>.Instance.Dungeon.ID)
             {
+                case 3:
+                    DelayDo.DelayDoWithTime("展示比赛介绍恩钮", DetaiBtns, 0.5f);
+                    LadderBtnLabel.SetActive(false);
+                    break;
                 case 6:
                     DelayDo.DelayDoWithTime("展示比赛介绍恩钮", DetaiBtns, 0.5f);
                     NoPropBtnLabel.SetActive(false);

@@ -247,6 +247,20 @@ public class LadderTests
     }
 
     [Fact]
+    public void Match3ShowsItsDetailButtonAndRules()
+    {
+        using (GameRun run = GameRun.InLobby(Task104))
+        {
+            run.Click("TaskButton");
+            run.Wait(0.2f);
+            run.Click("Table/SingleTask(Clone)/TaskProSprite");
+            Scene.Wait(0.7f, true);
+            run.Click("DetailBtn");
+            Assert.StartsWith("天梯赛规则", run.Label("LadderBtnLabel"));
+        }
+    }
+
+    [Fact]
     public void AWonLastRoundOfAnotherMatchShowsTheStreakHintAndOKBtnOtherGoesHome()
     {
         // Match 3's last round (advancedNum 3: 2 of 16 left) is won; its result is not the ladder's.
