@@ -267,7 +267,7 @@ public class singleWaitingUI
                 };
                 mORLabel.parent.gameObject.SetActive(true);
                 mORLabel.GetComponent<UILabel>().text = U.getFollow(ladderPlayer.ContestantId, 0) ? "已关注" : "未关注";
-                mAddFollow.gameObject.SetActive(U.getFollow(ladderPlayer.ContestantId, 0));
+                mAddFollow.gameObject.SetActive(!U.getFollow(ladderPlayer.ContestantId, 0));
             }
         }
         catch (Exception)

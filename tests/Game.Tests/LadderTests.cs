@@ -261,6 +261,18 @@ public class LadderTests
     }
 
     [Fact]
+    public void TheStartShowsTheFollowButtonOnAnUnfollowedRival()
+    {
+        // Rival 30009 is followed by no test; nobody answers the follow question (1813).
+        using (GameRun run = GameRun.InLobby(Start.Replace("30001 s:Rival", "30009 s:Rival")))
+        {
+            SignUp(run);
+            Scene.Wait(1f, true);
+            Assert.Equal("未关注", run.Label("Ladder2/HeadBG/AddFollow/ORLabel"));
+        }
+    }
+
+    [Fact]
     public void AWonLastRoundOfAnotherMatchShowsTheStreakHintAndOKBtnOtherGoesHome()
     {
         // Match 3's last round (advancedNum 3: 2 of 16 left) is won; its result is not the ladder's.
