@@ -23,9 +23,10 @@ public class IsFollowSTOC : LinkReadAndWritePacket
         if (Window<UploadGameRunWnd>.Exist) Window<UploadGameRunWnd>.Instance.isFoll_type_Up = isFollow;
         if (Window<SeePersonalWnd>.Exist) Window<SeePersonalWnd>.Instance.isFoll_type_Up_See = isFollow;
         if (Window<LevelSucceedWnd>.Exist) Window<LevelSucceedWnd>.Instance.isFoll_type_Up = isFollow; 
-        // Marks U.followRoleId, not an id from this message, so that value must be set before the
-        // reply arrives.
-        if (isFollow) U.setFollow(U.followRoleId); 
+        // Marks U.followRoleId, the id getFollow asked about (this message carries no id); it is
+        // cleared after every reply, so a reply to a request that set no id marks nothing.
+        if (isFollow && U.followRoleId != 0) U.setFollow(U.followRoleId); 
+        U.followRoleId = 0;
         if (Window<FlowersWnd>.Exist)
         {
             Window<FlowersWnd>.Instance.ShowFollow(isFollow);

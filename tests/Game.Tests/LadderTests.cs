@@ -273,6 +273,18 @@ public class LadderTests
     }
 
     [Fact]
+    public void AFollowedReplyToAQuestionWithoutIdMarksNoRival()
+    {
+        // The question about rival 30008 at the start is answered "not followed", then "followed"
+        // as the reply to a question that named no rival (a profile's) would be.
+        using (GameRun run = GameRun.InLobby(Start.Replace("30001 s:Rival", "30008 s:Rival") + "1813 1814 z:false\n1813 1814 z:true\n"))
+        {
+            StartMatch(run);
+            Assert.False(run.Active("VSPlayer/Player2/AddFollowBtn/ORLabel"));
+        }
+    }
+
+    [Fact]
     public void AWonLastRoundOfAnotherMatchShowsTheStreakHintAndOKBtnOtherGoesHome()
     {
         // Match 3's last round (advancedNum 3: 2 of 16 left) is won; its result is not the ladder's.
