@@ -363,7 +363,9 @@ public static class Player
 
 	public static void addLinkReadAndWrite (LinkReadAndWritePacket linkReadAndwrite)
 	{
-		linkReadAndWriteArray.Add (linkReadAndwrite);
+		lock (linkReadAndWriteArray) {
+			linkReadAndWriteArray.Add (linkReadAndwrite);
+		}
 	}
 
 	public static void checkLinkReadAndWrite ()
@@ -375,9 +377,14 @@ public static class Player
 		// to 0. Packets added during socketProcess therefore run in the same call. If
 		// socketProcess throws, that packet stays first and runs again on the next call.
 		for (int i = 0; i < linkReadAndWriteArray.Count; i++) {
-			LinkReadAndWritePacket packet = linkReadAndWriteArray [i];
+			LinkReadAndWritePacket packet;
+			lock (linkReadAndWriteArray) {
+				packet = linkReadAndWriteArray [i];
+			}
 			packet.socketProcess ();
-			linkReadAndWriteArray.RemoveAt (i);
+			lock (linkReadAndWriteArray) {
+				linkReadAndWriteArray.RemoveAt (i);
+			}
 			i--;
 		}
 	}
