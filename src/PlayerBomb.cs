@@ -15,8 +15,7 @@ public class PlayerBomb : MonoBehaviour
     {
         nowTime = GetComponent<UILabel>();
         changeTime = transform.FindChild("PlayerChangeTime").GetComponent<UILabel>();
-        // .Seconds is only the seconds component of the TimeSpan (0 to 59), not the total seconds.
-        timed = (Singleton<LadderDataManager>.Instance.playerTime - System.DateTime.Now).Seconds;
+        timed = (float)(Singleton<LadderDataManager>.Instance.playerTime - System.DateTime.Now).TotalSeconds;
     }
 
     void FixedUpdate()
