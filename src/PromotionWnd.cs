@@ -30,6 +30,7 @@ public class PromotionWnd : Window<PromotionWnd>
 		mIntegral = Control ("Integral");
 		mOKBtn = Control ("OKBtn");
 		mAwardList = Control ("AwardList");
+		awardsList.Clear();
 		for (int i = 0; i < mAwardList.transform.childCount; i++) {
 			awardsList.Add(mAwardList.transform.GetChild(i));
 		}
@@ -67,6 +68,7 @@ public class PromotionWnd : Window<PromotionWnd>
         if (list == null) return;
 		for (int i = 0; i < awardsList.Count; i++) {
 			if (i < list.Count) {
+				awardsList[i].gameObject.SetActive(true);
 				awardsList[i].GetComponent<UISprite> ().spriteName = Singleton<ItemBaseManager>.Instance.GetItem(list[i].Itemid).Icon;
 				awardsList[i].transform.FindChild("AwardLabel").GetComponent<UILabel> ().text = "X" + list[i].ItemNum;
 				awardsList[i].transform.FindChild("RewardName").GetComponent<UILabel> ().text = Singleton<ItemBaseManager>.Instance.GetItem(list[i].Itemid).Name;
@@ -75,8 +77,6 @@ public class PromotionWnd : Window<PromotionWnd>
 				awardsList[i].localPosition = new Vector2(U.getCenterPosition(i, list.Count, 130), 0);
 				TalkingDataHelper.Instance.OnReward(list[i].Itemid, "段位升级奖励", list[i].ItemNum);
 			}else{
-				// Hidden slots are never re-activated here, so a later call with more items keeps
-				// the extra slots hidden.
 				awardsList[i].gameObject.SetActive(false);
 			}
 		}
