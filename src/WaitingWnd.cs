@@ -77,6 +77,8 @@ public class WaitingWnd : Window<WaitingWnd>
         Player.getLadderViewManager().GetDownManager().RemoveEvent4Item(updateProgress);
         Player.getLadderViewManager().GetDownManager().RemoveEvent4All(allComplete);
         Player.getLadderViewManager().GetDownManager().RemoveEvent4Error(error);
+        openType = -1;
+        lastSpriteName = string.Empty;
         return base.OnClose();
     }
 
@@ -118,6 +120,7 @@ public class WaitingWnd : Window<WaitingWnd>
 
         // Four or more uses four slots. Two uses two slots and hides slots 3 and 4. Any other
         // value leaves ItemList empty.
+        ItemList.Clear();
         if (LadderDataManager.Instance.Dungeon.Limited >= 4)
         {
             for (int i = 0; i < 4; i++)//4个下载，先写死
@@ -239,6 +242,7 @@ public class WaitingWnd : Window<WaitingWnd>
         WaitLab = Control("WaitLab").GetComponent<UILabel>();
         NowStage = Control("NowStage").transform;
 
+        WaitBattleList.Clear();
         for (int i = 0; i < 4; i++)
         {
             WaitBattleList.Add(WaitingForLadder.transform.GetChild(i));
@@ -292,6 +296,9 @@ public class WaitingWnd : Window<WaitingWnd>
         }
         Player.getLadderViewManager().loadBeanList(LadderDataManager.Instance.AtlasList);
         //添加新的事件
+        Player.getLadderViewManager().GetDownManager().RemoveEvent4Item(updateProgress);
+        Player.getLadderViewManager().GetDownManager().RemoveEvent4All(allComplete);
+        Player.getLadderViewManager().GetDownManager().RemoveEvent4Error(error);
         Player.getLadderViewManager().GetDownManager().AddEvent2Item(updateProgress);
         Player.getLadderViewManager().GetDownManager().AddEvent2All(allComplete);
         Player.getLadderViewManager().GetDownManager().AddEvent2Error(error);
