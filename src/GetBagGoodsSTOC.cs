@@ -49,6 +49,7 @@ public class GetBagGoodsSTOC : LinkReadAndWritePacket
 		Player.Shield = 0;
 		Player.Iphone = 0;
 		Player.Refrigerator = 0;
+		Player.Flowers = 0;
         Player.Jinmo = 0;
 		foreach(UpGoods_Struct pm in list){
 			if(pm.ItemId == (int)Global.ITEM_NO.X2){
@@ -87,8 +88,6 @@ public class GetBagGoodsSTOC : LinkReadAndWritePacket
 			if(pm.ItemId == (int)Global.ITEM_NO.REFRIGERATOR){
 				Player.Refrigerator = pm.OverNum;
 			}
-			// Flowers is not reset above, so without this item in the reply its previous count
-			// remains.
 			if(pm.ItemId == (int)Global.ITEM_NO.FLOWER){
 				Player.Flowers = pm.OverNum;
 			}

@@ -234,6 +234,12 @@ public class ShopTests
             Assert.Equal("1000", run.Label("GoodsBagWnd/MoneyCountLab"));
             Assert.Equal("100", run.Label("GoodsBagWnd/DiamondCountLab"));
             Assert.Equal(5, Player.Flowers);
+            // A later bag reply without flowers leaves none.
+            run.Server.LoadScript(GameRun.LoginScript + "201 202 b:1 i:0\n");
+            run.Wait(1.1f);
+            run.Click("GoodsBagWnd/CloseBtn");
+            run.Click("BagButton");
+            Assert.Equal(0, Player.Flowers);
         }
     }
 }
