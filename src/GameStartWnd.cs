@@ -729,12 +729,8 @@ public class GameStartWnd : Window<GameStartWnd>
     public void AchievementRed()
     {
         mAchievementRed.SetActive(IsAchievement);
-        // The welfare dot is forced on only while the panel is collapsed. It is never turned off
-        // here.
-        if (IsAchievement && !isFuLi)
-        {
-            mFuLiRed.SetActive(true);
-        }
+        // The welfare dot shows only while the panel is collapsed and an achievement waits.
+        mFuLiRed.SetActive(IsAchievement && !isFuLi);
     }
 
     /// <summary>
@@ -1114,11 +1110,11 @@ public class GameStartWnd : Window<GameStartWnd>
     }
 
     /// <summary>
-    /// Dictionary.Add throws on a duplicate key, so this and initModelName can run only once per
-    /// instance. Ids must match those in initModelName for the lock tip to show a name.
+    /// Ids must match those in initModelName for the lock tip to show a name.
     /// </summary>
     private void initModel()
     {
+        openModlerDic.Clear();
         openModlerDic.Add(1901, mAchievementBtn);
         openModlerDic.Add(1301, mUploadButton);
         openModlerDic.Add(301, mComButton);
@@ -1137,6 +1133,7 @@ public class GameStartWnd : Window<GameStartWnd>
 
     private void initModelName()
     {
+        modelIdNameDic.Clear();
         modelIdNameDic.Add(1901, "成就");
         modelIdNameDic.Add(1301, "我的自制");
         modelIdNameDic.Add(301, "签到");

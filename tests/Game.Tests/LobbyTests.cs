@@ -163,6 +163,21 @@ public class LobbyTests
     }
 
     [Fact]
+    public void TheWelfareDotGoesOffWhenNoAchievementWaitsAnyMore()
+    {
+        using (GameRun run = GameRun.InLobby("811 812 z:false z:true b:-1 z:false z:false\n1905 1906 i:2 i:0 i:201 i:2 i:5 i:3\n"))
+        {
+            Assert.True(run.Active("GameStartWnd/FuLiRed"));
+            run.Server.LoadScript(GameRun.LoginScript);
+            run.Click("AchievementBtn");
+            run.Wait(1.1f);
+            run.Click("AchievementWnd/CloseBtn");
+            Assert.False(run.Active("GameStartWnd/AchievementRed"));
+            Assert.False(run.Active("GameStartWnd/FuLiRed"));
+        }
+    }
+
+    [Fact]
     public void AnAchievementReachedPopsItsAwardAndMovingOnClaimsIt()
     {
         using (GameRun run = GameRun.InLobby("1909 1910 i:1 i:201\n1901 1902 b:1 i:1 i:3 i:1\n"))
