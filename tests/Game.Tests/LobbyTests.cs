@@ -87,8 +87,6 @@ public class LobbyTests
         using (GameRun run = Lobby("h:1 z:true " + Done + " b:3 b:0", ""))
         {
             run.Click("ComButton");
-            System.Console.WriteLine("DBG " + string.Join("|", PlayerHost.Scene.Show().Split('\n').Where(l => l.Split('/').Length < 5)));
-            System.Console.WriteLine("DBG col " + PlayerHost.Scene.Find("SignWnd/SignBtnList/1").GetComponent<BoxCollider>().enabled + " sum " + Player.SignSum);
             run.Click("SignWnd/SignBtnList/1");
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 301);
             Assert.Equal("已经签到了！", run.Label("MessageBoxWnd/MessageLabel"));
