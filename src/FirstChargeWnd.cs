@@ -41,6 +41,7 @@ class FirstChargeWnd : Window<FirstChargeWnd>
         mFirstChargeCloseBtn = Control("FirstChargeCloseBtn");
         mAwardList = Control("AwardList");
 
+        mAwardLists.Clear();
         for (int i = 0; i < mAwardList.transform.childCount; i++)
         {
             mAwardLists.Add(mAwardList.transform.GetChild(i));
@@ -122,6 +123,8 @@ class FirstChargeWnd : Window<FirstChargeWnd>
         string b1 = bb[1];
         string c1 = bb[2];
 
+        ShowCs.Clear();
+        awardnum = 0;
         addShowCs(bb.Length, a1);
         addShowCs(bb.Length, b1);
         addShowCs(bb.Length, c1);
