@@ -47,6 +47,7 @@ internal class AchAwardWnd : Window<AchAwardWnd>
         mBtnAwardClose = Control("BtnAwardClose");
         mBtnClose = Control("BtnClose");
         Transform tempTransform = Control("AwardList").transform;
+        mAwardList.Clear();
         for (int i = 0; i < tempTransform.childCount; i++)
         {
             mAwardList.Add(tempTransform.GetChild(i));
