@@ -282,6 +282,7 @@ class HintAwardWnd : Window<HintAwardWnd>
     public void RewardShowNext(List<GoodsList_Struct> emailList)
     {
         this.emailList = emailList;
+        showIndex = 0;
          Open();
          // An empty list closes the window straight away.
          NextRewardShow((emailList.Count>0));

@@ -97,6 +97,21 @@ public class MailTests
     }
 
     [Fact]
+    public void ClaimingOneMailWhileTheClaimAllRewardsAreUpShowsItsGoodsFromTheFirst()
+    {
+        using (GameRun run = OpenMail("903 904 i:1 i:2 l:0 i:1 i:500 i:2 i:20"))
+        {
+            run.Click("BtnEmailALL");
+            run.Wait(0.6f);
+            run.Click("HintAwardWnd/BtnAwardClose");
+            run.Server.LoadScript(GameRun.LoginScript + Mails + "903 904 i:2 i:1 l:1002 i:1 i:500");
+            run.Click(Row + "1002/BtnEmailMessage/SeeBnt");
+            Assert.Equal("500", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+            Assert.True(run.Active(Row + "1002/BtnEmailMessage/SeeBnt/SeeBtnType"));
+        }
+    }
+
+    [Fact]
     public void ClaimingAllWithNothingToClaimSaysSo()
     {
         using (GameRun run = OpenMail("903 904 i:1 i:0 l:0"))
