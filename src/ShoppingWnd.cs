@@ -318,6 +318,9 @@ public class ShoppingWnd : Window<ShoppingWnd>
     /// </summary>
     public void UpdateAllGoods()
     {
+        propList.Clear();
+        diamondList.Clear();
+        YeZiList.Clear();
         Shopping[] ShopArray = Singleton<ShoppingManager>.Instance.GetAllItem();
         bool diamomBool = false; 
         bool propBool = false;
