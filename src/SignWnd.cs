@@ -36,6 +36,8 @@ public class SignWnd : Window<SignWnd>
     private void Init()
     {
         url = Player.Ip;
+        type = 0;
+        _signWndani = false;
         mSignClose = Control("SignClose");
         mSignClose.SetActive(false);
 
