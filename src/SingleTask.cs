@@ -130,8 +130,12 @@ public class SingleTask : MonoBehaviour
                 ItemNum = mDailyTask.Leaf
             });
         }
-        // Only the first awardlist.Count children are written; slots beyond that keep whatever
-        // they showed before, and there must be at least as many children as rewards.
+        // The first awardlist.Count children are written and shown, the rest hidden; there must be
+        // at least as many children as rewards.
+        for (int i = 0; i < this.awardListTr.childCount; i++)
+        {
+            this.awardListTr.GetChild(i).gameObject.SetActive(i < awardlist.Count);
+        }
         for (int i = 0; i < awardlist.Count; i++)
         {
             Transform tempTr = this.awardListTr.GetChild(i);

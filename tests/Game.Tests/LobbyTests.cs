@@ -75,6 +75,8 @@ public class LobbyTests
             Assert.Equal(104, run.Server.Requests.Last(r => r.Opcode == 805).Fields().ReadInt());
             Assert.Equal("X200", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
             Assert.Equal("X5", run.Label("HintAwardWnd/AwardList/Award2/AwardNumLabel"));
+            // Re-sorted, the first row shows 101 (gold only): only 104 and 109 show a second reward.
+            Assert.Equal(2, Scene.ActiveObjects().Count(o => Scene.PathOf(o).EndsWith("Clone)/AwardList/Award2")));
             run.Click("DailyTaskWnd/Box1");
             Assert.Equal(1, run.Server.Requests.Last(r => r.Opcode == 809).Fields().ReadInt());
             Assert.Equal("时光之叶", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
