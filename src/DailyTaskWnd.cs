@@ -122,6 +122,13 @@ public class DailyTaskWnd : Window<DailyTaskWnd> {
 
     //奖品详情
     public void RewardDetails(SingleTask Item) {
+        // A second tap on the same row hides the panel.
+        if(mLastItem == Item) {
+            HideDetail();
+        } else {
+            mLastItem = Item;
+            DetailShow();
+        }
     }
     //奖品详情界面初始化隐藏
     private void HideDetail() {

@@ -84,6 +84,20 @@ public class LobbyTests
     }
 
     [Fact]
+    public void ATaskRowsDetailsButtonShowsAndHidesItsRewardPanel()
+    {
+        using (GameRun run = GameRun.InLobby(Tasks))
+        {
+            run.Click("TaskButton");
+            run.Wait(0.2f);
+            run.Click("Table/SingleTask(Clone)/TaskDetails");
+            Assert.Equal("X200", run.Label("Table/SingleTask(Clone)/RewardDetailsWnd/GoldNumber"));
+            run.Click("Table/SingleTask(Clone)/TaskDetails");
+            Assert.True(run.Active("DailyTaskWnd/ScrollView/RewardDetailsWnd"));
+        }
+    }
+
+    [Fact]
     public void SigningTwiceIsRefused()
     {
         using (GameRun run = Lobby("h:1 z:true " + Done + " b:3 b:0", ""))
