@@ -55,17 +55,17 @@ public class QuickBuyWnd :Window<QuickBuyWnd>
 	}
 
 	/// <summary>
-	/// Reply handler for a quick purchase. It deducts the shop price locally, saves the checkbox,
-	/// closes the dialog, notifies every caller and then resets the static state.
+	/// Reply handler for a quick purchase. On success it deducts the shop price locally; it saves
+	/// the checkbox, closes the dialog, notifies every caller and then resets the static state.
 	/// </summary>
 	public static void BuyCallBack(bool isScueess, int mallId, int goodsCount)
 	{
 		//购买钻石足够则直接扣钱、关闭快捷购买窗口
 		Shopping shoppingData = U.GetShoppingItem (Singleton<ShoppingManager>.Instance.GetAllItem (), propId, 0);
-		if (shoppingData != null) 
+		if (shoppingData != null && isScueess) 
 		{
-			// The deduction runs whatever isScueess says, and it uses the shop price, not the item
-			// price that BuyProp checked.
+			// The deduction runs only on success, and it uses the shop price, not the item price
+			// that BuyProp checked.
 			Player.Diamond -= shoppingData.diamonds;
 		}
 

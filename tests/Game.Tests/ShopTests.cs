@@ -188,6 +188,19 @@ public class ShopTests
     }
 
     [Fact]
+    public void ARefusedQuickBuyTakesNoDiamonds()
+    {
+        using (GameRun run = GameRun.InLobby("1103 1104 b:0 i:0 i:42 b:0\n"))
+        {
+            // As a level's prop button with no star left calls it (10 diamonds, Mall 42).
+            QuickBuyWnd.BuyProp(110, (ok, id, n) => { });
+            run.Wait(0.3f);
+            Assert.Equal(42, Sent(run, 1103).Single().Fields().ReadInt());
+            Assert.Equal(100, Player.Diamond);
+        }
+    }
+
+    [Fact]
     public void ExchangingDiamondsSends1109ForTheNextRowAndShowsTheGold()
     {
         string script = "1107 1108 i:2\n1109 506 l:4000 i:70 i:50\n1109 1110 z:false z:true\n";
