@@ -25,8 +25,8 @@ public class ReceiveMallSTOC : LinkReadAndWritePacket
         // The goods count is read even when type is not 1, but the goods and day count are only
         // present and read when type is 1.
         goodsmapsize = readInt();
-        // When nothing is claimed, dayCount keeps its default of 0 and that value is written to
-        // the shop entry below.
+        // When nothing is claimed, dayCount keeps its default of 0 and is not written to an
+        // existing shop entry below.
         if (type == 1)
         {
             for (int i = 0; i < goodsmapsize; i++)
@@ -46,7 +46,10 @@ public class ReceiveMallSTOC : LinkReadAndWritePacket
         if (Player.MallMap.ContainsKey(goodsId))
         {
             Player.MallMap[goodsId].State = type;
-            Player.MallMap[goodsId].DayCount = dayCount;
+            if (type == 1)
+            {
+                Player.MallMap[goodsId].DayCount = dayCount;
+            }
         }
         else
         {
@@ -56,9 +59,12 @@ public class ReceiveMallSTOC : LinkReadAndWritePacket
             goodsMall_Struct.State = type;
             Player.MallMap.Add(goodsId, goodsMall_Struct);
         }
-        // Shows the reward for goodsId whatever the type; this depends on ShoppingManager knowing
-        // that id.
-        Window<HintAwardWnd>.Instance.RewardShow(HintAwardWnd.GetItemBaseDic(Singleton<ShoppingManager>.Instance.GetItem(goodsId).itemBaseID));
+        // Shows the reward for goodsId only when it was claimed; this depends on ShoppingManager
+        // knowing that id.
+        if (type == 1)
+        {
+            Window<HintAwardWnd>.Instance.RewardShow(HintAwardWnd.GetItemBaseDic(Singleton<ShoppingManager>.Instance.GetItem(goodsId).itemBaseID));
+        }
     }
 
 }
