@@ -63,16 +63,15 @@ public class UpdateNewExpWnd : Window<UpdateNewExpWnd>
         return base.OnOpen();
     }
     /// <summary>
-    /// Opens only if a level was gained. An open instance is closed first so OnOpen rereads the
-    /// stored level. The handler then unsubscribes itself from go.
+    /// Opens only if a level was gained and the window is not open; an open window steps up to
+    /// the newest level itself. The handler then unsubscribes itself from go.
     /// </summary>
     public static void OpenWnd(GameObject go)
     {
         if (newLevel > Player.NewLevel)
         {
-            if(Exist)
-                Instance.Close();
-            Instance.Open();
+            if(!Exist)
+                Instance.Open();
         }
         else
         {

@@ -84,6 +84,26 @@ public class LobbyTests
     }
 
     [Fact]
+    public void ARewardClosedOverTheLevelUpWindowLeavesItsScreensAndTheExp()
+    {
+        using (GameRun run = GameRun.InLobby(Tasks + "805 804 i:104 i:1 b:2 b:1\n805 166 i:40 i:3\n809 810 i:1 i:3 i:2\n"))
+        {
+            run.Click("TaskButton");
+            run.Wait(0.2f);
+            run.Click("Table/SingleTask(Clone)/TaskProSprite");
+            run.Wait(0.6f);
+            run.Click("HintAwardWnd/BtnAwardClose");
+            run.Click("DailyTaskWnd/Box1");
+            run.Wait(0.6f);
+            run.Click("HintAwardWnd/BtnAwardClose");
+            Assert.Equal("等级提升为Lv.2", run.Label("UpdateLabel"));
+            run.Click("NextLevelBtn");
+            run.Click("NextLevelBtn");
+            Assert.Equal(40, Player.NewExp);
+        }
+    }
+
+    [Fact]
     public void ATaskRowsDetailsButtonShowsAndHidesItsRewardPanel()
     {
         using (GameRun run = GameRun.InLobby(Tasks))
