@@ -84,6 +84,8 @@ public class CreateRoleWnd : Window<CreateRoleWnd> {
         // sex is sent twice in CreateRoleCTOS and must stay 1 or 2, matching the ServerNameSet
         // argument.
         sex = 1;
+        isMan = true;
+        isWuman = false;
     }
 
 
@@ -206,19 +208,21 @@ public class CreateRoleWnd : Window<CreateRoleWnd> {
         string name = mID.label.text;
         url = Player.Ip;
 
+        getError = 0;
         CheckNameCTOS cnc = new CheckNameCTOS(name);
         LinkWriteOnlyPacket.writePacket(url, cnc.getWriteData());
 
-        // getError is read right after the check request is sent, so it reflects whichever reply
-        // last set it, not necessarily this name's check.
+        // The request is answered before writePacket returns, so getError is this name's check.
         if(getError == 1) {
             mNameErrorLabel.text = string.Empty;
 
-            // Creating the role opens the start window at once, without waiting for a server
-            // reply.
+            // The start window opens only when the create reply reports success (createError 1).
+            createError = 0;
             CreateRoleCTOS c = new CreateRoleCTOS(name, sex, sex, null);
             LinkWriteOnlyPacket.writePacket(url, c.getWriteData());
-            OpenGameStar();
+            if(createError == 1) {
+                OpenGameStar();
+            }
         }
 
         Log4NetUitl.unityLog("您点击了进入游戏按钮");

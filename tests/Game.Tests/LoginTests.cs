@@ -255,6 +255,25 @@ public class LoginTests
     }
 
     [Fact]
+    public void ARefusedCreateStaysInTheCreateWindowAndALaterRefusedNameCreatesNothing()
+    {
+        string refused = NewRole.Substring(0, NewRole.IndexOf("103 104")) + "103 104 b:2\n";
+        using (GameRun run = new GameRun(refused + "109 110 b:1"))
+        {
+            LogIn(run, "player1");
+            run.Click("ServerID_01");
+            run.Click("WriteMessageBtn");
+            run.Click("EnterGameButton");
+            Assert.Single(Sent(run, 103));
+            Assert.True(Window<CreateRoleWnd>.Exist);
+            Assert.False(Window<GameStartWnd>.Exist);
+            run.Server.LoadScript(refused + "109 110 b:-1");
+            run.Click("EnterGameButton");
+            Assert.Single(Sent(run, 103));
+        }
+    }
+
+    [Fact]
     public void TheSdkSignInButtonsSignNobodyInOnThisPlatform()
     {
         using (GameRun run = new GameRun(GameRun.LoginScript))
