@@ -125,6 +125,9 @@ public class EmailWnd : Window<EmailWnd>
         mSelCloseBtn = Control("SelCloseBtn");
         mSelGrid = Control("SelGrid").GetComponent<UIGrid>();
         mSelFriends = Control("SelFriends");
+        IsOneOpenF = true;
+        goodslis.Clear();
+        SelPlayerID = 0;
 
         // The request is sent after all controls are looked up, so a reply arriving through
         // SetData finds the grid and row prefab already assigned.
