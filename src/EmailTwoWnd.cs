@@ -45,6 +45,7 @@ public class EmailTwoWnd : Window<EmailTwoWnd>
     private void Init()
     {
         Player.Entrystatus = 1;
+        _meailtable = MEAILTABLE.SYSTEM;
         mBtntable_1 = Control("Btntable_1");
         mBtntable_1Label1 = Control("Btntable_1Label1").GetComponent<UILabel>();
         mBtntable_2 = Control("Btntable_2");
@@ -151,8 +152,7 @@ public class EmailTwoWnd : Window<EmailTwoWnd>
     //请求头像
     private void IconRD()
     {
-        // playerIdArr is never cleared, so it keeps growing across tab switches. Every id
-        // collected so far is requested again, including ids from the other tab.
+        playerIdArr.Clear();
         if (_meailtable == MEAILTABLE.FOLLOW)
         {
             for (int i = 0; i < FriendPushArr.Count; i++)

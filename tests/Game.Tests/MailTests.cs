@@ -249,6 +249,20 @@ public class MailTests
     }
 
     [Fact]
+    public void TheFollowedTabAsksOnlyForItsOwnAvatars()
+    {
+        using (GameRun run = OpenEmailTwo(Notices))
+        {
+            // The system tab's avatars are asked for 0.3 s after its rows fill.
+            PlayerHost.Scene.Wait(0.5f, true);
+            run.Server.ClearRequests();
+            run.Click("Btntable_2");
+            PlayerHost.Scene.Wait(0.7f, true);
+            Assert.Equal(new[] { 30002L }, run.Server.Requests.Where(r => r.Opcode == 155).Select(r => { PacketReader f = r.Fields(); f.ReadShort(); return f.ReadLong(); }).Distinct());
+        }
+    }
+
+    [Fact]
     public void ChallengingALevelNoticeAsksForTheSendersLevels()
     {
         using (GameRun run = OpenEmailTwo(Notices))
