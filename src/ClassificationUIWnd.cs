@@ -60,10 +60,10 @@ public class ClassificationUIWnd : Window<ClassificationUIWnd> {
     private void findAllbt() {
         ScreenBnts = mClassificationGrid.GetChildList();
         list = Singleton<ScreensManager>.Instance.GetAllItem().ToList();
+        // onelist is cleared first, so filling it again on the same instance adds no duplicates.
+        onelist.Clear();
         for(int i = 0; i < list.Count; i++) {
             if(list[i].LeiX == 1) {
-                // onelist is never cleared, so filling it twice on the same instance would append
-                // duplicates.
                 onelist.Add(list[i]);
             }
         }
