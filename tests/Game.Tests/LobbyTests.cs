@@ -75,9 +75,45 @@ public class LobbyTests
             Assert.Equal(104, run.Server.Requests.Last(r => r.Opcode == 805).Fields().ReadInt());
             Assert.Equal("X200", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
             Assert.Equal("X5", run.Label("HintAwardWnd/AwardList/Award2/AwardNumLabel"));
+            // Re-sorted, the first row shows 101 (gold only): only 104 and 109 show a second reward.
+            Assert.Equal(2, Scene.ActiveObjects().Count(o => Scene.PathOf(o).EndsWith("Clone)/AwardList/Award2")));
             run.Click("DailyTaskWnd/Box1");
             Assert.Equal(1, run.Server.Requests.Last(r => r.Opcode == 809).Fields().ReadInt());
             Assert.Equal("时光之叶", run.Label("HintAwardWnd/AwardList/Award1/AwardNameLabel"));
+        }
+    }
+
+    [Fact]
+    public void ARewardClosedOverTheLevelUpWindowLeavesItsScreensAndTheExp()
+    {
+        using (GameRun run = GameRun.InLobby(Tasks + "805 804 i:104 i:1 b:2 b:1\n805 166 i:40 i:3\n809 810 i:1 i:3 i:2\n"))
+        {
+            run.Click("TaskButton");
+            run.Wait(0.2f);
+            run.Click("Table/SingleTask(Clone)/TaskProSprite");
+            run.Wait(0.6f);
+            run.Click("HintAwardWnd/BtnAwardClose");
+            run.Click("DailyTaskWnd/Box1");
+            run.Wait(0.6f);
+            run.Click("HintAwardWnd/BtnAwardClose");
+            Assert.Equal("等级提升为Lv.2", run.Label("UpdateLabel"));
+            run.Click("NextLevelBtn");
+            run.Click("NextLevelBtn");
+            Assert.Equal(40, Player.NewExp);
+        }
+    }
+
+    [Fact]
+    public void ATaskRowsDetailsButtonShowsAndHidesItsRewardPanel()
+    {
+        using (GameRun run = GameRun.InLobby(Tasks))
+        {
+            run.Click("TaskButton");
+            run.Wait(0.2f);
+            run.Click("Table/SingleTask(Clone)/TaskDetails");
+            Assert.Equal("X200", run.Label("Table/SingleTask(Clone)/RewardDetailsWnd/GoldNumber"));
+            run.Click("Table/SingleTask(Clone)/TaskDetails");
+            Assert.True(run.Active("DailyTaskWnd/ScrollView/RewardDetailsWnd"));
         }
     }
 
@@ -87,8 +123,6 @@ public class LobbyTests
         using (GameRun run = Lobby("h:1 z:true " + Done + " b:3 b:0", ""))
         {
             run.Click("ComButton");
-            System.Console.WriteLine("DBG " + string.Join("|", PlayerHost.Scene.Show().Split('\n').Where(l => l.Split('/').Length < 5)));
-            System.Console.WriteLine("DBG col " + PlayerHost.Scene.Find("SignWnd/SignBtnList/1").GetComponent<BoxCollider>().enabled + " sum " + Player.SignSum);
             run.Click("SignWnd/SignBtnList/1");
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 301);
             Assert.Equal("已经签到了！", run.Label("MessageBoxWnd/MessageLabel"));
@@ -159,6 +193,21 @@ public class LobbyTests
             Assert.Equal(101, sent.ReadInt());
             Assert.True(run.Active("AchievementItem(Clone)/OKBGs2"));
             Assert.Equal("X200", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+        }
+    }
+
+    [Fact]
+    public void TheWelfareDotGoesOffWhenNoAchievementWaitsAnyMore()
+    {
+        using (GameRun run = GameRun.InLobby("811 812 z:false z:true b:-1 z:false z:false\n1905 1906 i:2 i:0 i:201 i:2 i:5 i:3\n"))
+        {
+            Assert.True(run.Active("GameStartWnd/FuLiRed"));
+            run.Server.LoadScript(GameRun.LoginScript);
+            run.Click("AchievementBtn");
+            run.Wait(1.1f);
+            run.Click("AchievementWnd/CloseBtn");
+            Assert.False(run.Active("GameStartWnd/AchievementRed"));
+            Assert.False(run.Active("GameStartWnd/FuLiRed"));
         }
     }
 

@@ -97,6 +97,21 @@ public class MailTests
     }
 
     [Fact]
+    public void ClaimingOneMailWhileTheClaimAllRewardsAreUpShowsItsGoodsFromTheFirst()
+    {
+        using (GameRun run = OpenMail("903 904 i:1 i:2 l:0 i:1 i:500 i:2 i:20"))
+        {
+            run.Click("BtnEmailALL");
+            run.Wait(0.6f);
+            run.Click("HintAwardWnd/BtnAwardClose");
+            run.Server.LoadScript(GameRun.LoginScript + Mails + "903 904 i:2 i:1 l:1002 i:1 i:500");
+            run.Click(Row + "1002/BtnEmailMessage/SeeBnt");
+            Assert.Equal("500", run.Label("HintAwardWnd/AwardList/Award1/AwardNumLabel"));
+            Assert.True(run.Active(Row + "1002/BtnEmailMessage/SeeBnt/SeeBtnType"));
+        }
+    }
+
+    [Fact]
     public void ClaimingAllWithNothingToClaimSaysSo()
     {
         using (GameRun run = OpenMail("903 904 i:1 i:0 l:0"))
@@ -230,6 +245,20 @@ public class MailTests
             Assert.Equal(1, run.Server.Requests.Count(r => r.Opcode == 901));
             Assert.True(run.Active("Grid"));
             Assert.False(run.Active("EmailMessage1"));
+        }
+    }
+
+    [Fact]
+    public void TheFollowedTabAsksOnlyForItsOwnAvatars()
+    {
+        using (GameRun run = OpenEmailTwo(Notices))
+        {
+            // The system tab's avatars are asked for 0.3 s after its rows fill.
+            PlayerHost.Scene.Wait(0.5f, true);
+            run.Server.ClearRequests();
+            run.Click("Btntable_2");
+            PlayerHost.Scene.Wait(0.7f, true);
+            Assert.Equal(new[] { 30002L }, run.Server.Requests.Where(r => r.Opcode == 155).Select(r => { PacketReader f = r.Fields(); f.ReadShort(); return f.ReadLong(); }).Distinct());
         }
     }
 
