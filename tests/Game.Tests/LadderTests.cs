@@ -261,6 +261,20 @@ public class LadderTests
     }
 
     [Fact]
+    public void Match8sBombCountdownStartsNearAMinute()
+    {
+        // The lobby's 812 names match 8 (the bomb match, 60 s and the start's delay) open; its prompt's OK leads to its start button.
+        using (GameRun run = GameRun.InLobby("811 812 z:false z:false b:8 z:false z:false\n" + Start))
+        {
+            run.Click("MessageBoxWnd/OKButton");
+            run.Click("StartGameBtn");
+            WaitForMatch(run);
+            run.Wait(0.5f);
+            Assert.True(int.Parse(run.Label("VSPlayer/Player1/PlayerNowTime")) > 30);
+        }
+    }
+
+    [Fact]
     public void TheStartShowsTheFollowButtonOnAnUnfollowedRival()
     {
         // Rival 30009 is followed by no test; nobody answers the follow question (1813).
