@@ -13,6 +13,7 @@ namespace UnityEngine
 
         // The button state of the previous frame (for GetMouseButtonDown/Up).
         internal static int PreviousMouseButton = -1;
+        private static float s_FixedTimeLeft;
 
         internal static string ResourcesPath = Environment.CurrentDirectory;
 
@@ -28,6 +29,7 @@ namespace UnityEngine
             Tags.Load(Path.Combine(dataPath, "ProjectSettings", "TagManager.asset"));
             Resources.ClearCache();
             Time.Restart();
+            s_FixedTimeLeft = 0f;
             PlayerPrefs.Load();
         }
 
@@ -37,8 +39,11 @@ namespace UnityEngine
             Scene.FrameIndex++;
             Time.Advance(deltaTime);
             Guard(Scene.RunStarts);
-            // One fixed step a frame: FixedUpdate sees the frame's deltaTime as its step.
-            Guard(() => Scene.RunUpdate("FixedUpdate"));
+            // FixedUpdate runs once for each fixed step (Time.fixedDeltaTime) of game time the frame covers.
+            for (s_FixedTimeLeft += Time.deltaTime; s_FixedTimeLeft >= Time.fixedDeltaTime; s_FixedTimeLeft -= Time.fixedDeltaTime)
+            {
+                Guard(() => Scene.RunUpdate("FixedUpdate"));
+            }
             Guard(() => Scene.RunUpdate("Update"));
             Guard(Invokes.Run);
             Guard(() => Coroutines.Run(false));
