@@ -412,7 +412,7 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
         mFollowBtn.SetActive(true);
         sel_type = SeletcType.FELLOW;
         // The followed list is built only on the first visit. After that it is rebuilt only when
-        // NewFriends reports an unfollow.
+        // NewFriends reports a follow.
         if (oneOpenFllower) {
             InitFellow();
             oneOpenFllower = false;
@@ -422,9 +422,9 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
             mFriendsListFellow.SetActive(true);
             mFriendsList.SetActive(false);
         }
-        // NewFriends sets type_follow to 1 after an unfollow. This tab consumes it, rebuilds its
-        // list, and sets type so that the fan tab refreshes too.
-        if (AbsBehaviour<NewFriends>.Instance.type_follow == 1) {
+        // A follow reply sets type_follow on NewFriends to its type (1 one-way, 2 mutual). This tab
+        // consumes it, rebuilds its list, and sets type so that the fan tab refreshes too.
+        if (AbsBehaviour<NewFriends>.Instance.type_follow > 0) {
             fellowStale = true;
             friendsStale = true;
         }
@@ -474,9 +474,9 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
             mFriendsListFellow.SetActive(false);
             mFriendsList.SetActive(true);
         }
-        // This uses the same unfollow flag as the followed tab. Whichever tab is opened first
-        // after an unfollow clears it.
-        if (AbsBehaviour<NewFriends>.Instance.type_follow == 1) {
+        // This uses the same follow flag as the followed tab. Whichever tab is opened first after
+        // a follow clears it and marks both lists for rebuilding.
+        if (AbsBehaviour<NewFriends>.Instance.type_follow > 0) {
             fellowStale = true;
             friendsStale = true;
         }
@@ -1008,7 +1008,7 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
         // tab.
         Close(close_sound: true);
         Window<NewFriendsWnd>.Instance.Open();
-        ViewFollowBtn_Click(mViewFollowBtn);
+        Window<NewFriendsWnd>.Instance.ViewFollowBtn_Click(Window<NewFriendsWnd>.Instance.mViewFollowBtn);
     }
     private void SearchBtnClick(GameObject go)
     {

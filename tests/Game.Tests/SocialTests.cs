@@ -94,6 +94,37 @@ public class SocialTests
     }
 
     [Fact]
+    public void FollowingAFanBackListsHerInFriendsAndFollowing()
+    {
+        using (GameRun run = GameRun.InLobby(Follows))
+        {
+            run.Click("FriendButton");
+            run.Click("ViewFansBtn");
+            // The follow answers 2 (mutual), and the list now has Carol in group 3.
+            run.Server.LoadScript(GameRun.LoginScript + Follows.Replace("1803 1804 b:1", "1803 1804 b:2").Replace("s:Carol i:1 b:1", "s:Carol i:1 b:3"));
+            run.Click("FriendsListFans/Fellow1/CancelBtn");
+            run.Click("FriendsBtn");
+            Assert.Equal("Carol", run.Label("FriendsList/Fellow1/Name"));
+            run.Click("ViewFollowBtn");
+            Assert.Equal("Carol", run.Label("FriendsListFellow/Fellow2/Name"));
+        }
+    }
+
+    [Fact]
+    public void ClosingTheSearchLandsOnTheFollowingTab()
+    {
+        using (GameRun run = GameRun.InLobby(Follows))
+        {
+            run.Click("FriendButton");
+            run.Type("Search", "Da");
+            run.Click("SearchBtn");
+            run.Click("BtnCloseSearch");
+            Assert.False(run.Active("FriendsList/Fellow0"));
+            Assert.Equal("Bob", run.Label("FriendsListFellow/Fellow1/Name"));
+        }
+    }
+
+    [Fact]
     public void EmptyFollowListTellsThereAreNoFriends()
     {
         using (GameRun run = GameRun.InLobby("1801 1802 i:0"))
