@@ -261,14 +261,15 @@ public class SeePanelWnd : Window<SeePanelWnd>
     {
 
        
-        // The request is always sent. The on-screen state changes only when type is 1.
+        // The request is always sent. The on-screen state changes when type is above 0 (1 one-way,
+        // 2 mutual).
         AddFollowCTOS sk = new AddFollowCTOS(roleId);
 
         LinkWriteOnlyPacket.writePacket(Player.Ip, sk.getWriteData());
 
-        // When type is not 1, the icon, label and isFollow stay unchanged even though the request
-        // went out.
-        if (type == 1)
+        // When type is 0 (failure), the icon, label and isFollow stay unchanged even though the
+        // request went out.
+        if (type > 0)
         {
 
             mORSprite.SetActive(true);

@@ -162,7 +162,8 @@ public class SocialTests
     [Fact]
     public void FollowingAPlayerFromHisPanelAndReadingHisFeed()
     {
-        using (GameRun run = GameRun.InLobby(Dave(0)))
+        // The follow answers 2: Dave already follows me.
+        using (GameRun run = GameRun.InLobby(Dave(0).Replace("1803 1804 b:1", "1803 1804 b:2")))
         {
             run.Click("FriendButton");
             run.Type("Search", "Dave");
