@@ -906,7 +906,14 @@ public class SeePersonalWnd : Window<SeePersonalWnd>
         }
         else if (AbsBehaviour<PublicMethod>.Instance.type_active == 2)
         {
-            Window<RankingListWnd>.Instance.Show();
+            if (Window<UploadRankingWnd>.Exist)
+            {
+                Window<UploadRankingWnd>.Instance.Show();
+            }
+            else
+            {
+                Window<RankingListWnd>.Instance.Show();
+            }
         }
         else if (AbsBehaviour<PublicMethod>.Instance.type_active == 4)
         {
@@ -1321,7 +1328,7 @@ public class SeePersonalWnd : Window<SeePersonalWnd>
             {
                 return;
             }
-            for (int i = 0; i < fs.Count; i++)
+            for (int i = 0; i < 5; i++)
             {
                 if (i >= MaxMessages)
                 {

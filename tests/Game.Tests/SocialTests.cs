@@ -212,6 +212,7 @@ public class SocialTests
             Assert.Equal("Dave", run.Label("SeePersonalWnd/NameLabel"));
             Assert.Equal("5", run.Label("SeePersonalWnd/LikeLabel"));
             Assert.Equal("Nice levels", run.Label("SeePersonalWnd/MessageUI/Message/0/RoleLabel"));
+            Assert.False(run.Active("SeePersonalWnd/MessageUI/mMNumberBtn"));
             Assert.Equal("关注", run.Label("AddFriendsBtn/AddFriendsBtnLabel"));
             run.Click("WriteMessageBtn");
             run.Type("WriteMessageInput", "Great");
