@@ -84,19 +84,17 @@ public class RankMessageUI : MonoBehaviour
 		// Sets the shared selection state that SeePersonalWnd is expected to read, so it must be
 		// done before that window opens.
 		AbsBehaviour<PublicMethod>.Instance.type_active = 2;
-		// int.Parse and sbyte.Parse need the labels that SetPhoto and updateUI fill. If they hold
+		// long.Parse and sbyte.Parse need the labels that SetPhoto and updateUI fill. If they hold
 		// text that is not a number, they throw.
-		User.Select_reiend_id = int.Parse(PlayID.text);
+		User.Select_reiend_id = long.Parse(PlayID.text);
 		User.Handle = sbyte.Parse(mHandle.text);
 		User.Friend_name = mNameLabel.GetComponent<UILabel>().text;
 
 		Log4NetUitl.unityLog(User.Select_reiend_id+"选择ID",null);
 
-		// For this check the role id has to fit in an int, because it is parsed as int here but
-		// compared against Player.RoleID.
 		if (User.Select_reiend_id != Player.RoleID) 
 		{
-			Window<RankingListWnd>.Instance.Hide();
+			Window<UploadRankingWnd>.Instance.Hide();
 			// An already open profile window is not opened again. It keeps the earlier content,
 			// while User now holds the new selection.
 			if (!Window<SeePersonalWnd>.Exist)

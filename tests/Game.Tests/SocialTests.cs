@@ -276,6 +276,24 @@ public class SocialTests
     }
 
     [Fact]
+    public void AProfileOpenedFromTheLevelRankingReturnsToIt()
+    {
+        using (GameRun run = GameRun.InLobby(Dave(0) + "1307 1308 b:1 h:0\n1351 1352 i:1 l:12345678910 s:Dave i:3 f:0.5 b:1"))
+        {
+            run.Click("UploadButton");
+            RealWait(0.3f);
+            run.Click("RankingBtn");
+            run.Click("12345678910/BtnAdd");
+            Assert.Equal(12345678910L, Last(run, 145).Fields().ReadLong());
+            Assert.False(run.Active("UploadRankingWnd"));
+            run.Wait(1.1f);
+            run.Click("SeePersonalWnd/ClosBtn");
+            Assert.True(run.Active("UploadRankingWnd"));
+            Assert.False(run.Active("RankingListWnd"));
+        }
+    }
+
+    [Fact]
     public void LookingAtMyselfInTheRankingIsRefused()
     {
         using (GameRun run = GameRun.InLobby("601 602 b:1 b:1 l:20001 s:Player1 i:1 i:12 b:1"))
