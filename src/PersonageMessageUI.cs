@@ -80,9 +80,7 @@ public class PersonageMessageUI : MonoBehaviour {
     void BtnAddClick(GameObject  go)
     {
         AbsBehaviour<PublicMethod>.Instance.type_active = 2;
-        // int.Parse means role IDs above the int range throw here, even though the other click
-        // path parses the same label as a long.
-        User.Select_reiend_id = int.Parse(PlayID.text);
+        User.Select_reiend_id = long.Parse(PlayID.text);
         // mHandle holds the header id written by updateUI, so updateUI must run before this click
         // or the parse fails on empty text.
         User.Handle = sbyte.Parse(mHandle.text);

@@ -233,15 +233,15 @@ public class SocialTests
     [Fact]
     public void ChallengingAPlayerWithLevelsAsksForThem()
     {
-        using (GameRun run = GameRun.InLobby(Dave(2) + "601 602 b:1 b:1 l:30004 s:Dave i:1 i:40 b:1\n201 202 b:0 i:0"))
+        using (GameRun run = GameRun.InLobby(Dave(2) + "601 602 b:1 b:1 l:12345678910 s:Dave i:1 i:40 b:1\n201 202 b:0 i:0"))
         {
             run.Click("RankingButton");
             run.Wait(0.3f);
-            run.Click("30004/BtnAdd");
+            run.Click("12345678910/BtnAdd");
             run.Wait(0.3f);
             run.Click("CombatGainsBtn");
             run.Click("GameRunBtn");
-            Assert.Equal(30004L, Last(run, 1315).Fields().ReadLong());
+            Assert.Equal(12345678910L, Last(run, 1315).Fields().ReadLong());
         }
     }
 
