@@ -295,13 +295,9 @@ class FriendsWnd : Window<FriendsWnd> {
 
     }
 
-    /// <summary>
-    /// Reads the friend's ID back from the row label with int.Parse, while DesGameobj and
-    /// BtnLikeClick parse the same label as a long. An ID above int.MaxValue throws here.
-    /// </summary>
     public void FriendItemClick(GameObject go)
     {
-        User.Select_reiend_id = int.Parse(go.transform.FindChild("IDLabel").GetComponent<UILabel>().text);
+        User.Select_reiend_id = long.Parse(go.transform.FindChild("IDLabel").GetComponent<UILabel>().text);
         User.Friend_name = go.transform.FindChild("Name").GetComponent<UILabel>().text;
         Window<FriendsWnd>.Instance.Hide();
         if (!Window<SeePersonalWnd>.Exist)
@@ -378,6 +374,7 @@ class FriendsWnd : Window<FriendsWnd> {
         id = long.Parse(_onCklickGameObject.transform.parent.Find("IDLabel").GetComponent<UILabel>().text);
         DeleteFriendCTOS send = new DeleteFriendCTOS(id);
         LinkWriteOnlyPacket.writePacket(url, send.getWriteData());
+        obj.RemoveAll(like => like.transform.parent == _onCklickGameObject.transform.parent);
         UnityEngine.Object.Destroy(_onCklickGameObject.transform.parent.gameObject);
         mFriendsList1.GetComponent<UIGrid>().enabled = true;
     }

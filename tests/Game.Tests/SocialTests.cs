@@ -411,7 +411,7 @@ public class SocialTests
     [Fact]
     public void OldFriendsWindowListsAddsRecommendsAndDeletes()
     {
-        string script = "1001 1002 i:1 l:20001 l:30001 s:Alice i:2 b:1 b:1 i:0 i:0\n907 908 h:0\n1003 1004 b:1 l:20001 l:30004 s:Dave i:1 b:1 b:0 i:0\n1007 1008 b:1 l:30001\n1011 1012 b:0";
+        string script = "1001 1002 i:2 l:20001 l:30001 s:Alice i:2 b:1 b:1 i:0 l:20001 l:12345678910 s:Big i:2 b:1 b:1 i:0 i:0\n907 908 h:0\n1003 1004 b:1 l:20001 l:30004 s:Dave i:1 b:1 b:0 i:0\n1007 1008 b:1 l:30001\n1011 1012 b:0";
         using (GameRun run = GameRun.InLobby(script))
         {
             // FriendsWnd is internal to the game assembly: Window<FriendsWnd>.Instance.Open() by reflection.
@@ -420,7 +420,7 @@ public class SocialTests
             wnd.GetMethod("Open").Invoke(friends, null);
             run.Wait(0.1f);
             Assert.NotNull(Last(run, 907));
-            Assert.Equal("1", run.Label("NowFriendsLabel"));
+            Assert.Equal("2", run.Label("NowFriendsLabel"));
             Assert.Equal("Alice", run.Label("FriendsList1/Friends0/Name"));
             run.Click("BtnAddFriends");
             Assert.Equal("20001", run.Label("MyIDLabel"));
@@ -442,6 +442,11 @@ public class SocialTests
             run.Click("OKButton");
             Assert.Equal(30001L, Last(run, 1007).Fields().ReadLong());
             Assert.False(run.Active("FriendsList1/Friends0"));
+            // Giving to all skips the deleted row; a long id opens that friend's page.
+            run.Click("BtnOneClickAway");
+            Assert.Equal("已赠送", run.Label("Friends1/Btnlike1/Label"));
+            run.Click("FriendsList1/Friends1");
+            Assert.Equal(12345678910L, Last(run, 145).Fields().ReadLong());
         }
     }
 
