@@ -201,6 +201,7 @@ public class UserinformationWnd : Window<UserinformationWnd>
         DelayDo.DelayDoWithTime("Http_Auto", Http_Auto, 0.5f);//获取签名
         AbsBehaviour<PublicMethod>.Instance.StartCoroutine(LoadImgID());
         DelayDo.DelayDoWithTime("http_getForum", http_getForum, 0.5f);//留言板帖子
+        iSFPhoto = true;
         GetImage();//获取生活照
     }
     private void openFlowers(GameObject go)
@@ -1301,7 +1302,7 @@ public class UserinformationWnd : Window<UserinformationWnd>
     /// <summary>
     /// The photo wall shows five photos on the first page and six on each later page. iSFPhoto
     /// gates the order: type 1 runs only while it is true and clears it; type 2 runs only after
-    /// that. Anything that rebuilds the grid from scratch must set iSFPhoto back to true first.
+    /// that. Init and anything that rebuilds the grid from scratch set iSFPhoto back to true first.
     /// </summary>
     private void GetPhoto(int type)
     {
@@ -1545,8 +1546,8 @@ public class UserinformationWnd : Window<UserinformationWnd>
     {
         foreach (Transform item in mMessageParent.transform)
         {
-            // An empty avatar array falls back to the built-in default. That default is chosen
-            // from the Sex label, where 1 selects the male image.
+            // An empty avatar array gives that poster's items the built-in default. That default is
+            // chosen from the Sex label, where 1 selects the male image.
             if (pic.Length != 0)
             {
                 if (long.Parse(item.FindChild("ID").GetComponent<UILabel>().text) == id)
@@ -1556,7 +1557,7 @@ public class UserinformationWnd : Window<UserinformationWnd>
                     item.FindChild("UseHeadSprite").GetComponent<UITexture>().mainTexture = old_tex;
                 }
             }
-            else
+            else if (long.Parse(item.FindChild("ID").GetComponent<UILabel>().text) == id)
             {
                 if (int.Parse(item.FindChild("Sex").GetComponent<UILabel>().text) == 1)
                 {//男性
@@ -1714,7 +1715,8 @@ public class UserinformationWnd : Window<UserinformationWnd>
     private void setAttention()
     {
         // Player.FollowType is 1-based while the button list is 0-based. Example: FollowType 2
-        // marks the second button.
+        // marks the second button and starts NowType at 1.
+        NowType = Player.FollowType - 1;
         mAttentionBtns[Player.FollowType - 1].FindChild("AttentionType").gameObject.SetActive(true);
     }
     private void AttentionBtnClick(GameObject go)

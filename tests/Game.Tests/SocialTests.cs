@@ -309,7 +309,7 @@ public class SocialTests
     [Fact]
     public void OwnProfileSignatureBoardReplyAndFollowPrivacy()
     {
-        using (GameRun run = GameRun.InLobby(Profile))
+        using (GameRun run = GameRun.InLobby(Profile.Replace("i:0 i:1 l:0", "i:0 i:2 l:0")))
         {
             run.Click("TextureBG_02");
             RealWait(0.8f);
@@ -334,12 +334,34 @@ public class SocialTests
             Assert.Equal(7, sent.ReadInt());
             Assert.Equal("Thanks", run.Label("MesssageGrid/0/UserLabel"));
 
+            // OK without a tap keeps the stored type 2.
+            run.Click("OpenAttention");
+            run.Click("AttentionSetBtn");
+            Assert.Equal(2, Last(run, 1817).Fields().ReadInt());
             run.Click("OpenAttention");
             run.Click("Attention3");
             run.Click("AttentionSetBtn");
             Assert.Equal(3, Last(run, 1817).Fields().ReadInt());
             Assert.Equal(3, Player.FollowType);
             Assert.False(run.Active("AttentionSetUI"));
+        }
+    }
+
+    [Fact]
+    public void AnEmptyAvatarReplyLeavesTheOtherPostersAvatar()
+    {
+        // Five posts from Alice, whose avatar comes back; the sixth, on the next page, from Bob, who has none.
+        string board = Profile.Replace("h:1 l:30001 s:Alice i:7 h:1 s:\"Hello Player1\" i:2", "h:6 " + string.Concat(Enumerable.Repeat("l:30001 s:Alice i:7 h:1 s:Hey i:2 ", 5)) + "l:30002 s:Bob i:8 h:1 s:Hi i:1");
+        using (GameRun run = GameRun.InLobby(board + "155 156 h:15 l:30001 i:67 x:" + BitConverter.ToString(Convert.FromBase64String(Png)).Replace("-", "")))
+        {
+            run.Click("TextureBG_02");
+            RealWait(0.8f);
+            run.Click("MessageBtn");
+            run.Server.LoadScript(GameRun.LoginScript + board + "155 156 h:15 l:30002 i:0");
+            run.Click("mMNumberBtn");
+            RealWait(0.3f);
+            Assert.Equal("Hi", run.Label("MesssageGrid/5/RoleLabel"));
+            Assert.Equal(1, PlayerHost.Scene.Find("MesssageGrid/0/UseHeadSprite").GetComponent<UITexture>().mainTexture.width);
         }
     }
 
