@@ -381,6 +381,7 @@ public class TeamManager : Singleton<TeamManager>
         // GameStartWnd is shown only if TeamWnd was open. TuiChu shows it either way.
         this.GameGang = null;
         this.gangRoleList = null;
+        Player.TeamId = 0;
 
         if (Window<TeamWnd>.Exist)
         {
@@ -408,6 +409,7 @@ public class TeamManager : Singleton<TeamManager>
         {
             this.GameGang = null;
             this.gangRoleList = null;
+            Player.TeamId = 0;
             if (Window<TeamWnd>.Exist)
             {
                 Window<TeamWnd>.Instance.Close(true);

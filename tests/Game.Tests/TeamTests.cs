@@ -212,6 +212,8 @@ public class TeamTests
             Assert.Equal(5001L, Sent(run, 2215).ReadLong());
             Assert.Equal("退出社团成功", Message(run));
             Assert.False(Window<TeamWnd>.Exist);
+            run.Click("SkillButton");
+            Assert.True(run.Active("TeamWnd/TeamListUI"));
         }
     }
 
@@ -258,6 +260,8 @@ public class TeamTests
             Assert.Equal(5001L, Sent(run, 2221).ReadLong());
             Assert.False(Window<TeamWnd>.Exist);
             Assert.True(run.Active("GameStartWnd/PlayerName"));
+            run.Click("SkillButton");
+            Assert.True(run.Active("TeamWnd/TeamListUI"));
         }
     }
 
