@@ -903,7 +903,7 @@ public class TeamWnd : Window<TeamWnd>
         // local2Type 1 marks the name popup; CommitClick and TextInputChange branch on it.
         local2Type = 1;
         Popup2WindowUI2.SetActive(true);
-        TextInput.value = string.Empty;
+        TextInput2.value = string.Empty;
         EventDelegate.Add(TextInput2.onChange, TextInputChange);
     }
     /// <summary>
@@ -1404,7 +1404,7 @@ public class TeamWnd : Window<TeamWnd>
             };
         }
 
-        for (int i = 0; i < sqRoleList.Count; i++)
+        for (int i = 0; i < grid.Count; i++)
         {
             grid[i].gameObject.SetActive(sqRoleList.Count > i);
         }
@@ -1418,9 +1418,8 @@ public class TeamWnd : Window<TeamWnd>
     /// <param name="exp"></param>
     public void Upgrade(int level, long exp)
     {
-        // Updates level and exp after an upgrade notice, using the same ratio as OpenTeamWnd. The
-        // level label here has no "Lv." prefix.
-        TeamLevelLabel.text = level.ToString();
+        // Updates level and exp after an upgrade notice, using the same ratio as OpenTeamWnd.
+        TeamLevelLabel.text = "Lv." + level;
         TeamExpLabel.text = exp + "/" + Singleton<SLevelTableManager>.Instance.GetItem(level).Exp;
         TeamExpSlider.value = (float)exp / (float)Singleton<SLevelTableManager>.Instance.GetItem(level).Exp;
     }

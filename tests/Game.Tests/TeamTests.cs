@@ -164,7 +164,8 @@ public class TeamTests
     [Fact]
     public void TheLeaderRenamesAtTheTablesCostAndChangesTheNotice()
     {
-        using (GameRun run = InTeam("2219 2204 i:2219 z:true b:1\n2217 2204 i:2217 z:true b:1"))
+        // UpgradeSTOC 2206 (long team, int level, long exp) comes with the notice's answer.
+        using (GameRun run = InTeam("2219 2204 i:2219 z:true b:1\n2217 2204 i:2217 z:true b:1\n2217 2206 l:5001 i:2 l:10"))
         {
             run.Click("ChangeNameBtn");
             run.Type("TextInput2", "太长的名字");
@@ -180,10 +181,13 @@ public class TeamTests
             Assert.Equal(5001L, rename.ReadLong());
             Assert.Equal("好名", rename.ReadUTF());
             Assert.Equal("好名", run.Label("TeamInfoUI/TeamNameLabel"));
+            run.Click("ChangeNameBtn");
+            Assert.Equal("", PlayerHost.Scene.Find("TextInput2").GetComponent<UIInput>().value);
             run.Click("ChangeNoticeBtn");
             run.Type("TextInput", "明天集合");
             run.Click("CommitBtn");
             Assert.Equal("明天集合", run.Label("TeamInfoUI/TeamNoticeLabel"));
+            Assert.Equal("Lv.2", run.Label("TeamInfoUI/TeamLevelLabel"));
         }
     }
 
@@ -229,6 +233,20 @@ public class TeamTests
             Assert.Equal(5001L, refuse.ReadLong());
             Assert.False(run.Active("SQGrid/ItemSQInfo(Clone)"));
             Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 2207);
+        }
+    }
+
+    [Fact]
+    public void AnApplicantNoLongerListedLeavesTheList()
+    {
+        using (GameRun run = InTeam("2239 2240 i:2 l:5001 l:30003 l:1700000000 i:7 s:Carol l:5001 l:30004 l:1700000000 i:8 s:Dave"))
+        {
+            run.Click("SQBtn");
+            run.Click("CloseSQListBtn");
+            run.Server.LoadScript(GameRun.LoginScript + Team + "2239 2240 i:1 l:5001 l:30004 l:1700000000 i:8 s:Dave");
+            run.Click("SQBtn");
+            Assert.Equal("Dave", run.Label("SQGrid/ItemSQInfo(Clone)/NameLabel"));
+            Assert.False(run.Active("SQGrid/ItemSQInfo(Clone)#2"));
         }
     }
 
