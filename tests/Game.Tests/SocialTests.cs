@@ -94,6 +94,37 @@ public class SocialTests
     }
 
     [Fact]
+    public void FollowingAFanBackListsHerInFriendsAndFollowing()
+    {
+        using (GameRun run = GameRun.InLobby(Follows))
+        {
+            run.Click("FriendButton");
+            run.Click("ViewFansBtn");
+            // The follow answers 2 (mutual), and the list now has Carol in group 3.
+            run.Server.LoadScript(GameRun.LoginScript + Follows.Replace("1803 1804 b:1", "1803 1804 b:2").Replace("s:Carol i:1 b:1", "s:Carol i:1 b:3"));
+            run.Click("FriendsListFans/Fellow1/CancelBtn");
+            run.Click("FriendsBtn");
+            Assert.Equal("Carol", run.Label("FriendsList/Fellow1/Name"));
+            run.Click("ViewFollowBtn");
+            Assert.Equal("Carol", run.Label("FriendsListFellow/Fellow2/Name"));
+        }
+    }
+
+    [Fact]
+    public void ClosingTheSearchLandsOnTheFollowingTab()
+    {
+        using (GameRun run = GameRun.InLobby(Follows))
+        {
+            run.Click("FriendButton");
+            run.Type("Search", "Da");
+            run.Click("SearchBtn");
+            run.Click("BtnCloseSearch");
+            Assert.False(run.Active("FriendsList/Fellow0"));
+            Assert.Equal("Bob", run.Label("FriendsListFellow/Fellow1/Name"));
+        }
+    }
+
+    [Fact]
     public void EmptyFollowListTellsThereAreNoFriends()
     {
         using (GameRun run = GameRun.InLobby("1801 1802 i:0"))
@@ -131,7 +162,8 @@ public class SocialTests
     [Fact]
     public void FollowingAPlayerFromHisPanelAndReadingHisFeed()
     {
-        using (GameRun run = GameRun.InLobby(Dave(0)))
+        // The follow answers 2: Dave already follows me.
+        using (GameRun run = GameRun.InLobby(Dave(0).Replace("1803 1804 b:1", "1803 1804 b:2")))
         {
             run.Click("FriendButton");
             run.Type("Search", "Dave");
@@ -180,6 +212,7 @@ public class SocialTests
             Assert.Equal("Dave", run.Label("SeePersonalWnd/NameLabel"));
             Assert.Equal("5", run.Label("SeePersonalWnd/LikeLabel"));
             Assert.Equal("Nice levels", run.Label("SeePersonalWnd/MessageUI/Message/0/RoleLabel"));
+            Assert.False(run.Active("SeePersonalWnd/MessageUI/mMNumberBtn"));
             Assert.Equal("关注", run.Label("AddFriendsBtn/AddFriendsBtnLabel"));
             run.Click("WriteMessageBtn");
             run.Type("WriteMessageInput", "Great");
@@ -200,15 +233,15 @@ public class SocialTests
     [Fact]
     public void ChallengingAPlayerWithLevelsAsksForThem()
     {
-        using (GameRun run = GameRun.InLobby(Dave(2) + "601 602 b:1 b:1 l:30004 s:Dave i:1 i:40 b:1\n201 202 b:0 i:0"))
+        using (GameRun run = GameRun.InLobby(Dave(2) + "601 602 b:1 b:1 l:12345678910 s:Dave i:1 i:40 b:1\n201 202 b:0 i:0"))
         {
             run.Click("RankingButton");
             run.Wait(0.3f);
-            run.Click("30004/BtnAdd");
+            run.Click("12345678910/BtnAdd");
             run.Wait(0.3f);
             run.Click("CombatGainsBtn");
             run.Click("GameRunBtn");
-            Assert.Equal(30004L, Last(run, 1315).Fields().ReadLong());
+            Assert.Equal(12345678910L, Last(run, 1315).Fields().ReadLong());
         }
     }
 
@@ -243,6 +276,24 @@ public class SocialTests
     }
 
     [Fact]
+    public void AProfileOpenedFromTheLevelRankingReturnsToIt()
+    {
+        using (GameRun run = GameRun.InLobby(Dave(0) + "1307 1308 b:1 h:0\n1351 1352 i:1 l:12345678910 s:Dave i:3 f:0.5 b:1"))
+        {
+            run.Click("UploadButton");
+            RealWait(0.3f);
+            run.Click("RankingBtn");
+            run.Click("12345678910/BtnAdd");
+            Assert.Equal(12345678910L, Last(run, 145).Fields().ReadLong());
+            Assert.False(run.Active("UploadRankingWnd"));
+            run.Wait(1.1f);
+            run.Click("SeePersonalWnd/ClosBtn");
+            Assert.True(run.Active("UploadRankingWnd"));
+            Assert.False(run.Active("RankingListWnd"));
+        }
+    }
+
+    [Fact]
     public void LookingAtMyselfInTheRankingIsRefused()
     {
         using (GameRun run = GameRun.InLobby("601 602 b:1 b:1 l:20001 s:Player1 i:1 i:12 b:1"))
@@ -258,7 +309,7 @@ public class SocialTests
     [Fact]
     public void OwnProfileSignatureBoardReplyAndFollowPrivacy()
     {
-        using (GameRun run = GameRun.InLobby(Profile))
+        using (GameRun run = GameRun.InLobby(Profile.Replace("i:0 i:1 l:0", "i:0 i:2 l:0")))
         {
             run.Click("TextureBG_02");
             RealWait(0.8f);
@@ -283,12 +334,34 @@ public class SocialTests
             Assert.Equal(7, sent.ReadInt());
             Assert.Equal("Thanks", run.Label("MesssageGrid/0/UserLabel"));
 
+            // OK without a tap keeps the stored type 2.
+            run.Click("OpenAttention");
+            run.Click("AttentionSetBtn");
+            Assert.Equal(2, Last(run, 1817).Fields().ReadInt());
             run.Click("OpenAttention");
             run.Click("Attention3");
             run.Click("AttentionSetBtn");
             Assert.Equal(3, Last(run, 1817).Fields().ReadInt());
             Assert.Equal(3, Player.FollowType);
             Assert.False(run.Active("AttentionSetUI"));
+        }
+    }
+
+    [Fact]
+    public void AnEmptyAvatarReplyLeavesTheOtherPostersAvatar()
+    {
+        // Five posts from Alice, whose avatar comes back; the sixth, on the next page, from Bob, who has none.
+        string board = Profile.Replace("h:1 l:30001 s:Alice i:7 h:1 s:\"Hello Player1\" i:2", "h:6 " + string.Concat(Enumerable.Repeat("l:30001 s:Alice i:7 h:1 s:Hey i:2 ", 5)) + "l:30002 s:Bob i:8 h:1 s:Hi i:1");
+        using (GameRun run = GameRun.InLobby(board + "155 156 h:15 l:30001 i:67 x:" + BitConverter.ToString(Convert.FromBase64String(Png)).Replace("-", "")))
+        {
+            run.Click("TextureBG_02");
+            RealWait(0.8f);
+            run.Click("MessageBtn");
+            run.Server.LoadScript(GameRun.LoginScript + board + "155 156 h:15 l:30002 i:0");
+            run.Click("mMNumberBtn");
+            RealWait(0.3f);
+            Assert.Equal("Hi", run.Label("MesssageGrid/5/RoleLabel"));
+            Assert.Equal(1, PlayerHost.Scene.Find("MesssageGrid/0/UseHeadSprite").GetComponent<UITexture>().mainTexture.width);
         }
     }
 
@@ -360,7 +433,7 @@ public class SocialTests
     [Fact]
     public void OldFriendsWindowListsAddsRecommendsAndDeletes()
     {
-        string script = "1001 1002 i:1 l:20001 l:30001 s:Alice i:2 b:1 b:1 i:0 i:0\n907 908 h:0\n1003 1004 b:1 l:20001 l:30004 s:Dave i:1 b:1 b:0 i:0\n1007 1008 b:1 l:30001\n1011 1012 b:0";
+        string script = "1001 1002 i:2 l:20001 l:30001 s:Alice i:2 b:1 b:1 i:0 l:20001 l:12345678910 s:Big i:2 b:1 b:1 i:0 i:0\n907 908 h:0\n1003 1004 b:1 l:20001 l:30004 s:Dave i:1 b:1 b:0 i:0\n1007 1008 b:1 l:30001\n1011 1012 b:0";
         using (GameRun run = GameRun.InLobby(script))
         {
             // FriendsWnd is internal to the game assembly: Window<FriendsWnd>.Instance.Open() by reflection.
@@ -369,7 +442,7 @@ public class SocialTests
             wnd.GetMethod("Open").Invoke(friends, null);
             run.Wait(0.1f);
             Assert.NotNull(Last(run, 907));
-            Assert.Equal("1", run.Label("NowFriendsLabel"));
+            Assert.Equal("2", run.Label("NowFriendsLabel"));
             Assert.Equal("Alice", run.Label("FriendsList1/Friends0/Name"));
             run.Click("BtnAddFriends");
             Assert.Equal("20001", run.Label("MyIDLabel"));
@@ -391,6 +464,11 @@ public class SocialTests
             run.Click("OKButton");
             Assert.Equal(30001L, Last(run, 1007).Fields().ReadLong());
             Assert.False(run.Active("FriendsList1/Friends0"));
+            // Giving to all skips the deleted row; a long id opens that friend's page.
+            run.Click("BtnOneClickAway");
+            Assert.Equal("已赠送", run.Label("Friends1/Btnlike1/Label"));
+            run.Click("FriendsList1/Friends1");
+            Assert.Equal(12345678910L, Last(run, 145).Fields().ReadLong());
         }
     }
 
