@@ -111,7 +111,7 @@ public class UploadGuideWnd : Window<UploadGuideWnd>
     {
         if (!Window<UploadPrintWnd>.Exist)
         {
-            Window<UploadPrintXinWnd>.Instance.Open();
+            Window<UploadPrintWnd>.Instance.Open();
         }
         // Clicking anywhere on the blocker moves to the next step.
         showGameShows(getGuideContent(1), true, getPos(0), (GameObject go) =>
@@ -129,12 +129,14 @@ public class UploadGuideWnd : Window<UploadGuideWnd>
         showObject2Top(go.transform);
     }
 
-    /// <summary>
-    /// Step 3 shows nothing and sets no handler, so the guide stays on this step until something
-    /// calls showGuide again.
-    /// </summary>
     public void ScaleGuide()
     {
+        showGameShows(getGuideContent(3), true, getPos(2), (GameObject go) =>
+        {
+            showGuide(4);
+        });
+        U.startPlayTweener(mScalePos1, 3);
+        U.startPlayTweener(mScalePos2, 3);
     }
 
     public void disContentGuide()
@@ -174,16 +176,24 @@ public class UploadGuideWnd : Window<UploadGuideWnd>
 
     public void disCountContentGuide()
     {
+        GameObject go = getGameObject(9);
+        UIEventListener listener = UIEventListener.Get(go);
+        UIEventListener.VoidDelegate prevClick = listener.onClick;
+        // Both a blocker click and a click on the upload button move the guide on, to step 9 and
+        // step 10 respectively; each puts the button's own handler back, and the button runs it.
         showGameShows(getGuideContent(8), true, getPos(0), (GameObject go1) =>
         {
+            listener.onClick = prevClick;
             showGuide(9);
         });
-        // Both a blocker click and a click on the upload button move the guide on, to step 9 and
-        // step 10 respectively.
-        GameObject go = getGameObject(9);
-        UIEventListener.Get(go).onClick = (GameObject go1) =>
+        listener.onClick = (GameObject go1) =>
         {
+            listener.onClick = prevClick;
             showGuide(10);
+            if (prevClick != null)
+            {
+                prevClick(go1);
+            }
         };
         showObject2Top(go.transform);
     }
@@ -192,11 +202,17 @@ public class UploadGuideWnd : Window<UploadGuideWnd>
     {
         showGameShows(getGuideContent(9), true, getPos(0), null);
         GameObject go = getGameObject(9);
-        // This replaces any onClick handler the upload button already had with the guide's own
-        // handler.
-        UIEventListener.Get(go).onClick = (GameObject go1) =>
+        UIEventListener listener = UIEventListener.Get(go);
+        UIEventListener.VoidDelegate prevClick = listener.onClick;
+        listener.onClick = (GameObject go1) =>
         {
+            // Step 11 closes the guide, then the upload button's own handler is put back and run.
+            listener.onClick = prevClick;
             showGuide(11);
+            if (prevClick != null)
+            {
+                prevClick(go1);
+            }
         };
         showObject2Top(go.transform);
     }
@@ -270,7 +286,7 @@ public class UploadGuideWnd : Window<UploadGuideWnd>
             case 10:
                 return "点击返回";
         }
-        // Indexes without text, including 3, give an empty tip.
+        // Indexes without text give an empty tip.
         return string.Empty;
     }
 
@@ -338,10 +354,12 @@ public class UploadGuideWnd : Window<UploadGuideWnd>
         {
             mlastPanel.SetActive(false);
         }
-        // Only steps 5 to 7 have a helper panel. Other steps leave the previous panel in
-        // mlastPanel, and it is shown again below.
+        // Only steps 3 and 5 to 7 have a helper panel. Other steps show none.
         switch (guideIndex)
         {
+            case 3:
+                mlastPanel = mScaleGuide;
+                break;
             case 5:
                 mlastPanel = mSilderGuide;
 
@@ -357,7 +375,7 @@ public class UploadGuideWnd : Window<UploadGuideWnd>
                 mDeleteDis.gameObject.SetActive(true);
                 break;
             default:
-
+                mlastPanel = null;
                 break;
         }
         if (mlastPanel != null)

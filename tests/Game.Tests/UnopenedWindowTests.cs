@@ -67,18 +67,23 @@ public class UnopenedWindowTests
     {
         using (GameRun run = GameRun.InLobby(PrintScript))
         {
-            Window<UploadPrintWnd>.Instance.Open();
+            Window<UploadWnd>.Instance.Open();
             Window<UploadGuideWnd>.Instance.Open();
             Assert.StartsWith("欢迎来到自制关卡界面", run.Label("LabelShows"));
+            Assert.True(Window<UploadPrintWnd>.Exist);
             Assert.False(Window<UploadPrintXinWnd>.Exist);
 
             run.Click("BoxCollider");
             Assert.Equal("点击图中的位置，上传一张图片", run.Label("LabelShows"));
             Assert.Equal("TopPanel", Scene.Find("UploadAddBtn").transform.parent.name);
 
-            // Step 3 waits for a caller; from step 4 the blocker leads on.
-            Window<UploadGuideWnd>.Instance.showGuide(4);
+            // Step 3 waits for a caller (the picture's upload); from there the blocker leads on.
+            Window<UploadGuideWnd>.Instance.showGuide(3);
+            Assert.Equal("通过双指滑动可以缩放图片以及位置", run.Label("LabelShows"));
+            Assert.True(run.Active("ScaleGuide"));
+            run.Click("BoxCollider");
             Assert.Equal("UploadPrintUI", Scene.Find("UploadAddBtn").transform.parent.name);
+            Assert.False(run.Active("ScaleGuide"));
             run.Click("BoxCollider");
             Assert.True(run.Active("SilderGuide"));
             run.Click("BoxCollider");
@@ -87,6 +92,15 @@ public class UnopenedWindowTests
             Assert.False(run.Active("SilderGuide"));
             Assert.True(run.Active("DisGuide/DeleteDis"));
             Assert.False(run.Active("DisGuide/AddDis"));
+
+            // Steps 8 and 9 lift the upload button, which still uploads (the loading window) once the guide ends.
+            run.Click("BoxCollider");
+            Assert.False(run.Active("DisGuide"));
+            run.Click("BoxCollider");
+            Scene.Find("Uploadbate").GetComponent<BoxCollider>().enabled = true;
+            run.Click("Uploadbate");
+            Assert.False(Window<UploadGuideWnd>.Exist);
+            Assert.True(Window<LoadingWnd>.Exist);
         }
     }
 
