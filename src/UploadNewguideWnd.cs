@@ -64,11 +64,12 @@ public class UploadNewguideWnd : Window<UploadNewguideWnd>
     public void showGuide(int guideIndex)
     {
         InIt(guideIndex);
-        // Step 90 ends the tutorial. It clears the "shangchuan" flag and returns before any table
-        // lookup for that index.
+        // Step 90 ends the tutorial. It clears the "shangchuan" flag, closes the overlay and returns
+        // before any table lookup for that index.
         if (guideIndex == 90) //如果是最后一步新增的上传引导 关闭
         {
             Singleton<GuideManager>.Instance.setGuide("shangchuan", false);
+            DeClose();
             return;
         }
         // All four table reads use the same step id. A step missing from the table fails here
@@ -190,7 +191,7 @@ public class UploadNewguideWnd : Window<UploadNewguideWnd>
     }
     public void closeGuide()
     {
-        Window<UploadGuideWnd>.Instance.Close(true);
+        Close(true);
         Singleton<GuideManager>.Instance.setGuide("shangchuan", false);
     }
     #endregion

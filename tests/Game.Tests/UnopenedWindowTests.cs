@@ -122,6 +122,7 @@ public class UnopenedWindowTests
 
             run.Click("BoxCollider");
             Assert.Contains(run.Server.Requests, r => r.Opcode == 1703);
+            Assert.False(Window<UploadNewguideWnd>.Exist);
         }
     }
 
