@@ -40,14 +40,20 @@ public class GiftBagWnd : Window<GiftBagWnd>
     public void Init(Transform disParent)
     {
         // mHapplyTimeing is only assigned in OnOpen, so null means the window has not opened yet.
-        if (mHapplyTimeing == null)
+        bool running = mHapplyTimeing != null;
+        if (!running)
         {
             Open();
         }
         isHt = false;
+        if (checkTimeRoutine != null)
+        {
+            CoroutinesManager.Instance.StopCoroutine(checkTimeRoutine);
+        }
         // Init, Change, ShowGiftControl, ShowGiftBag and OpenGiftBag raise their events without a
-        // null check and throw if the handlers are not bound.
-        EVE_OnInit(disParent);
+        // null check and throw if the handlers are not bound. An open window's tips are cleared
+        // and placed again through onChange.
+        (running ? EVE_OnChange : EVE_OnInit)(disParent);
     }
 
     public void Change(Transform disParent)

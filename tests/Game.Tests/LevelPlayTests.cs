@@ -260,12 +260,18 @@ public class LevelPlayTests
         }
     }
 
+    // One difference drawn from sticker 10001, which the device already holds; three stars in the bag.
+    static readonly string StarScript = Script.Replace(Prints, "b:1 l:10001 f:-100 f:50 f:1 f:1 f:0").Replace("201 202 b:0 i:0", "201 202 b:0 i:1 i:110 i:3") + "205 206 z:true\n";
+
+    static void Sticker(string dir)
+    {
+        File.WriteAllBytes(Directory.CreateDirectory(dir + "/atlas").FullName + "/10001.png", Enumerable.Range(0, Png.Length / 2).Select(i => System.Convert.ToByte(Png.Substring(i * 2, 2), 16)).ToArray());
+    }
+
     [Fact]
     public void AStarMarksEachPictureDifferenceAndALossClosesItForTheFailureWindow()
     {
-        // One difference drawn from sticker 10001, which the device already holds; three stars in the bag.
-        string script = Script.Replace(Prints, "b:1 l:10001 f:-100 f:50 f:1 f:1 f:0").Replace("201 202 b:0 i:0", "201 202 b:0 i:1 i:110 i:3") + "205 206 z:true\n";
-        using (GameRun run = InGame(script, dir => File.WriteAllBytes(Directory.CreateDirectory(dir + "/atlas").FullName + "/10001.png", Enumerable.Range(0, Png.Length / 2).Select(i => System.Convert.ToByte(Png.Substring(i * 2, 2), 16)).ToArray())))
+        using (GameRun run = InGame(StarScript, Sticker))
         {
             run.Wait(8f);
             run.Click("BtnProp_03");
@@ -278,6 +284,22 @@ public class LevelPlayTests
             run.Click("ResetGameBtn");
             Real(0.5f);
             Assert.False(Window<LevelFailureWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void ASecondStarDuringTheBlessingPlacesTheTipAgainAndRenewsTheTime()
+    {
+        using (GameRun run = InGame(StarScript, Sticker))
+        {
+            run.Click("BtnProp_03");
+            UnityEngine.Transform tips = PlayerHost.Scene.Find("GiftBagWnd/tipParent").transform;
+            int count = tips.childCount;
+            run.Wait(10.5f);
+            run.Click("BtnProp_03");
+            run.Wait(5f);
+            Assert.True(Window<GiftBagWnd>.Exist);
+            Assert.Equal(count, tips.childCount);
         }
     }
 
