@@ -780,7 +780,6 @@ public class UploadGameRunWnd : Window<UploadGameRunWnd>
         }
         GetGameItemIdAndNum();
         int index = 0;
-        // With no fragments left nothing is revealed, but current is still incremented below.
         if (_mSurplusNum != 0)
         {
             // The last fragment without children wins, and a found fragment gains children once
@@ -801,13 +800,11 @@ public class UploadGameRunWnd : Window<UploadGameRunWnd>
                 GameRunItemByte(_itemNumlist[0], GameTtemUrl(_itemIdlist[0]), _itemNumLabel[0],
                     Control("Top"), Vector3.zero, Vector3.one, GameItemTime(_itemIdlist[0]), _itemIdlist[0]);
             }
-
-
+            // Counts one found fragment, which is compared with allPoint in CloseStop.
+            current++;
+            CloseStop();
+            mCurrentChipoints.text = current.ToString();
         }
-        // Counts one found fragment, which is compared with allPoint in CloseStop.
-        current++;
-        CloseStop();
-        mCurrentChipoints.text = current.ToString();
 
     }
     /// <summary>

@@ -177,6 +177,18 @@ public class LevelPlayTests
     }
 
     [Fact]
+    public void TheMagnifierAfterTheLastDifferenceLeavesTheCountAtTheTotal()
+    {
+        using (GameRun run = InGame(Script.Replace("201 202 b:0 i:0", "201 202 b:0 i:1 i:107 i:3")))
+        {
+            run.Click("DifferentSpriteList/Point1");
+            run.Click("DifferentSpriteList/Point2");
+            run.Click("BtnProp_01");
+            Assert.Equal("2", run.Label("CurrentChipoints"));
+        }
+    }
+
+    [Fact]
     public void FollowFollowsTheAuthor()
     {
         using (GameRun run = InGame(Script + "1803 1804 b:1 l:20001 l:30001 s:Author1 i:1 b:0 b:1 b:2\n"))
