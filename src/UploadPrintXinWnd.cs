@@ -572,6 +572,9 @@ public class UploadPrintXinWnd : Window<UploadPrintXinWnd>
         
         Player.EnemyId = ID ;
         User.Attackname = NAME;
+        User.Handle = UploadRoleArr[play].Sex;
+        Player.EnemyLevel = UploadRoleArr[play].Level;
+        Player.GiveFlowerNum = UploadRoleArr[play].GiveFlowerNum;
         Player.EnemyCheckpointIDArr = PlayerRId[ID];
         //发送开始游戏的消息
         U.GameRunWww();

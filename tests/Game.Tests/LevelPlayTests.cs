@@ -56,12 +56,12 @@ public class LevelPlayTests
         });
     }
 
-    static GameRun InGame(string script = Script, System.Action<string> beforeStart = null)
+    static GameRun InGame(string script = Script, System.Action<string> beforeStart = null, string pick = "30001/BtnEmailMessage/Player1Btn")
     {
         GameRun run = InList(script, beforeStart);
         return Then(run, () =>
         {
-            run.Click("30001/BtnEmailMessage/Player1Btn");
+            run.Click(pick);
             for (int i = 0; i < 50 && !Window<UploadGameRunWnd>.Exist; i++)
             {
                 Real(0.1f);
@@ -173,6 +173,16 @@ public class LevelPlayTests
             Assert.Equal("Author1", run.Label("Next/NextName"));
             run.Click("NextHome");
             Assert.True(Window<UploadPrintXinWnd>.Exist);
+        }
+    }
+
+    [Fact]
+    public void TheFastMatchPlaysTheListsOnlyAuthorAtHisLevel()
+    {
+        using (GameRun run = InGame(Script.Replace("i:2 " + Author + " " + Self, "i:1 " + Author), null, "FastBtn"))
+        {
+            Assert.Equal("Author1", run.Label("AttackName"));
+            Assert.Equal("Lv.7", run.Label("UploadGameRunWnd/UploadGameRunUI/Rank"));
         }
     }
 
