@@ -40,6 +40,10 @@ public class GetUpLoadIMGSTOC : LinkReadAndWritePacket
         // The image is saved as <imageid>.png in persistent storage, replacing any earlier file.
         string folder = AssetBundleLoger.ApplicationPersistentAssets + AssetBundleLoger.GetPathGap();
         string filePath = folder + imageid + ".png";
+        if (!Directory.Exists(folder))
+        {
+            Directory.CreateDirectory(folder);
+        }
         File.WriteAllBytes(filePath, imageArray);
         // The loader entry for this id is only cleared when the record window is not open.
         if (!Window<UploadRecordWnd>.Exist && AssetBundleLoger.Uwwwloadobj != null)

@@ -125,10 +125,15 @@ public class LevelMakingTests : IDisposable
     [Fact]
     public void MyLevelsListsTheOwnUploadWithItsPictureOnceItsMarkerIsFetched()
     {
+        // A first start: nothing has made the folder of the level pictures yet.
+        string saved = Assets.Script.Common.AssetBundleLoger.ApplicationPersistentAssets + Assets.Script.Common.AssetBundleLoger.GetPathGap();
+        if (Directory.Exists(saved))
+            Directory.Delete(saved, true);
         using (GameRun run = MyLevels())
         {
             Assert.True(run.Active("UploadRecordMes/301"));
             Assert.True(HasPicture("UploadRecordMes/301"));
+            Assert.Equal(Hex(Png), File.ReadAllBytes(saved + "301.png"));
             Assert.Equal("10", run.Label("00/CanUploadLabel/CanUploadnumLabel"));
             Assert.Equal("5", run.Label("UploadRecordWnd/ZanNum"));
         }
