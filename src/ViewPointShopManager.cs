@@ -413,8 +413,9 @@ public class PlayerSelfCardManager {
 			GetPlayerInfo();
 			isselfCardBeanSend = false;
 		}
-		// Runs every time, using whatever list is cached. Fresh server data arrives later through
-		// loadCardList.
+		// Runs every time, using whatever list is cached, on a new view's cleared list of shown
+		// uploads. Fresh server data arrives later through loadCardList.
+		viewSelfCardManager.Close(selfCard);
 		viewSelfCardManager.loadPointBeanList(selfCardBeanList);
 	}
 	//初始化记录列表
@@ -1016,6 +1017,10 @@ public class ViewSelfCardManager {
 				return;
 			}
 			cardTextureDir.Add(imageid, new SelfCardTexture2D(selfCardBean));
+		} else {
+			// A cached id only takes the new picture: its placements and stickers are already there.
+			cardTextureDir[imageid].setBGImage(imageArray);
+			return;
 		}
 		SelfCardTexture2D selfCardTexture2D = cardTextureDir[imageid];
 		selfCardTexture2D.setBGImage(imageArray);
@@ -1072,7 +1077,7 @@ public class ViewSelfCardManager {
                 if (UploadRecordWnd.Exist) { //刷新已经加载的组
                     long tempAtlasID = cardTexture.getSelfCardBean().UploadId;
 
-                    // Each upload is set up once per opening of the record window. Close clears
+                    // Each upload is set up once per opening of the record window. Opening clears
                     // this list, so the next opening sets them up again.
                     if (!ShowCardIdtList.Contains(tempAtlasID) && cardTexture.getPointTextureDic() != null) {
                         _recordUIGrid = UploadRecordWnd.Instance._recordUIGrid;

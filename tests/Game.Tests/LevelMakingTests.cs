@@ -304,6 +304,22 @@ public class LevelMakingTests : IDisposable
     }
 
     [Fact]
+    public void MyLevelsStillListTheLevelAfterLeavingThroughTheFlowerExchange()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("ZanSprite");
+            run.Click("ExchangeBtn");
+            run.Wait(1f);
+            run.Click("ShoppingWnd/CloseBtn");
+            // The upload button, once used, is named after its depth.
+            run.Click("GameStartWnd/1");
+            Until(run, () => run.Active("UploadRecordMes/301"));
+            Assert.True(run.Active("UploadRecordMes/301"));
+        }
+    }
+
+    [Fact]
     public void AStickerPickedFromTheAlbumReachesThePictureServerAndIsAnnounced()
     {
         using (GameRun run = MyLevels())
