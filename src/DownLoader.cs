@@ -53,11 +53,12 @@ public class DownLoader
                 continue;
             }
             long totalLength = 0;
-            nameByteDic.TryGetValue(downingBean.name, out totalLength);
-            DownItem(downingBean,totalLength);
+            // A file left out of nameByteDic was already complete and counted by CalcuteProgressLength.
+            bool counted = !nameByteDic.TryGetValue(downingBean.name, out totalLength);
+            DownItem(downingBean,totalLength,counted);
         }
     }
-    void DownItem(ResourceBean downingBean,long totalLength)
+    void DownItem(ResourceBean downingBean,long totalLength,bool counted)
     {
         try
         {
@@ -104,7 +105,10 @@ public class DownLoader
             }
             fs.Close();
             fs.Dispose();
-            downFileCount++;
+            if (!counted)
+            {
+                downFileCount++;
+            }
             downingBean.DownComplete();
         }
         catch(Exception e)

@@ -43,6 +43,13 @@ public class ToolTests
             Assert.Equal("rows of Table", File.ReadAllText(unzipped));
             Assert.True(File.Exists(Path.Combine(run.Persistent, "Table_0921_01", "Table_0921_01.txt")));
             Assert.Equal("0.0.0", File.ReadAllText(Path.Combine(run.Persistent, "Version.txt")));
+
+            // A second start finds the three files complete and counts each of them once.
+            File.Delete(version);
+            Scene.Place("MainScript", "DownProgressView");
+            Frames(() => File.Exists(version));
+            DownLoader loader = GlobalInstance.GetResourceDownManager().GetDownLoader();
+            Assert.Equal(new[] { 3, 3 }, new[] { loader.downFileCount, loader.fileAllLength });
         }
     }
 
