@@ -17,6 +17,7 @@ public class CompressUtil
             int quality = 100;
 
             WWW www = new WWW("file:///" + sourseFile);
+            while (!www.isDone) { }
             if (www.error != null)
                 return;
             Texture2D texture = www.texture;
@@ -85,6 +86,7 @@ public class CompressUtil
         try
         {
             WWW www = new WWW("file:///" + sourseFile);
+            while (!www.isDone) { }
             if (www.error != null)
                 return;
             Texture2D texture = www.texture;

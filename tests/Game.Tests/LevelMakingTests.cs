@@ -320,6 +320,23 @@ public class LevelMakingTests : IDisposable
     }
 
     [Fact]
+    public void AnAlbumPictureOverAHundredKilobytesIsHalvedBeforeItIsUsed()
+    {
+        using (GameRun run = GameRun.InLobby(Script))
+        {
+            Random random = new Random(1);
+            UnityEngine.Texture2D noise = new UnityEngine.Texture2D(300, 300);
+            noise.SetPixels(Enumerable.Range(0, 300 * 300).Select(i => new UnityEngine.Color((float)random.NextDouble(), (float)random.NextDouble(), (float)random.NextDouble())).ToArray());
+            string file = Path.Combine(run.Persistent, "pic.png");
+            File.WriteAllBytes(file, noise.EncodeToPNG());
+            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            UnityEngine.Texture2D used = new UnityEngine.Texture2D(2, 2);
+            used.LoadImage(File.ReadAllBytes(file));
+            Assert.Equal(150, used.width);
+        }
+    }
+
+    [Fact]
     public void AStickerPickedFromTheAlbumReachesThePictureServerAndIsAnnounced()
     {
         using (GameRun run = MyLevels())
