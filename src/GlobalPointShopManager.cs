@@ -140,8 +140,8 @@ public static class GlobalPointShopManager
             return;
         }
 
-        // Callbacks pile up until a successful reply fires them and clears them.
-        RefreshFlowerEvent += refreshFloweEvent;
+        // Only this send's callback is kept; a successful reply fires it and clears it.
+        RefreshFlowerEvent = refreshFloweEvent;
         //设置送花礼界面标示
         MainScript.FlowerType = 4;
         AddFlowersCTOS aflower = new AddFlowersCTOS(roleIds, flowersNums, 0, typePraise, atlasId);
