@@ -21,7 +21,8 @@ public class PointShopTexture2D
     public void addpointTextureDic(int style, long pointId, Texture2D texture2d)
     {
 
-        // Style 2 always replaces the cover. For spot pictures the first texture per id is kept.
+        // Style 2 always replaces the cover. For spot pictures the first texture per id is kept
+        // and a later one is destroyed.
         if (style == 2)
         {
             //上传茬子封面
@@ -31,6 +32,7 @@ public class PointShopTexture2D
         //上传茬子
         if (pointTextureDic.ContainsKey(pointId))
         {
+            UnityEngine.Object.Destroy(texture2d);
             return;
         }
         pointTextureDic.Add(pointId, texture2d);
