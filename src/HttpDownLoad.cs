@@ -39,8 +39,8 @@ public class HttpDownLoad {
             if (!Directory.Exists(savePath))
                 Directory.CreateDirectory(savePath);
             
-            // The file name is fixed, so every download resumes into the same file.
-            string pathTemp = savePath + "/" + "test.jpg";
+            // The file is named after the URL's file name, so each URL resumes into its own file.
+            string pathTemp = savePath + "/" + Path.GetFileName(url);
 
             using (FileStream fs = new FileStream(pathTemp, FileMode.OpenOrCreate, FileAccess.Write))
             {
