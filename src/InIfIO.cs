@@ -70,7 +70,7 @@ public class InIfIO
     public static byte[] GetByteInt16(int num) 
     {
         byte[] bytes = new byte[0];
-        bytes = BitConverter.GetBytes(num);
+        bytes = BitConverter.GetBytes((short)num);
         return bytes;   
     }
     //字节转Int16
