@@ -125,10 +125,15 @@ public class LevelMakingTests : IDisposable
     [Fact]
     public void MyLevelsListsTheOwnUploadWithItsPictureOnceItsMarkerIsFetched()
     {
+        // A first start: nothing has made the folder of the level pictures yet.
+        string saved = Assets.Script.Common.AssetBundleLoger.ApplicationPersistentAssets + Assets.Script.Common.AssetBundleLoger.GetPathGap();
+        if (Directory.Exists(saved))
+            Directory.Delete(saved, true);
         using (GameRun run = MyLevels())
         {
             Assert.True(run.Active("UploadRecordMes/301"));
             Assert.True(HasPicture("UploadRecordMes/301"));
+            Assert.Equal(Hex(Png), File.ReadAllBytes(saved + "301.png"));
             Assert.Equal("10", run.Label("00/CanUploadLabel/CanUploadnumLabel"));
             Assert.Equal("5", run.Label("UploadRecordWnd/ZanNum"));
         }
@@ -295,6 +300,39 @@ public class LevelMakingTests : IDisposable
             Assert.Equal(1, Sent(run, 2101).ReadByte());
             Assert.Equal("Rival", run.Label("GuardWrap/Row0/RoleName"));
             Assert.Equal("3", run.Label("GuardWrap/Row0/FlowerNumItem"));
+        }
+    }
+
+    [Fact]
+    public void MyLevelsStillListTheLevelAfterLeavingThroughTheFlowerExchange()
+    {
+        using (GameRun run = MyLevels())
+        {
+            run.Click("ZanSprite");
+            run.Click("ExchangeBtn");
+            run.Wait(1f);
+            run.Click("ShoppingWnd/CloseBtn");
+            // The upload button, once used, is named after its depth.
+            run.Click("GameStartWnd/1");
+            Until(run, () => run.Active("UploadRecordMes/301"));
+            Assert.True(run.Active("UploadRecordMes/301"));
+        }
+    }
+
+    [Fact]
+    public void AnAlbumPictureOverAHundredKilobytesIsHalvedBeforeItIsUsed()
+    {
+        using (GameRun run = GameRun.InLobby(Script))
+        {
+            Random random = new Random(1);
+            UnityEngine.Texture2D noise = new UnityEngine.Texture2D(300, 300);
+            noise.SetPixels(Enumerable.Range(0, 300 * 300).Select(i => new UnityEngine.Color((float)random.NextDouble(), (float)random.NextDouble(), (float)random.NextDouble())).ToArray());
+            string file = Path.Combine(run.Persistent, "pic.png");
+            File.WriteAllBytes(file, noise.EncodeToPNG());
+            Assert.True(PlayerHost.Scene.Message("MainScript", "messgae", "pic.png"));
+            UnityEngine.Texture2D used = new UnityEngine.Texture2D(2, 2);
+            used.LoadImage(File.ReadAllBytes(file));
+            Assert.Equal(150, used.width);
         }
     }
 
