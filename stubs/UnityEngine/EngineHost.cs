@@ -40,10 +40,12 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             Guard(Scene.RunStarts);
             // FixedUpdate runs once for each fixed step (Time.fixedDeltaTime) of game time the frame covers.
-            for (s_FixedTimeLeft += Time.deltaTime; s_FixedTimeLeft >= Time.fixedDeltaTime; s_FixedTimeLeft -= Time.fixedDeltaTime)
+            Time.InFixedStep = true;
+            for (s_FixedTimeLeft += deltaTime * Time.timeScale; s_FixedTimeLeft >= Time.fixedDeltaTime; s_FixedTimeLeft -= Time.fixedDeltaTime)
             {
                 Guard(() => Scene.RunUpdate("FixedUpdate"));
             }
+            Time.InFixedStep = false;
             Guard(() => Scene.RunUpdate("Update"));
             Guard(Invokes.Run);
             Guard(() => Coroutines.Run(false));

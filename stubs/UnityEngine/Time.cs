@@ -16,7 +16,9 @@ namespace UnityEngine
         public static float time { get { return s_Time; } }
         public static float timeSinceLevelLoad { get { return s_Time; } }
         public static float unscaledTime { get { return s_UnscaledTime; } }
-        public static float deltaTime { get { return s_DeltaTime; } }
+        // Inside FixedUpdate deltaTime is the fixed step, as in Unity.
+        public static float deltaTime { get { return InFixedStep ? fixedDeltaTime : s_DeltaTime; } }
+        internal static bool InFixedStep;
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float smoothDeltaTime { get { return s_DeltaTime; } }
         public static float fixedTime { get { return s_Time; } }
