@@ -320,6 +320,30 @@ public class LevelMakingTests : IDisposable
     }
 
     [Fact]
+    public void MyLevelsPreviewShowsEachPlacementOnceAfterTheHomemadeListFetchesTheLevelAgain()
+    {
+        using (GameRun run = GameRun.InLobby(Script + "1313 1314 i:1 l:30001 s:Author1 b:2 i:5 i:12 s:Spring i:1 i:301 i:0 i:0 i:0 i:1012 i:7\n"))
+        {
+            run.Click("UploadButton");
+            Until(run, () => run.Active("UploadRecordMes/301"));
+            Until(run, () => run.Active("RecordUIBtnClose"));
+            run.Click("RecordUIBtnClose");
+            // Playing the rival's level, here my 301, from the homemade list asks for it a second time.
+            run.Click("HomemadeButton");
+            Until(run, () => run.Active("30001/BtnEmailMessage/Player1Btn"));
+            run.Click("30001/BtnEmailMessage/Player1Btn");
+            // The game is asked to start (413) once the level's 1304 is in.
+            Until(run, () => run.Server.Requests.Any(r => r.Opcode == 413));
+            Until(run, () => run.Active("UploadClose"));
+            run.Click("UploadClose");
+            run.Click("GameStartWnd/1");
+            run.Click("301/Btn");
+            Assert.True(run.Active("MapPrefab/ChildText/Picture1"));
+            Assert.False(run.Active("MapPrefab/ChildText/Picture2"));
+        }
+    }
+
+    [Fact]
     public void AnAlbumPictureOverAHundredKilobytesIsHalvedBeforeItIsUsed()
     {
         using (GameRun run = GameRun.InLobby(Script))
