@@ -40,8 +40,9 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             Guard(Scene.RunStarts);
             // FixedUpdate runs once for each fixed step (Time.fixedDeltaTime) of game time the frame covers.
+            s_FixedTimeLeft += Time.deltaTime;
             Time.InFixedStep = true;
-            for (s_FixedTimeLeft += deltaTime * Time.timeScale; s_FixedTimeLeft >= Time.fixedDeltaTime; s_FixedTimeLeft -= Time.fixedDeltaTime)
+            for (; s_FixedTimeLeft >= Time.fixedDeltaTime; s_FixedTimeLeft -= Time.fixedDeltaTime)
             {
                 Guard(() => Scene.RunUpdate("FixedUpdate"));
             }
