@@ -943,14 +943,14 @@ public class TeamWnd : Window<TeamWnd>
     }
 
     /// <summary>
-    /// A renamed club name must be 1 to 5 characters here, and a notice 1 to 50. An invalid value
+    /// A renamed club name must be 1 to 10 characters here, and a notice 1 to 50. An invalid value
     /// keeps the popup open.
     /// </summary>
     public void CommitClick(GameObject go)
     {
         if (local2Type == 1)
         {
-            if (TextInput2.value.Length > 5 || TextInput2.value.Length < 1)
+            if (TextInput2.value.Length > 10 || TextInput2.value.Length < 1)
             {
                 Window<MessageBoxWnd>.Instance.ShowType("社团名字长度不合法", MessageBoxWnd.Style.OK, MessageBoxWnd.StyleExt.Solid, false);
                 return;

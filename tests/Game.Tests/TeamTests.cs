@@ -168,19 +168,18 @@ public class TeamTests
         using (GameRun run = InTeam("2219 2204 i:2219 z:true b:1\n2217 2204 i:2217 z:true b:1\n2217 2206 l:5001 i:2 l:10"))
         {
             run.Click("ChangeNameBtn");
-            run.Type("TextInput2", "太长的名字");
-            run.Type("TextInput2", "太长的名字了");
+            run.Type("TextInput2", "太长的名字太长的名字了");
             run.Click("CommitBtn2");
             Assert.Equal("需要消耗50钻石", Message(run));
             run.Click("OKButton");
             Assert.Equal("社团名字长度不合法", Message(run));
-            run.Type("TextInput2", "好名");
+            run.Type("TextInput2", "十个字以内的好名");
             run.Click("CommitBtn2");
             run.Click("OKButton");
             PacketReader rename = Sent(run, 2219);
             Assert.Equal(5001L, rename.ReadLong());
-            Assert.Equal("好名", rename.ReadUTF());
-            Assert.Equal("好名", run.Label("TeamInfoUI/TeamNameLabel"));
+            Assert.Equal("十个字以内的好名", rename.ReadUTF());
+            Assert.Equal("十个字以内的好名", run.Label("TeamInfoUI/TeamNameLabel"));
             run.Click("ChangeNameBtn");
             Assert.Equal("", PlayerHost.Scene.Find("TextInput2").GetComponent<UIInput>().value);
             run.Click("ChangeNoticeBtn");
