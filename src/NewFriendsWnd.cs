@@ -1012,9 +1012,12 @@ public class NewFriendsWnd : Window<NewFriendsWnd>
     }
     private void SearchBtnClick(GameObject go)
     {
-        // An empty query is not sent. The text is stored so that paging repeats the same search.
+        // An empty query is not sent. The text is stored so that paging repeats the same search; a
+        // new search starts again from page 1 with its slots blanked.
         if (mSearch.value != string.Empty) {
             searchText = mSearch.value;
+            page = 1;
+            SearchInit();
             SendSearch();
         } else {
             Window<MessageBoxWnd>.Instance.Show("请输入搜索内容", MessageBoxWnd.StyleExt.Alpha);

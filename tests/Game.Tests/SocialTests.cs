@@ -139,7 +139,7 @@ public class SocialTests
     [Fact]
     public void SearchRefusesAnEmptyNameThenPagesTheResults()
     {
-        using (GameRun run = GameRun.InLobby(Follows))
+        using (GameRun run = GameRun.InLobby(Follows.Replace("1815 1816 i:1 i:1", "1815 1816 i:1 i:2")))
         {
             run.Click("FriendButton");
             run.Click("SearchBtn");
@@ -155,7 +155,17 @@ public class SocialTests
             run.Click("UpPage");
             Assert.Equal("当前为第一页", Message(run));
             run.Click("DownPage");
+            sent = Last(run, 1815).Fields();
+            Assert.Equal("Da", sent.ReadUTF());
+            Assert.Equal(2, sent.ReadInt());
+            run.Click("DownPage");
             Assert.Equal("当前为最后一页", Message(run));
+            // A new search starts again from the first page.
+            run.Type("Search", "Dave");
+            run.Click("SearchBtn");
+            sent = Last(run, 1815).Fields();
+            Assert.Equal("Dave", sent.ReadUTF());
+            Assert.Equal(1, sent.ReadInt());
         }
     }
 
