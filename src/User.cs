@@ -45,6 +45,13 @@ public class User
         set { roleId = value; }
     }
 
+    /// <summary>
+    /// 被查看玩家的社团
+    /// </summary>
+    public static long ClubId { get; set; }
+
+    public static string ClubName { get; set; }
+
   
     private static string autograph;
 
