@@ -71,10 +71,8 @@ public class GetPlayerRedisSTOC : LinkReadAndWritePacket
         User.DekaronCount=dekaronCount;
         User.MatchListSize=matchListSize;
         User.MatchList=matchList;
-        // The club id and name are written to Player, not User, even though this describes another
-        // role.
-        Player.ClubId = gangId;
-        Player.ClubName = gangName;
+        User.ClubId = gangId;
+        User.ClubName = gangName;
         // The match entry with id 0 supplies MatchCount, cast to short; if none has id 0 the
         // previous value stays.
         for (int i = 0; i < matchListSize; ++i)
