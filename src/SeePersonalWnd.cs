@@ -1538,15 +1538,14 @@ public class SeePersonalWnd : Window<SeePersonalWnd>
     /// </summary>
     private void showmClubLabel()
     {
-        Debug.Log("Player.ClubId: " + Player.ClubId);
-        Debug.Log("社团名称: " + Player.ClubName);
-        // A ClubId of 0 means no club, and the label is cleared. The club shown comes from Player,
-        // not from the viewed user.
-        if (Player.ClubId != 0)
+        Debug.Log("User.ClubId: " + User.ClubId);
+        Debug.Log("社团名称: " + User.ClubName);
+        // A ClubId of 0 means no club, and the label is cleared. The club shown is the viewed user's.
+        if (User.ClubId != 0)
         {
             string temp = "社团：";
             temp = LocalizationUtil.getKey(temp);
-            this.mClubLabel.text = temp + Player.ClubName;
+            this.mClubLabel.text = temp + User.ClubName;
         }
         else
         {

@@ -210,7 +210,8 @@ public class SocialTests
     [Fact]
     public void AnotherPlayersPageTakesAMessageAndRefusesAChallengeWithoutLevels()
     {
-        using (GameRun run = GameRun.InLobby(Dave(0)))
+        // Dave is in the club Reds; Player1 is in none.
+        using (GameRun run = GameRun.InLobby(Dave(0).Replace("i:4 i:0 l:0 s:", "i:4 i:0 l:6001 s:Reds")))
         {
             run.Click("FriendButton");
             run.Type("Search", "Dave");
@@ -220,6 +221,8 @@ public class SocialTests
             RealWait(0.3f);
             Assert.Equal(30004L, Last(run, 145).Fields().ReadLong());
             Assert.Equal("Dave", run.Label("SeePersonalWnd/NameLabel"));
+            Assert.Equal("社团：Reds", run.Label("SeePersonalWnd/ClubLabel"));
+            Assert.Equal(0L, Player.ClubId);
             Assert.Equal("5", run.Label("SeePersonalWnd/LikeLabel"));
             Assert.Equal("Nice levels", run.Label("SeePersonalWnd/MessageUI/Message/0/RoleLabel"));
             Assert.False(run.Active("SeePersonalWnd/MessageUI/mMNumberBtn"));
