@@ -237,13 +237,18 @@ public class PlayerSelfPointManager
     public void SelectImage(String methodName, String parameter, byte selectImageType)
     {
         SelectImageType = selectImageType;
-        // Type 1 asks the server for a new atlas id before the photo picker opens. The reply is
-        // expected to set atlasUUId, which addSelfPointPacket then uses.
+        // Type 1 asks the server for a new atlas id before the photo picker opens. The reply sets
+        // atlasUUId, which addSelfPointPacket then uses; without one the picker does not open.
         if (selectImageType == 1)
         {
+            atlasUUId = 0;
             GetAtlasIdCTOS getAtlasIdCTOS = new GetAtlasIdCTOS();
 
             LinkWriteOnlyPacket.writePacket(Player.Ip, getAtlasIdCTOS.getWriteData());
+            if (atlasUUId == 0)
+            {
+                return;
+            }
         }
         else if (selectImageType == 2)
         {
@@ -305,8 +310,7 @@ public class PlayerSelfPointManager
             savepath = Global.getAtlasDataPath() + "/";
         }
 
-        // The upload uses atlasUUId as it stands right now. If the id reply from the server has
-        // not arrived yet, an older id is used.
+        // The upload uses the atlasUUId that the id reply has just set.
         FtpThreadPointRun ftpThreadPointRun = new FtpThreadPointRun(1, savepath, atlasUUId, atlasName, filenames, coverName);
         ThreadPoolManager.addThreadPool(ftpThreadPointRun);
     }
@@ -383,8 +387,15 @@ public class PlayerSelfPointManager
             return false;
         }
 
+        // The reply is handled before writePacket returns; without one no new id is set and nothing
+        // goes up.
+        atlasUUId = 0;
         GetAtlasIdCTOS getAtlasIdCTOS = new GetAtlasIdCTOS();
         LinkWriteOnlyPacket.writePacket(Player.Ip, getAtlasIdCTOS.getWriteData());
+        if (atlasUUId == 0)
+        {
+            return false;
+        }
 
         List<string> pointIdList = new List<string>();
         for (int i = 0; i < SelectPointList.Count; i++)

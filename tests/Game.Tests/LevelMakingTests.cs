@@ -468,6 +468,30 @@ public class LevelMakingTests : IDisposable
         }
     }
 
+    [Fact]
+    public void APackWhoseIdRequestFailsIsNotUploaded()
+    {
+        using (GameRun run = GameRun.InLobby(Script.Replace("1321 1322 l:40000", "1321 drop")))
+        {
+            run.Click("UploadButton");
+            Until(run, () => run.Active("UploadRecordMes/301"));
+            run.Click("PointPack");
+            run.Click("MakeBtn");
+            run.Type("AddNameInput", "秋天");
+            run.Click("AddPointBtn");
+            Until(run, () => new[] { "10001", "10101", "10201", "10301" }.All(id => run.Active("ShowPointGrid/" + id)));
+            foreach (string id in new[] { "10001", "10101", "10201", "10301" })
+                run.Click("ShowPointGrid/" + id);
+            run.Click("SureBtn");
+            PickPicture(run);
+            run.Click("AddCoverBtn");
+            run.Click("SaveBtn");
+            run.Wait(1f);
+            Assert.DoesNotContain(run.Server.Requests, r => r.Opcode == 1323);
+            Assert.True(Window<PointShowWnd>.Exist);
+        }
+    }
+
     /// <summary>The detail window of the shop's pack 30000 (Rival's) once its pictures are in.</summary>
     static GameRun ShopPack()
     {
