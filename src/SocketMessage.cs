@@ -57,8 +57,7 @@ public class SocketMessage
 {
     private static Socket clientSocket = null;
     /// <summary>
-    /// Shared receive buffer. Each Receive call yields at most 50000 bytes, and each call's bytes
-    /// are handled as one message.
+    /// Shared receive buffer. Each Receive call yields at most 50000 bytes.
     /// </summary>
     private static byte[] result = new byte[50000];
 	//循环读取的标志
@@ -126,6 +125,8 @@ public class SocketMessage
     /// </summary>
     private static void socketHandle()
     {
+        // Bytes of a message that a read has only begun.
+        byte[] pending = new byte[0];
         while (isThread)
         {
             Socket socket = clientSocket;
@@ -150,9 +151,22 @@ public class SocketMessage
             {
                 break;
             }
-            byte[] temp = new byte[iLength];
-            Array.Copy(result, 0, temp, 0, iLength);
-			SocketHandler.messageReceived(temp);			//解析结果
+            byte[] temp = new byte[pending.Length + iLength];
+            Array.Copy(pending, 0, temp, 0, pending.Length);
+            Array.Copy(result, 0, temp, pending.Length, iLength);
+            // Each message leads with its whole size; only complete messages are parsed, one at a
+            // time, and the rest waits for the next read.
+            int start = 0;
+            int size;
+            while (temp.Length - start >= 2 && (size = (temp[start] << 8) | temp[start + 1]) > 0 && size <= temp.Length - start)
+            {
+                byte[] message = new byte[size];
+                Array.Copy(temp, start, message, 0, size);
+                start += size;
+                SocketHandler.messageReceived(message);			//解析结果
+            }
+            pending = new byte[temp.Length - start];
+            Array.Copy(temp, start, pending, 0, pending.Length);
         }
     }
     
