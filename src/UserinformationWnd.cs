@@ -6,7 +6,7 @@ using Assets.Script.IO.Event;
 using System.Timers;
 using System.Collections.Generic;
 
-public class UserinformationWnd : Window<UserinformationWnd>
+public class UserinformationWnd : Window<UserinformationWnd>, IThreadQueue
 {
     private GameObject mMessageBtn;//留言按钮
     private GameObject mAudioSources;//语言界面
@@ -1137,10 +1137,15 @@ public class UserinformationWnd : Window<UserinformationWnd>
         // tick. That is just past the 5-second limit given to Microphone.Start.
         if (recordTick>5)
         {
-            maudioLabel.text = "录制结束";
+            // The label is set by execute, which the main thread runs from the queue.
+            ThreadQueueManager.addHandleQueue(this);
             recordTimer.Stop();
             return;
         }
+    }
+    public void execute()
+    {
+        maudioLabel.text = "录制结束";
     }
     #region 上传语音相关
 
@@ -1765,10 +1770,10 @@ public class UserinformationWnd : Window<UserinformationWnd>
     public static string ApplicationDataPath = Application.dataPath;
     private static string _ApplicationStreamingAssets = Application.streamingAssetsPath;
     /// <summary>
-    /// These static fields are set once when the class is first used. Android writes recordings
-    /// under persistentDataPath; other platforms use the streaming assets path.
+    /// These static fields are set once when the class is first used. Android and iOS write
+    /// recordings under persistentDataPath; other platforms use the streaming assets path.
     /// </summary>
-    public static string ApplicationPersistentAssets = Application.platform == RuntimePlatform.Android ? Application.persistentDataPath : _ApplicationStreamingAssets;
+    public static string ApplicationPersistentAssets = (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) ? Application.persistentDataPath : _ApplicationStreamingAssets;
     private const string StreamingAssetPath = "/StreamingAssets/";
 
     #endregion
