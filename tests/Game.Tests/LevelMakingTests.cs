@@ -113,9 +113,9 @@ public class LevelMakingTests : IDisposable
         return run.Server.Requests.Last(r => r.Opcode == opcode).Fields();
     }
 
-    static GameRun MyLevels()
+    static GameRun MyLevels(string script = Script)
     {
-        GameRun run = GameRun.InLobby(Script);
+        GameRun run = GameRun.InLobby(script);
         run.Click("UploadButton");
         Until(run, () => run.Active("UploadRecordMes/301"));
         Assert.True(Window<UploadRecordWnd>.Exist);
@@ -471,10 +471,8 @@ public class LevelMakingTests : IDisposable
     [Fact]
     public void APackWhoseIdRequestFailsIsNotUploaded()
     {
-        using (GameRun run = GameRun.InLobby(Script.Replace("1321 1322 l:40000", "1321 drop")))
+        using (GameRun run = MyLevels(Script.Replace("1321 1322 l:40000", "1321 drop")))
         {
-            run.Click("UploadButton");
-            Until(run, () => run.Active("UploadRecordMes/301"));
             run.Click("PointPack");
             run.Click("MakeBtn");
             run.Type("AddNameInput", "秋天");
